@@ -1,0 +1,6 @@
+namespace elbeRo.Animation.Animator.StateMachineBehaviours.Audio
+{
+    public abstract class AbstractAudioBehaviour : StateMachineBehaviourWrapper
+    {
+    }
+}

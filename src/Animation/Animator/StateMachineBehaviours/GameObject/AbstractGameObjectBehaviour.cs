@@ -1,0 +1,6 @@
+namespace elbeRo.Animation.Animator.StateMachineBehaviours.GameObject
+{
+    public abstract class AbstractGameObjectBehaviour : StateMachineBehaviourWrapper
+    {
+    }
+}

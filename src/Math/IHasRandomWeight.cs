@@ -1,0 +1,10 @@
+namespace elbeRo.Math
+{
+	public interface IHasRandomWeight
+	{
+		float RandomWeight
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace elbeRo.Platform.IAP
+{
+	public enum BillingSupport
+	{
+		Unknow,
+		Pending,
+		Yes,
+		No
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace elbeRo.Platform.Social
+{
+	[Serializable]
+	public class SocialSettings
+	{
+		public bool showDefaultAchievementsPopup;
+	}
+}

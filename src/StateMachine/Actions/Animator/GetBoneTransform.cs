@@ -1,0 +1,39 @@
+using elbeRo.StateMachine.Parameters;
+using UnityEngine;
+
+namespace elbeRo.StateMachine.Actions.Animator
+{
+    [AddComponentMenu("Animator/Animator: Get Bone Transform")]
+    public sealed class GetBoneTransform : AbstractAnimatorAction
+    {
+        [SerializeField]
+        [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private GameObjectParameter boneTransform;
+
+        [SerializeField]
+        private HumanBodyBones boneId;
+        [SerializeField]
+        private bool everyFrame;
+
+        public override void OnStateEnter()
+        {
+            base.OnStateEnter();
+            boneTransform.Value = GetHumanBoneGameObject(boneId);
+        }
+
+        public override void OnStateUpdated()
+        {
+            base.OnStateUpdated();
+            if (everyFrame)
+            {
+                boneTransform.Value = GetHumanBoneGameObject(boneId);
+            }
+        }
+
+        private GameObject GetHumanBoneGameObject(HumanBodyBones boneId)
+        {
+            Transform b = animator.GetBoneTransform(boneId);
+            return (b) ? b.gameObject : null;
+        }
+    }
+}

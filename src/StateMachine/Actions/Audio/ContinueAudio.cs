@@ -1,0 +1,28 @@
+using elbeRo.Audio;
+using elbeRo.StateMachine.Parameters;
+using UnityEngine;
+
+namespace elbeRo.StateMachine.Actions.Audio
+{
+    [AddComponentMenu("Audio/Audio: Continue")]
+    public sealed class ContinueAudio : AbstractAudioAction
+    {
+        [SerializeField]
+        [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private ObjectParameter audio;
+
+        // =============================================================================
+        // Public methods
+        // =============================================================================
+
+        public override void OnStateEnter()
+        {
+            base.OnStateEnter();
+
+            if( audio.Value && audio.Value is AudioObjectComponent )
+            {
+                ((AudioObjectComponent)audio.Value).Continue();
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using elbeRo.StateMachine.Parameters;
+
+namespace elbeRo.StateMachine.Actions.Camera
+{
+    [AddComponentMenu("Camera/Camera: ViewportPointToRay")]
+    public sealed class ViewportPointToRay : AbstractCameraAction
+    {
+        [SerializeField]
+        private Vector3Parameter viewportPoint;
+
+        [SerializeField]
+        [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private Vector3Parameter rayOrigin;
+
+        [SerializeField]
+        [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private Vector3Parameter rayDirection;
+
+        // =============================================================================
+        // Public methods
+        // =============================================================================
+
+        public override void
+        OnStateEnter()
+        {
+            base.OnStateEnter();
+
+            UnityEngine.Camera camera = this.Camera;
+            if( camera )
+            {
+                Ray ray = camera.ViewportPointToRay( viewportPoint );
+                rayOrigin.Value = ray.origin;
+                rayDirection.Value = ray.direction;
+            }
+        }
+    }
+}

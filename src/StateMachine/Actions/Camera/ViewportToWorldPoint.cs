@@ -1,0 +1,32 @@
+using UnityEngine;
+using elbeRo.StateMachine.Parameters;
+
+namespace elbeRo.StateMachine.Actions.Camera
+{
+    [AddComponentMenu("Camera/Camera: ViewportToWorldPoint")]
+    public sealed class ViewportToWorldPoint : AbstractCameraAction
+    {
+        [SerializeField]
+        private Vector3Parameter viewportPoint;
+
+        [SerializeField]
+        [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private Vector3Parameter worldPoint;
+
+        // =============================================================================
+        // Public methods
+        // =============================================================================
+
+        public override void
+        OnStateEnter()
+        {
+            base.OnStateEnter();
+
+            UnityEngine.Camera camera = this.Camera;
+            if( camera )
+            {
+                worldPoint.Value = camera.ViewportToWorldPoint( viewportPoint );
+            }
+        }
+    }
+}

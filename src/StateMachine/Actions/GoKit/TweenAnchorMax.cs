@@ -1,0 +1,31 @@
+using elbeRo.StateMachine.Parameters;
+using UnityEngine;
+
+namespace elbeRo.StateMachine.Actions.GoKit
+{
+    /// <summary>
+    /// Builds the tween played on state entry, an anchor tween property on the target's Transform
+    /// toward a Vector2 end value. It is relative when isRelativ is set, with duration, delay and
+    /// iterations from the base.
+    /// </summary>
+    [AddComponentMenu("GoKit/GoKit: Tween Anchor Max")]
+	public sealed class TweenAnchorMax : AbstractTransformTweenAction
+	{
+		[SerializeField]
+		private bool isRelativ;
+
+		[SerializeField]
+		private Vector2Parameter endValue = Vector2.zero;
+		
+		
+		
+		
+		protected override GoTween CreateTween()
+		{
+			var tween = new GoTween(Transform, Duration, CreateTweenConfig());
+			tween.addTweenProperty(new AnchorMinTweenProperty(endValue, isRelativ));
+
+			return tween;
+		}
+	}
+}

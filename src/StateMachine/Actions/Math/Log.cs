@@ -1,0 +1,41 @@
+using elbeRo.StateMachine.Parameters;
+using UnityEngine;
+
+namespace elbeRo.StateMachine.Actions.Math
+{
+    [AddComponentMenu("Math/Math: Log")]
+	public sealed class Log : SerializedAction, IStateMachineAction
+    {
+        [SerializeField]
+        private FloatParameter value;
+
+        [SerializeField]
+        private FloatParameter @base;
+
+        [SerializeField]
+        private bool everyFrame;
+
+        [SerializeField]
+        [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private FloatParameter result;
+
+        public override void OnStateEnter()
+        {
+            base.OnStateEnter();
+
+            result.Value = Mathf.Log(value, @base);
+        }
+
+        /// <inheritdoc />
+        /// <summary>Reapply all values every tick.</summary>
+        public override void OnStateUpdated()
+        {
+            base.OnStateUpdated();
+
+            if (everyFrame)
+            {
+                result.Value = Mathf.Log(value, @base);
+            }
+        }
+    }
+}

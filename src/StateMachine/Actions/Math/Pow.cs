@@ -1,0 +1,39 @@
+using elbeRo.StateMachine.Parameters;
+using UnityEngine;
+
+namespace elbeRo.StateMachine.Actions.Math
+{
+    [AddComponentMenu("Math/Math: Pow")]
+    public sealed class Pow : SerializedAction, IStateMachineAction
+    {
+        [SerializeField]
+        private FloatParameter value;
+
+        [SerializeField]
+        private FloatParameter power;
+
+        [SerializeField]
+        private bool everyFrame;
+
+        [SerializeField]
+        [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private FloatParameter result;
+
+        public override void OnStateEnter()
+        {
+            base.OnStateEnter();
+
+            result.Value = UnityEngine.Mathf.Pow(value, power);
+        }
+
+        public override void OnStateUpdated()
+        {
+            base.OnStateUpdated();
+
+            if (everyFrame)
+            {
+                result.Value = UnityEngine.Mathf.Pow(value, power);
+            }
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using elbeRo.StateMachine.Parameters;
+using UnityEngine;
+
+namespace elbeRo.StateMachine.Actions.Physics
+{
+	[AddComponentMenu("Physics/Physics: CapsuleCastAll")]
+	[HelpURL("https://docs.unity3d.com/ScriptReference/Physics.CapsuleCastAll.html")]
+	public sealed class CapsuleCastAll : SerializedAction
+	{
+		[SerializeField]
+		[Tooltip("The center of the sphere at the start of the capsule.")]
+		private Vector3Parameter point1;
+		
+		[SerializeField]
+		[Tooltip("The center of the sphere at the end of the capsule.")]
+		private Vector3Parameter point2;
+		
+		[SerializeField]
+		private FloatParameter radius;
+		
+		[SerializeField]
+		private Vector3Parameter direction;
+
+		[SerializeField]
+		private FloatParameter maxDistance = Mathf.Infinity;
+
+		[SerializeField]
+		private LayerMask layerMask = -1;
+
+		[SerializeField]
+		private QueryTriggerInteraction queryTrigger;
+
+		[SerializeField]
+		private bool everyFrame;
+		
+		[SerializeField]
+		[Parameter(AllowedType=ParameterAttribute.Type.ParameterReference)]
+		[Tooltip("The result is an array of RaycastHits")]
+		private InstanceParameter hits;
+
+		public override void OnStateEnter()
+		{
+			base.OnStateEnter();
+			PerformCast();
+		}
+
+		public override void OnStateUpdated()
+		{
+			base.OnStateUpdated();
+			if (everyFrame)
+			{
+				PerformCast();
+			}
+		}
+
+		private void PerformCast()
+		{
+			hits.Value = UnityEngine.Physics.CapsuleCastAll(point1, point2, radius, direction, maxDistance, layerMask.value, queryTrigger);
+		}
+	}
+}

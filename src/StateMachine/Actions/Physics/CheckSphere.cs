@@ -1,0 +1,49 @@
+using elbeRo.StateMachine.Parameters;
+using UnityEngine;
+
+namespace elbeRo.StateMachine.Actions.Physics
+{
+	[AddComponentMenu("Physics/Physics: CheckSphere")]
+	[HelpURL("https://docs.unity3d.com/ScriptReference/Physics.CheckSphere.html")]
+	public sealed class CheckSphere : SerializedAction
+	{
+		[SerializeField]
+		private Vector3Parameter origin;
+
+		[SerializeField]
+		private FloatParameter radius;
+
+		[SerializeField]
+		private LayerMask layerMask = -1;
+
+		[SerializeField]
+		private QueryTriggerInteraction queryTrigger;
+
+		[SerializeField]
+		private bool everyFrame;
+
+		[SerializeField]
+		[Parameter(AllowedType=ParameterAttribute.Type.ParameterReference)]
+		private BoolParameter hit;
+		
+		public override void OnStateEnter()
+		{
+			base.OnStateEnter();
+			PerformCheckCapsule();
+		}
+
+		public override void OnStateUpdated()
+		{
+			base.OnStateUpdated();
+			if (everyFrame)
+			{
+				PerformCheckCapsule();
+			}
+		}
+
+		private void PerformCheckCapsule()
+		{
+			hit.Value = UnityEngine.Physics.CheckSphere(origin, radius, layerMask.value, queryTrigger);
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using elbeRo.StateMachine.Parameters;
+
+namespace elbeRo.StateMachine.Actions.Random
+{
+    [AddComponentMenu("Random/Random: Inside Sphere")]
+    public sealed class InsideSphere : SerializedAction, IStateMachineAction
+    {
+        [SerializeField, Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private Vector2Parameter result;
+
+        [SerializeField]
+        private bool everyFrame;
+
+        [SerializeField]
+        private FloatParameter radius = 1f;
+
+
+        public override void OnStateEnter()
+        {
+            base.OnStateEnter();
+            result.Value = UnityEngine.Random.insideUnitSphere * radius;
+        }
+
+
+        public override void OnStateUpdated()
+        {
+            base.OnStateUpdated();
+
+            if (everyFrame) {
+                result.Value = UnityEngine.Random.insideUnitSphere * radius;
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using elbeRo.StateMachine.Parameters;
+
+namespace elbeRo.StateMachine.Actions.Rigidbody2D
+{
+	[AddComponentMenu("Rigidbody2D/Rigidbody2D: Cast")]
+	[HelpURL("https://docs.unity3d.com/ScriptReference/Rigidbody2D.Cast.html")]
+	public sealed class Cast : AbstractRigidbody2DAction
+	{
+		[SerializeField]
+		private Vector2Parameter direction = default;
+		[SerializeField]
+		[Parameter(AllowedType = ParameterAttribute.Type.ParameterReference, Optional = ParameterAttribute.OptionalType.Optional)]
+		[Tooltip("The result is an array of RaycastHit2D")]
+		private InstanceParameter results = default;
+		[SerializeField]
+		private FloatParameter maxDistance = float.PositiveInfinity;
+		[SerializeField]
+		[Parameter(AllowedType = ParameterAttribute.Type.ParameterReference, Optional = ParameterAttribute.OptionalType.Optional)]
+		private FloatParameter numHits = float.PositiveInfinity;
+
+		public override void OnStateEnter()
+		{
+			base.OnStateEnter();
+
+			if (Rigidbody2D)
+			{
+				RaycastHit2D[] types = new RaycastHit2D[0];
+				numHits.Value = Rigidbody2D.Cast(direction, types, maxDistance);
+				results.Value = types;
+			}
+		}
+	}
+}

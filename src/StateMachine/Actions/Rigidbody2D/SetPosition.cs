@@ -1,0 +1,37 @@
+using UnityEngine;
+using elbeRo.StateMachine;
+using elbeRo.StateMachine.Actions.Rigidbody2D;
+using elbeRo.StateMachine.Parameters;
+
+namespace elbeRo.StateMachine.Actions.Rigidbody2D
+{
+	[HelpURL("https://docs.unity3d.com/ScriptReference/Rigidbody2D-position.html")]
+	[AddComponentMenu("Rigidbody2D/Rigidbody2D: Set Position")]
+	public sealed class SetPosition : AbstractRigidbody2DAction
+	{
+		[SerializeField]
+		private Vector2Parameter position;
+    
+		[SerializeField]
+		private bool everyFrame;
+
+		public override void OnStateEnter()
+		{
+			base.OnStateEnter();
+			if (Rigidbody2D)
+			{
+				Rigidbody2D.position = position;
+			}
+		}
+    
+		public override void OnStateUpdated()
+		{
+			base.OnStateUpdated();
+			
+			if (everyFrame && Rigidbody2D)
+			{
+				Rigidbody2D.position = position;
+			}
+		}
+	}
+}

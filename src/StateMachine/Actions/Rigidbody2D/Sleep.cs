@@ -1,0 +1,20 @@
+using UnityEngine;
+using elbeRo.StateMachine;
+using elbeRo.StateMachine.Actions.Rigidbody2D;
+
+namespace elbeRo.StateMachine.Actions.Rigidbody2D
+{
+	[HelpURL("https://docs.unity3d.com/ScriptReference/Rigidbody2D.Sleep.html")]
+	[AddComponentMenu("Rigidbody2D/Rigidbody2D: Sleep")]
+	public sealed class Sleep : AbstractRigidbody2DAction
+	{
+		public override void OnStateEnter()
+		{
+			base.OnStateEnter();
+			if (Rigidbody2D)
+			{
+				Rigidbody2D.Sleep();
+			}
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+using elbeRo.Attributes;
+using elbeRo.StateMachine.Parameters;
+
+namespace elbeRo.StateMachine.Actions.Transform
+{
+    [AddComponentMenu("Transform/Transform: TransformPoint")]
+    public sealed class TransformPoint : AbstractTransformAction
+    {
+        [SerializeField]
+        private Vector3Parameter point;
+
+        [SerializeField, Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private Vector3Parameter result;
+
+        [SerializeField]
+        private bool everyFrame = false;
+
+        public override void OnStateEnter()
+        {
+            base.OnStateEnter();
+
+            result.Value = Transform.TransformPoint(point);
+        }
+
+        public override void OnStateUpdated()
+        {
+            base.OnStateUpdated();
+
+            if (everyFrame)
+            {
+                result.Value = Transform.TransformPoint(point);
+            }
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+using elbeRo.Attributes;
+using elbeRo.StateMachine.Parameters;
+
+namespace elbeRo.StateMachine.Actions.Transform
+{
+    [AddComponentMenu("Transform/Transform: TransformVector")]
+    public sealed class TransformVector : AbstractTransformAction
+    {
+        [SerializeField]
+        private Vector3Parameter vector;
+
+        [SerializeField, Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private Vector3Parameter result;
+
+        [SerializeField]
+        private bool everyFrame = false;
+
+        public override void OnStateEnter()
+        {
+            base.OnStateEnter();
+
+            result.Value = Transform.TransformVector(vector);
+        }
+
+        public override void OnStateUpdated()
+        {
+            base.OnStateUpdated();
+
+            if (everyFrame)
+            {
+                result.Value = Transform.TransformVector(vector);
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+using elbeRo.Attributes;
+using elbeRo.Extensions;
+using elbeRo.Singleton;
+using elbeRo.StateMachine.Parameters;
+using elbeRo.UI.Transition;
+using elbeRo.UI.UGUI;
+using elbeRo.UI.Window;
+
+namespace elbeRo.StateMachine.Actions.UI
+{
+    [AddComponentMenu("UI/Show Menu")]
+    public sealed class ShowMenu : AbstractMenuAction
+    {
+        [SerializeField]
+        private bool immediately = false;
+
+        public override void OnStateEnter()
+        {
+            base.OnStateEnter();
+
+            Menu menu = MenuManager.Instance.GetMenu(menuName);
+
+            if (menu)
+            {
+                if (!immediately)
+                {
+                    menu.Show();
+                }
+                else
+                {
+                    menu.TweenIn();
+                }
+            }
+        }
+    }
+}

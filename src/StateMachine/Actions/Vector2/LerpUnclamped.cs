@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+using elbeRo.StateMachine.Parameters;
+
+
+namespace elbeRo.StateMachine.Actions.Vector2 {
+    [AddComponentMenu("Vector2/Vector2: LerpUnclamped")]
+    public sealed class LerpUnclamped : SerializedAction, IStateMachineAction {
+        [SerializeField] private Vector2Parameter           a              = null;
+        [SerializeField] private Vector2Parameter           b              = null;
+        [SerializeField] private FloatParameter             smooth         = null;
+        [SerializeField] private bool                       unscaled       = false;
+        [SerializeField] [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private Vector2Parameter            result         = null;
+        [SerializeField] private bool                       everyFrame     = true;
+
+        public override void OnStateEnter() {
+            base.OnStateEnter();
+            result.Value = UnityEngine.Vector2.LerpUnclamped(a, b, (unscaled ? Time.unscaledDeltaTime : Time.deltaTime) * smooth);
+        }
+
+        public override void OnStateUpdated() {
+            base.OnStateUpdated();
+            if(!everyFrame) return;
+            result.Value = UnityEngine.Vector2.LerpUnclamped(a, b, (unscaled ? Time.unscaledDeltaTime : Time.deltaTime) * smooth);
+        }
+    }
+}

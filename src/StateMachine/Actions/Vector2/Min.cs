@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+using elbeRo.StateMachine.Parameters;
+
+
+namespace elbeRo.StateMachine.Actions.Vector2 {
+    [AddComponentMenu("Vector2/Vector2: Min")]
+    public sealed class Min : SerializedAction, IStateMachineAction {
+        [SerializeField] private Vector2Parameter           a              = null;
+        [SerializeField] private Vector2Parameter           b              = null;
+        [SerializeField] private bool                       everyFrame     = false;
+        [SerializeField] [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private Vector2Parameter            result         = null;
+
+        public override void OnStateEnter() {
+            base.OnStateEnter();
+            result.Value = UnityEngine.Vector2.Min(a, b);
+        }
+
+        public override void OnStateUpdated() {
+            base.OnStateUpdated();
+            if(!everyFrame) return;
+            result.Value = UnityEngine.Vector2.Min(a, b);
+        }
+    }
+}

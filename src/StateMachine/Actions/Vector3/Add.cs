@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+using elbeRo.StateMachine.Parameters;
+
+
+namespace elbeRo.StateMachine.Actions.Vector3 {
+    [AddComponentMenu("Vector3/Vector3: Add")]
+    public sealed class Add : SerializedAction, IStateMachineAction {
+        [SerializeField] private Vector3Parameter           a              = null;
+        [SerializeField] private Vector3Parameter           b              = null;
+        [SerializeField] private bool                       everyFrame     = false;
+        [SerializeField] [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private Vector3Parameter            result         = null;
+
+        public override void OnStateEnter() {
+            base.OnStateEnter();
+            result.Value = a.Value + b.Value;
+        }
+
+        public override void OnStateUpdated() {
+            base.OnStateUpdated();
+            if(!everyFrame) return;
+            result.Value = a.Value + b.Value;
+        }
+    }
+}

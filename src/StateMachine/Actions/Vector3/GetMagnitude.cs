@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+using elbeRo.StateMachine.Parameters;
+
+
+namespace elbeRo.StateMachine.Actions.Vector3 {
+    [AddComponentMenu("Vector3/Vector3: Get Magnitude")]
+    public sealed class GetMagnitude : SerializedAction, IStateMachineAction {
+        [SerializeField] private Vector3Parameter           vector         = null;
+        [SerializeField] private bool                       everyFrame     = false;
+        [SerializeField] [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private FloatParameter              result         = null;
+
+        public override void OnStateEnter() {
+            base.OnStateEnter();
+            result.Value = vector.Value.magnitude;
+        }
+
+        public override void OnStateUpdated() {
+            base.OnStateUpdated();
+            if(!everyFrame) return;
+            result.Value = vector.Value.magnitude;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using elbeRo.Audio;
+using elbeRo.StateMachine.Parameters;
+using UnityEngine;
+
+namespace elbeRo.StateMachine.Conditions.Audio
+{
+    [AddComponentMenu("Audio/Is Playing")]
+    public sealed class IsPlaying : AbstractAudioCondition
+    {
+        [SerializeField]
+        [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
+        private ObjectParameter audio;
+
+        public override bool Validate()
+        {
+            if ((bool) audio.Value && audio.Value is AudioObjectComponent)
+                return ((AudioObjectComponent) audio.Value).IsPlaying;
+            return false;
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using elbeRo.Physics;
+using UnityEngine;
+
+namespace elbeRo.StateMachine.Conditions.GameObject.Messages
+{
+    [AddComponentMenu("GameObject/Messages/GameObject: OnCollisionEnter")]
+    public sealed class OnCollisionEnter : AbstractGameObjectCondition
+    {
+        private bool hasCollision;
+
+        public override void OnStateEntered()
+        {
+            base.OnStateEntered();
+
+            hasCollision = false;
+
+            if (GameObject)
+                ColliderEventListener.Get(GameObject).onCollisionEnter += HandleCollisionEvent;
+        }
+
+        public override void OnStateExit()
+        {
+            if (GameObject)
+                ColliderEventListener.Get(GameObject).onCollisionEnter -= HandleCollisionEvent;
+
+            base.OnStateExit();
+        }
+
+        public override bool Validate()
+        {
+            return hasCollision;
+        }
+
+        private void HandleCollisionEvent(Collision collision)
+        {
+            hasCollision = true;
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using elbeRo.Physics;
+using UnityEngine;
+
+namespace elbeRo.StateMachine.Conditions.GameObject.Messages
+{
+    [AddComponentMenu("GameObject/Messages/GameObject: OnCollision2DStay")]
+    public sealed class OnCollisionStay2D : AbstractGameObjectCondition
+    {
+        private bool hasCollision2D;
+
+        public override void OnStateEntered()
+        {
+            base.OnStateEntered();
+
+            hasCollision2D = false;
+
+            if (GameObject)
+                Collider2DEventListener.Get(GameObject).onCollisionStay += HandleCollision2DEvent;
+        }
+
+        public override void OnStateExit()
+        {
+            if (GameObject)
+                Collider2DEventListener.Get(GameObject).onCollisionStay -= HandleCollision2DEvent;
+
+            base.OnStateExit();
+        }
+
+        public override bool Validate()
+        {
+            return hasCollision2D;
+        }
+
+        private void HandleCollision2DEvent(Collision2D collision)
+        {
+            hasCollision2D = true;
+        }
+    }
+}

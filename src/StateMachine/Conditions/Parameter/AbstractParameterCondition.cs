@@ -1,0 +1,6 @@
+namespace elbeRo.StateMachine.Conditions.Parameter
+{
+    public abstract class AbstractParameterCondition : SerializedCondition, IStateMachineCondition
+    {
+    }
+}

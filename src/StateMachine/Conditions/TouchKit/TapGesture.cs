@@ -1,0 +1,40 @@
+using UnityEngine;
+
+namespace elbeRo.StateMachine.Conditions.TouchKit
+{
+	[AddComponentMenu("TouchKit/TouchKit: Tap Gesture")]
+    public sealed class TapGesture : AbstractGestureCondition
+    {
+        #region Public properties
+		
+        [SerializeField]
+        private float maxDurationForTapConsideration = 0.5f;
+
+        [SerializeField]
+        private float maxDeltaMovementForTapConsideration = 5;
+		
+        #endregion
+		
+        #region Public overrides AbstractGestureCondition
+
+        protected override TKAbstractGestureRecognizer CreateGestureRecognizer()
+        {
+            var res = new TKTapRecognizer(maxDurationForTapConsideration, maxDeltaMovementForTapConsideration);
+            res.gestureRecognizedEvent += HandleSwipeRecognizedEvent;
+            
+            return res;
+        }
+		
+        #endregion
+
+
+        #region Private methods
+
+        private void HandleSwipeRecognizedEvent(TKTapRecognizer swipeRecognizer)
+        {
+            SetValid(true);	
+        }
+        
+        #endregion
+    }
+}

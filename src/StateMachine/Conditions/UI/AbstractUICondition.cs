@@ -1,0 +1,6 @@
+namespace elbeRo.StateMachine.Conditions.UI
+{
+    public abstract class AbstractUICondition : SerializedCondition, IStateMachineCondition
+    {
+    }
+}
