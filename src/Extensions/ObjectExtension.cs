@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using elbeRo.Serialization;
-using elbeRo.Pattern.Observer;
 
 namespace elbeRo.Extensions
 {

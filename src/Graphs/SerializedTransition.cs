@@ -5,7 +5,6 @@
  * lists.
  */
 using UnityEngine;
-using UnityEngine.Events;
 using System.Collections.Generic;
 
 namespace elbeRo.Graphs

@@ -1,0 +1,9 @@
+namespace elbeRo.Singleton
+{
+    /// <summary>
+    /// Marks a class that has a single instance.
+    /// </summary>
+    public interface ISingleton
+    {
+    }
+}
