@@ -1,8 +1,46 @@
 /*
- * Option sets for GoKit tweens: logging, look-at mode, looping, shake targets, smoothing, spline
- * kind, tween state and update loop.
+ * Option sets for GoKit tweens: easing, logging, look-at mode, looping, shake targets, smoothing,
+ * spline kind, tween state and update loop.
  */
 using System;
+
+/// <summary>
+/// Linear, then each curve family eased in, out and in-out.
+/// </summary>
+public enum GoEaseType
+{
+	Linear,
+	SineIn,
+	SineOut,
+	SineInOut,
+	QuadIn,
+	QuadOut,
+	QuadInOut,
+	CubicIn,
+	CubicOut,
+	CubicInOut,
+	QuartIn,
+	QuartOut,
+	QuartInOut,
+	QuintIn,
+	QuintOut,
+	QuintInOut,
+	ExpoIn,
+	ExpoOut,
+	ExpoInOut,
+	CircIn,
+	CircOut,
+	CircInOut,
+	BackIn,
+	BackOut,
+	BackInOut,
+	ElasticIn,
+	ElasticOut,
+	ElasticInOut,
+	BounceIn,
+	BounceOut,
+	BounceInOut
+}
 
 public enum GoLogLevel
 {

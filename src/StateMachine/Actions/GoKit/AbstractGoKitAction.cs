@@ -112,8 +112,9 @@ namespace elbeRo.StateMachine.Actions.GoKit
 			var config = new GoTweenConfig()
 				.setDelay(delay)
 				.setUpdateType(updateMode)
-				.setIterations(iterations);
-			config.loopType = GoLoopType.PingPong;
+				.setIterations(iterations)
+				.setEaseType(easeType);
+			config.loopType = loopType;
 			if (from)
 			{
 				config.setIsFrom();

@@ -4,8 +4,8 @@ using UnityEngine;
 namespace elbeRo.StateMachine.Actions.GoKit
 {
     /// <summary>
-    /// Builds the tween played on state entry, an anchor tween property on the target's Transform
-    /// toward a Vector2 end value. It is relative when isRelativ is set, with duration, delay and
+    /// Builds the tween played on state entry, which moves the target's maximum anchor toward a
+    /// Vector2 end value. It is relative when isRelativ is set, with duration, delay and
     /// iterations from the base.
     /// </summary>
     [AddComponentMenu("GoKit/GoKit: Tween Anchor Max")]
@@ -23,7 +23,7 @@ namespace elbeRo.StateMachine.Actions.GoKit
 		protected override GoTween CreateTween()
 		{
 			var tween = new GoTween(Transform, Duration, CreateTweenConfig());
-			tween.addTweenProperty(new AnchorMinTweenProperty(endValue, isRelativ));
+			tween.addTweenProperty(new AnchorMaxTweenProperty(endValue, isRelativ));
 
 			return tween;
 		}
