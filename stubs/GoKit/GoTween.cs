@@ -113,13 +113,6 @@ public class GoTween
 	/// </summary>
 	public void goTo( float time, bool skipDelay = false )
 	{
-		if( !_didInit )
-		{
-			_didInit = true;
-			foreach( var tweenProp in _tweenProperties )
-				tweenProp.prepareForUse();
-		}
-
 		_elapsedDelay = skipDelay ? delay : 0f;
 		_didBegin = false;
 		setTime( time );
@@ -158,9 +151,17 @@ public class GoTween
 	}
 
 
-	// sets every property to the eased position in the current iteration; odd iterations of a ping-pong run backwards
+	// sets every property to the eased position in the current iteration; odd iterations of a ping-pong run backwards.
+	// The properties take their start values the first time.
 	private void setTime( float time )
 	{
+		if( !_didInit )
+		{
+			_didInit = true;
+			foreach( var tweenProp in _tweenProperties )
+				tweenProp.prepareForUse();
+		}
+
 		totalElapsedTime = Mathf.Clamp( time, 0f, totalDuration );
 		int iteration = Mathf.Min( (int)( totalElapsedTime / duration ), iterations < 0 ? int.MaxValue : iterations - 1 );
 		float t = ( totalElapsedTime - iteration * duration ) / duration;

@@ -112,8 +112,9 @@ namespace UnityEngine
         // Destroys every scene object at once, drops all queues and puts Time and Application.isPlaying back.
         public static void Reset()
         {
-            foreach (GameObject root in SceneRoots.s_Roots.ToArray()) Object.DestroyImmediate(root);
-            SceneRoots.s_Roots.Clear();
+            // Objects made while the others are destroyed (from OnDisable or OnDestroy) go too.
+            while (SceneRoots.s_Roots.Count > 0)
+                foreach (GameObject root in SceneRoots.s_Roots.ToArray()) Object.DestroyImmediate(root);
             foreach (ScriptableObject asset in ScriptableObject.s_Loaded.ToArray()) Object.DestroyImmediate(asset, true);
             s_Destroys.Clear();
             s_Coroutines.Clear();

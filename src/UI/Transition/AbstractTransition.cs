@@ -77,7 +77,7 @@ namespace elbeRo.UI.Transition {
 		}
 
 		/// <summary>
-		/// A delay below zero keeps the one set last.
+		/// A delay below zero stands for the transition's own delay.
 		/// </summary>
 		public void TweenIn (float delay = -1, Action<AbstractTransition> onStart = null, Action<AbstractTransition> onComplete = null) {
 			TweenInInternal(delay, onStart, onComplete);
@@ -100,7 +100,7 @@ namespace elbeRo.UI.Transition {
 		/// </summary>
 		void Play (bool forward, float delay, Action<AbstractTransition> onStart, Action<AbstractTransition> onComplete) {
 			GoTween tween = Tween;
-			tween.SetDelay(delay);
+			tween.SetDelay(delay < 0 ? this.delay : delay);
 			tween.goTo(tween.totalElapsedTime);
 			tween.setOnBeginHandler(delegate(GoTween t) {
 				if(onStart != null)
@@ -124,7 +124,7 @@ namespace elbeRo.UI.Transition {
 		}
 
 		public void SetDelay (float delay) {
-			Tween.SetDelay(delay);
+			this.delay = delay;
 		}
 
 		#endregion
