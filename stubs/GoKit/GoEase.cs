@@ -1,13 +1,13 @@
 // Part of the small working replacement for the GoKit tween plug-in: the easing curves.
 using System;
 
-public static class GoEase
+internal static class GoEase
 {
 	/// <summary>
 	/// Maps the normalized time (0..1) on the curve: 0 at the start and 1 at the end for every
 	/// curve; Back and Elastic overshoot in between.
 	/// </summary>
-	public static float evaluate( GoEaseType easeType, float t )
+	internal static float evaluate( GoEaseType easeType, float t )
 	{
 		if( easeType == GoEaseType.Linear )
 			return t;

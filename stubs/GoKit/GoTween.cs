@@ -13,17 +13,19 @@ public class GoTween
 	private bool _didInit;
 	private bool _didBegin;
 
+	private readonly int _iterations;
+	private readonly GoLoopType _loopType;
+	private bool _isReversed;
+
+	internal readonly GoUpdateType updateType;
+	internal readonly bool isFrom;
+	internal GoTweenState state;
+
 	public object target { get; private set; }
 	public float duration { get; private set; }
 	public float delay { get; private set; }
-	public int iterations { get; private set; }
-	public GoLoopType loopType { get; private set; }
-	public GoUpdateType updateType { get; private set; }
 	public GoEaseType easeType { get; set; }
-	public bool isFrom { get; private set; }
 	public bool autoRemoveOnComplete { get; set; }
-	public GoTweenState state { get; private set; }
-	public bool isReversed { get; private set; }
 
 	/// <summary>
 	/// The time played, over all iterations and without the delay.
@@ -32,7 +34,7 @@ public class GoTween
 
 	private float totalDuration
 	{
-		get { return iterations < 0 ? float.PositiveInfinity : duration * iterations; }
+		get { return _iterations < 0 ? float.PositiveInfinity : duration * _iterations; }
 	}
 
 
@@ -41,8 +43,8 @@ public class GoTween
 		this.target = target;
 		this.duration = duration;
 		delay = config.delay;
-		iterations = config.iterations;
-		loopType = config.loopType;
+		_iterations = config.iterations;
+		_loopType = config.loopType;
 		updateType = config.updateType;
 		easeType = config.easeType;
 		isFrom = config.isFrom;
@@ -81,14 +83,14 @@ public class GoTween
 
 	public void playForward()
 	{
-		isReversed = false;
+		_isReversed = false;
 		state = GoTweenState.Running;
 	}
 
 
 	public void playBackwards()
 	{
-		isReversed = true;
+		_isReversed = true;
 		state = GoTweenState.Running;
 	}
 
@@ -140,9 +142,9 @@ public class GoTween
 				_onBegin( this );
 		}
 
-		setTime( totalElapsedTime + ( isReversed ? -deltaTime : deltaTime ) );
+		setTime( totalElapsedTime + ( _isReversed ? -deltaTime : deltaTime ) );
 
-		if( isReversed ? totalElapsedTime <= 0f : totalElapsedTime >= totalDuration )
+		if( _isReversed ? totalElapsedTime <= 0f : totalElapsedTime >= totalDuration )
 		{
 			state = GoTweenState.Complete;
 			if( _onComplete != null )
@@ -163,9 +165,9 @@ public class GoTween
 		}
 
 		totalElapsedTime = Mathf.Clamp( time, 0f, totalDuration );
-		int iteration = Mathf.Min( (int)( totalElapsedTime / duration ), iterations < 0 ? int.MaxValue : iterations - 1 );
+		int iteration = Mathf.Min( (int)( totalElapsedTime / duration ), _iterations < 0 ? int.MaxValue : _iterations - 1 );
 		float t = ( totalElapsedTime - iteration * duration ) / duration;
-		if( loopType == GoLoopType.PingPong && iteration % 2 == 1 )
+		if( _loopType == GoLoopType.PingPong && iteration % 2 == 1 )
 			t = 1f - t;
 
 		float easedTime = GoEase.evaluate( easeType, t );
