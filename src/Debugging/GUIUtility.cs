@@ -66,7 +66,8 @@ namespace elbeRo.Debugging
             int val = value;
             GUILayout.Label(label);
             var text = GUILayout.TextField(value.ToString());
-            if (int.TryParse(text, out val)) {
+            if (!int.TryParse(text, out val)) {
+                val = value;
             }
 
             return val;
@@ -76,7 +77,8 @@ namespace elbeRo.Debugging
             int val = value;
             GUILayout.Label(label, labelStyle, options);
             var text = GUILayout.TextField(value.ToString(), textFieldStyle, options);
-            if (int.TryParse(text, out val)) {
+            if (!int.TryParse(text, out val)) {
+                val = value;
             }
 
             return val;
@@ -87,8 +89,9 @@ namespace elbeRo.Debugging
             float val = value;
             GUILayout.Label(label);
             var text = GUILayout.TextField(value.ToString());
-            if (float.TryParse(text, out val))
+            if (!float.TryParse(text, out val))
             {
+                val = value;
             }
 
             return val;
@@ -99,8 +102,9 @@ namespace elbeRo.Debugging
             float val = value;
             GUILayout.Label(label, labelStyle, options);
             var text = GUILayout.TextField(value.ToString(), textFieldStyle, options);
-            if (float.TryParse(text, out val))
+            if (!float.TryParse(text, out val))
             {
+                val = value;
             }
 
             return val;
