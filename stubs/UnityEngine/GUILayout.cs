@@ -3,15 +3,11 @@ namespace UnityEngine
 {
     public partial class GUILayout
     {
-        public static void BeginHorizontal(params GUILayoutOption[] options) => GUI.TakeControlName();
+        public static void BeginHorizontal(params GUILayoutOption[] options) { }
         public static void EndHorizontal() { }
         public static void FlexibleSpace() { }
 
-        public static Vector2 BeginScrollView(Vector2 scrollPosition, GUIStyle style, params GUILayoutOption[] options)
-        {
-            GUI.TakeControlName();
-            return scrollPosition;
-        }
+        public static Vector2 BeginScrollView(Vector2 scrollPosition, GUIStyle style, params GUILayoutOption[] options) => scrollPosition;
 
         public static void EndScrollView() { }
 
