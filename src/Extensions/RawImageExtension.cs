@@ -1,4 +1,3 @@
-using elbeRo.Objects;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,7 @@
 // Part of the plain stand-in for Unity's engine API: Image, a UI Graphic showing a sprite, filled by fillAmount.
 namespace UnityEngine.UI
 {
-    public class Image : MaskableGraphic
+    public partial class Image : MaskableGraphic
     {
         float m_FillAmount = 1f;
 

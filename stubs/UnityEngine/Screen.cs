@@ -3,6 +3,7 @@ namespace UnityEngine
 {
     public class Screen
     {
+        public static int width => 1920;
         public static int height => 1080;
     }
 }

@@ -1,9 +1,9 @@
 // Part of the plain stand-in for Unity's engine API: Texture2D (smallest version for the GUI; the rendering stand-in owns this type).
 namespace UnityEngine
 {
-    public class Texture2D : Object
+    public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
         public void SetPixel(int x, int y, Color color) { }
 

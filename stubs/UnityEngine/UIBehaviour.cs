@@ -1,7 +1,7 @@
 // Part of the plain stand-in for Unity's engine API: UIBehaviour, the base of the UI components.
 namespace UnityEngine.EventSystems
 {
-    public abstract class UIBehaviour : MonoBehaviour
+    public abstract partial class UIBehaviour : MonoBehaviour
     {
     }
 }

@@ -1,0 +1,18 @@
+// Part of the plain stand-in for Unity's engine API: GradientAlphaKey, an alpha at a time of a Gradient.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct GradientAlphaKey
+    {
+        public float alpha;
+        public float time;
+
+        public GradientAlphaKey(float alpha, float time)
+        {
+            this.alpha = alpha;
+            this.time = time;
+        }
+    }
+}

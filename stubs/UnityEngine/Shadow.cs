@@ -1,0 +1,17 @@
+// Part of the plain stand-in for Unity's engine API: Shadow, a mesh effect drawing the graphic again, offset and coloured.
+namespace UnityEngine.UI
+{
+    public class Shadow : BaseMeshEffect
+    {
+        [SerializeField] Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
+        [SerializeField] Vector2 m_EffectDistance = new Vector2(1f, -1f);
+        [SerializeField] bool m_UseGraphicAlpha = true;
+
+        public Color effectColor { get => m_EffectColor; set => m_EffectColor = value; }
+        public Vector2 effectDistance { get => m_EffectDistance; set => m_EffectDistance = value; }
+        public bool useGraphicAlpha { get => m_UseGraphicAlpha; set => m_UseGraphicAlpha = value; }
+
+        // The project's effects replace the drawing.
+        public override void ModifyMesh(VertexHelper vh) { }
+    }
+}

@@ -1,0 +1,13 @@
+// Part of the plain stand-in for Unity's engine API: UIVertex, one vertex of a UI mesh.
+namespace UnityEngine
+{
+    public struct UIVertex
+    {
+        public Vector3 position;
+        public Vector3 normal;
+        public Vector4 tangent;
+        public Color32 color;
+        public Vector4 uv0;
+        public Vector4 uv1;
+    }
+}
