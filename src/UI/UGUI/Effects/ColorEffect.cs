@@ -178,7 +178,7 @@ namespace elbeRo.UI.UGUI.Effects
                 case Mode.Multiply:
                     return colorA.Multiply(colorB);
                 case Mode.Overwrite:
-                    return this.color;
+                    return colorB;
                 default:
                     return colorB;
             }

@@ -140,21 +140,23 @@ namespace elbeRo.UI.UGUI.Effects
             {
                 UIVertex vertex = verts[i];
                 Color32 newColor = vertex.color;
+                // The stream holds each quad as the triangles 0-1-2 and 2-3-0: the quad corner of this vertex.
+                int corner = i % 6 < 3 ? i % 6 : (i % 6 - 1) % 4;
 
                 switch (direction)
                 {
                     case GradientDirection.Vertical:
-                        newColor = (Color32)((i % 4 == 0 || (i - 3) % 4 == 0)
+                        newColor = (Color32)((corner == 0 || corner == 3)
                             ? gradient.Evaluate(flip ? 0 : 1)
                             : gradient.Evaluate(flip ? 1 : 0));
                         break;
                     case GradientDirection.Horizontal:
-                        newColor = (Color32)((i % 4 == 0 || (i - 1) % 4 == 0)
+                        newColor = (Color32)((corner == 0 || corner == 1)
                             ? gradient.Evaluate(flip ? 1 : 0)
                             : gradient.Evaluate(flip ? 0 : 1));
                         break;
                     case GradientDirection.Diagonal1:
-                        switch (i % 4)
+                        switch (corner)
                         {
                             case 1:
                                 newColor = (Color32)gradient.Evaluate(flip ? 1 : 0);
@@ -169,7 +171,7 @@ namespace elbeRo.UI.UGUI.Effects
                         }
                         break;
                     case GradientDirection.Diagonal2:
-                        switch (i % 4)
+                        switch (corner)
                         {
                             case 0:
                                 newColor = (Color32)gradient.Evaluate(flip ? 1 : 0);
