@@ -158,5 +158,77 @@ namespace elbeRo.Tests
 		{
 			return new UIVertex { position = new Vector3(x, y), color = Color.white };
 		}
+
+		[Fact]
+		public void LetterEffectsMoveAndFlipEachLetter()
+		{
+			GameObject label = Label();
+			((RectTransform)label.transform).sizeDelta = new Vector2(40, 10);
+			((RectTransform)label.transform).pivot = Vector2.zero;
+			CurvedText curved = Add<CurvedText>(label, "alignAlongCurve", false);
+			VertexHelper vh = Letters(4);
+			curved.ModifyMesh(vh);
+			Assert.Equal(new Vector3(20, 15, 0), Vert(vh, 9).position);
+			AssetBuilder.Set(curved, "local", true);
+			vh = Letters(4);
+			curved.ModifyMesh(vh);
+			Assert.Equal(new Vector3(20, 5, 0), Vert(vh, 9).position);
+			Assert.Equal(new Vector3(40, -7.5f, 0), Vert(vh, 15).position);
+			curved.enabled = false;
+
+			VertexBendEffect bend = Add<VertexBendEffect>(label, "scale", Mathf.PI / 20f, "amplitude", 2f);
+			vh = Letters(2);
+			bend.ModifyMesh(vh);
+			Assert.Equal(new Vector3(10, 10, 0), Vert(vh, 2).position);
+			Assert.Equal(new Vector3(20, 12, 0), Vert(vh, 6).position);
+			AssetBuilder.Set(bend, "keepCharacter", false);
+			vh = Letters(1);
+			bend.ModifyMesh(vh);
+			Assert.Equal(new Vector3(10, 2, 0), Vert(vh, 3).position);
+			Assert.Equal(new Vector3(0, 10, 0), Vert(vh, 1).position);
+			bend.enabled = false;
+
+			Flip flip = Add<Flip>(label, "flipX", true);
+			vh = Letters(1);
+			flip.ModifyMesh(vh);
+			Assert.Equal(new Vector4(1, 0), Vert(vh, 0).uv0);
+			Assert.Equal(new Vector4(0, 1), Vert(vh, 2).uv0);
+			flip.FlipY = true;
+			flip.FlipX = false;
+			vh = Letters(1);
+			flip.ModifyMesh(vh);
+			Assert.Equal(new Vector4(0, 1), Vert(vh, 0).uv0);
+			Assert.Equal(new Vector4(1, 0), Vert(vh, 2).uv0);
+		}
+
+		[Fact]
+		public void TypewriterRevealsALetterPerStepOfTimeAndAClonePlaysOnAwake()
+		{
+			GameObject template = Label();
+			template.SetActive(false);
+			Add<TypewriterText>(template, "secondsPerLetter", 0.1f, "playOnAwake", true);
+			TypewriterText typewriter = Object.Instantiate(template).GetComponent<TypewriterText>();
+			typewriter.gameObject.SetActive(true);
+			Assert.True(typewriter.IsPlaying);
+
+			PlayerLoop.Step(0.25f);
+			VertexHelper vh = Letters(4);
+			typewriter.ModifyMesh(vh);
+			Assert.Equal(new byte[] { 255, 255, 0, 0 }, new[] { Vert(vh, 4).color.a, Vert(vh, 7).color.a, Vert(vh, 8).color.a, Vert(vh, 15).color.a });
+			PlayerLoop.Step(0.25f);
+			vh = Letters(4);
+			typewriter.ModifyMesh(vh);
+			Assert.Equal(255, Vert(vh, 15).color.a);
+			Assert.False(typewriter.IsPlaying);
+
+			// Not playing, all letters show.
+			vh = Letters(4);
+			typewriter.ModifyMesh(vh);
+			Assert.Equal(255, Vert(vh, 12).color.a);
+			typewriter.SetProgress(0.1f);
+			vh = Letters(4);
+			typewriter.ModifyMesh(vh);
+			Assert.Equal(new byte[] { 255, 0 }, new[] { Vert(vh, 0).color.a, Vert(vh, 4).color.a });
+		}
 	}
 }

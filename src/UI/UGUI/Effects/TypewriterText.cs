@@ -9,6 +9,7 @@ namespace elbeRo.UI.UGUI.Effects
         [SerializeField]
         private float secondsPerLetter = 0.005f;
 
+        [SerializeField]
         private bool playOnAwake;
 
         private float currentProgress = -1f;
