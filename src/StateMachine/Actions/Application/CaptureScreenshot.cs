@@ -22,7 +22,7 @@ namespace elbeRo.StateMachine.Actions.Application
         private int superSize = 1;
 
         [SerializeField]
-        private String prefix = "Screenshot";
+        private System.String prefix = "Screenshot";
 
         [SerializeField]
         private bool useProductName = true;
@@ -48,14 +48,14 @@ namespace elbeRo.StateMachine.Actions.Application
         // Private methods
         // =============================================================================
 
-        private String
+        private System.String
         GetScreenshotFileName()
         {
             StringBuilder name = new StringBuilder( prefix );
 
             if( useDate )
             {
-                String date = DateTime.Now.ToString	("yyyyMMdd");
+                System.String date = DateTime.Now.ToString	("yyyyMMdd");
                 name.Append("_");
                 name.Append(date);
             }
@@ -69,14 +69,14 @@ namespace elbeRo.StateMachine.Actions.Application
             return name.ToString();
         }
 
-        private String
+        private System.String
         GetScreenshotPath()
         {
-            String name = GetScreenshotFileName();
+            System.String name = GetScreenshotFileName();
 
-            String productName = UnityEngine.Application.productName;
+            System.String productName = UnityEngine.Application.productName;
 
-            String directory = Environment.GetFolderPath(targetFolder) + "\\" + (!String.IsNullOrEmpty(productName) && useProductName ? productName + "\\" : String.Empty);
+            System.String directory = Environment.GetFolderPath(targetFolder) + "\\" + (!System.String.IsNullOrEmpty(productName) && useProductName ? productName + "\\" : System.String.Empty);
 
             if( System.IO.Directory.Exists( directory ) == false )
             {
@@ -85,12 +85,12 @@ namespace elbeRo.StateMachine.Actions.Application
 
             int index = 1;
 
-            String path = String.Format("{0}{1}_{2}.png", directory, name, index.ToString("D3") );
+            System.String path = System.String.Format("{0}{1}_{2}.png", directory, name, index.ToString("D3") );
 
             while( System.IO.File.Exists( path ) )
             {
                 ++index;
-                path = String.Format("{0}{1}_{2}.png", directory, name, index.ToString("D3") );
+                path = System.String.Format("{0}{1}_{2}.png", directory, name, index.ToString("D3") );
             }
 
             return path;

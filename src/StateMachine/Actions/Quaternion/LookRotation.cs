@@ -13,10 +13,10 @@ namespace elbeRo.StateMachine.Actions.Quaternion
         private QuaternionParameter result;
 
         [SerializeField]
-        private Vector3Parameter forward = Vector3.forward;
+        private Vector3Parameter forward = UnityEngine.Vector3.forward;
 
         [SerializeField]
-        private Vector3Parameter up = Vector3.up;
+        private Vector3Parameter up = UnityEngine.Vector3.up;
 
 
         public override void OnStateEnter()

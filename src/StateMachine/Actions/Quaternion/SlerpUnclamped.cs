@@ -29,7 +29,7 @@ namespace elbeRo.StateMachine.Actions.Quaternion
         {
             base.OnStateEnter();
 
-            result.Value = UnityEngine.Quaternion.SlerpUnclamped(from, to, (unscaled ? Time.unscaledDeltaTime : Time.deltaTime) * smooth);
+            result.Value = UnityEngine.Quaternion.SlerpUnclamped(from, to, (unscaled ? UnityEngine.Time.unscaledDeltaTime : UnityEngine.Time.deltaTime) * smooth);
         }
 
 
@@ -38,7 +38,7 @@ namespace elbeRo.StateMachine.Actions.Quaternion
             base.OnStateUpdated();
 
             if (everyFrame) {
-                result.Value = UnityEngine.Quaternion.SlerpUnclamped(from, to, (unscaled ? Time.unscaledDeltaTime : Time.deltaTime) * smooth);
+                result.Value = UnityEngine.Quaternion.SlerpUnclamped(from, to, (unscaled ? UnityEngine.Time.unscaledDeltaTime : UnityEngine.Time.deltaTime) * smooth);
             }
         }
     }

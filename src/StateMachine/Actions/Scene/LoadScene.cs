@@ -43,7 +43,7 @@ namespace elbeRo.StateMachine.Actions.Scene
 			SceneUtility.LoadScene(sceneName, sceneName =>
 			{
                 OnTriggerFinish();
-			}, isAdditive: mode == UnityEngine.SceneManagement.LoadSceneMode.Additive);
+			}, additive: mode == UnityEngine.SceneManagement.LoadSceneMode.Additive);
 		}
 
 		/// <summary>

@@ -16,13 +16,13 @@ namespace elbeRo.StateMachine.Actions.Vector2 {
 
         public override void OnStateEnter() {
             base.OnStateEnter();
-            result.Value = UnityEngine.Vector2.LerpUnclamped(a, b, (unscaled ? Time.unscaledDeltaTime : Time.deltaTime) * smooth);
+            result.Value = UnityEngine.Vector2.LerpUnclamped(a, b, (unscaled ? UnityEngine.Time.unscaledDeltaTime : UnityEngine.Time.deltaTime) * smooth);
         }
 
         public override void OnStateUpdated() {
             base.OnStateUpdated();
             if(!everyFrame) return;
-            result.Value = UnityEngine.Vector2.LerpUnclamped(a, b, (unscaled ? Time.unscaledDeltaTime : Time.deltaTime) * smooth);
+            result.Value = UnityEngine.Vector2.LerpUnclamped(a, b, (unscaled ? UnityEngine.Time.unscaledDeltaTime : UnityEngine.Time.deltaTime) * smooth);
         }
     }
 }
