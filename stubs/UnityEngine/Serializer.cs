@@ -102,9 +102,10 @@ namespace UnityEngine
         }
 
         // Copies the serialized fields of source into target; Object references found in map are redirected.
+        // An inline class is stored as its field's declared type, so only target's fields are copied.
         internal static void CopyFields(object source, object target, Dictionary<object, object> map, int depth)
         {
-            foreach (FieldInfo f in SerializedFields(source.GetType()))
+            foreach (FieldInfo f in SerializedFields(target.GetType()))
             {
                 f.SetValue(target, CopyValue(f.GetValue(source), f.FieldType, map, depth));
             }

@@ -26,7 +26,7 @@ namespace elbeRo.StateMachine.Actions.Math
         {
             base.OnStateEnter();
 
-            result.Value = Mathf.Clamp(value, min, max);
+            result.Value = Mathf.Clamp(value.Value, min, max);
         }
 
         /// <inheritdoc />
@@ -37,7 +37,7 @@ namespace elbeRo.StateMachine.Actions.Math
 
             if (everyFrame)
             {
-                result.Value = Mathf.Clamp(value, min, max);
+                result.Value = Mathf.Clamp(value.Value, min, max);
             }
         }
     }

@@ -28,7 +28,7 @@ namespace elbeRo.StateMachine.Actions.Quaternion
         {
             base.OnStateEnter();
 
-            result.Value.Set(x, y, z, w);
+            result.Value = new UnityEngine.Quaternion(x, y, z, w);
         }
 
 
@@ -37,7 +37,7 @@ namespace elbeRo.StateMachine.Actions.Quaternion
             base.OnStateUpdated();
 
             if (everyFrame) {
-                result.Value.Set(x, y, z, w);
+                result.Value = new UnityEngine.Quaternion(x, y, z, w);
             }
         }
     }

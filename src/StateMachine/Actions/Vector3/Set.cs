@@ -37,7 +37,7 @@ namespace elbeRo.StateMachine.Actions.Vector3
         public override void OnStateEnter()
         {
             base.OnStateEnter();
-            result.Value.Set(x, y, z);
+            result.Value = new UnityEngine.Vector3(x, y, z);
         }
 
         public override void OnStateUpdated()
@@ -46,7 +46,7 @@ namespace elbeRo.StateMachine.Actions.Vector3
 
             if (everyFrame)
             {
-                result.Value.Set(x, y, z);
+                result.Value = new UnityEngine.Vector3(x, y, z);
             }
         }
 
