@@ -123,6 +123,7 @@ namespace UnityEngine
             s_InStep = false;
             Time.Reset();
             GUI.Reset();
+            ResetValues();
             Application.s_IsPlaying = false;
         }
 

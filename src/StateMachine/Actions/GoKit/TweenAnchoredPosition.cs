@@ -15,7 +15,7 @@ namespace elbeRo.StateMachine.Actions.GoKit
 		private bool isRelativ;
 
 		[SerializeField]
-		private Vector2Parameter endValue = Vector2.zero;
+		private Vector2Parameter endValue = UnityEngine.Vector2.zero;
 		
 		
 		

@@ -18,7 +18,7 @@ namespace elbeRo.StateMachine.Actions.GoKit
 		private bool useLocalPosition;
 
 		[SerializeField]
-		private Vector3Parameter endValue = Vector3.zero;
+		private Vector3Parameter endValue = UnityEngine.Vector3.zero;
 		
 		
 		

@@ -10,7 +10,7 @@ namespace elbeRo.StateMachine.Actions.GoKit
 	public sealed class TweenScale : AbstractTransformTweenAction
 	{
 		[SerializeField] private bool isRelativ;
-		[SerializeField] private Vector3Parameter endValue = Vector3.zero;
+		[SerializeField] private Vector3Parameter endValue = UnityEngine.Vector3.zero;
 		
 		protected override GoTween CreateTween()
 		{

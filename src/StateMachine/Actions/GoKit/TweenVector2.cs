@@ -11,13 +11,13 @@ namespace elbeRo.StateMachine.Actions.GoKit
 	public sealed class TweenVector2 : AbstractGoKitAction
 	{
 		[SerializeField, Parameter( AllowedType = ParameterAttribute.Type.ParameterReference )] private Vector2Parameter result;
-		[SerializeField] private Vector2Parameter endValue = Vector2.zero;
+		[SerializeField] private Vector2Parameter endValue = UnityEngine.Vector2.zero;
 		
 		
 		/// <summary>
 		/// Sets the Value property on the FSM when the animated value changes.
 		/// </summary>
-		public Vector2 Value
+		public UnityEngine.Vector2 Value
 		{
 			get { return result.Value; }
 			set { this.result.Value = value; }
