@@ -145,13 +145,13 @@ namespace elbeRo.StateMachine.Actions.GameObject
 			UnityEngine.GameObject[] gos = UnityEngine.GameObject.FindGameObjectsWithTag(tag);
 			UnityEngine.GameObject closest = null;
 			float distance = Mathf.Infinity;
-			Vector3 position = source.transform.position;
+			UnityEngine.Vector3 position = source.transform.position;
 			for (int i = 0; i < gos.Length; i++)
 			{
 				UnityEngine.GameObject go = gos[i];
 				if (go.transform != source.transform) 
 				{
-					Vector3 diff = (go.transform.position - position);
+					UnityEngine.Vector3 diff = (go.transform.position - position);
 					float curDistance = diff.sqrMagnitude;
 					if (curDistance < distance) 
 					{
@@ -298,9 +298,9 @@ namespace elbeRo.StateMachine.Actions.GameObject
 		[SerializeField] GameObjectParameter 		parentObject;
 		[SerializeField, Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
 		GameObjectParameter 		result;
-		[SerializeField] Vector3Parameter 			position = Vector3.zero;
-		[SerializeField] QuaternionParameter 		rotation = Quaternion.identity;
-		[SerializeField] Vector3Parameter 			localScale = Vector3.one;
+		[SerializeField] Vector3Parameter 			position = UnityEngine.Vector3.zero;
+		[SerializeField] QuaternionParameter 		rotation = UnityEngine.Quaternion.identity;
+		[SerializeField] Vector3Parameter 			localScale = UnityEngine.Vector3.one;
 		[SerializeField] 
 		BoolParameter				usePool = false;
 
@@ -309,13 +309,13 @@ namespace elbeRo.StateMachine.Actions.GameObject
 			base.OnStateEnter();
 			if (GameObject)
 			{
-				Vector3 atPosition = !position.IsConstant && !position.Parameter ? 
-							(parentObject.Value ? parentObject.Value.transform.position : Vector3.zero) : position.Value;
+				UnityEngine.Vector3 atPosition = !position.IsConstant && !position.Parameter ? 
+							(parentObject.Value ? parentObject.Value.transform.position : UnityEngine.Vector3.zero) : position.Value;
 
-				Quaternion atRotation = !rotation.IsConstant && !rotation.Parameter ? 
-									(parentObject.Value ? parentObject.Value.transform.rotation : Quaternion.identity) : rotation.Value;
+				UnityEngine.Quaternion atRotation = !rotation.IsConstant && !rotation.Parameter ? 
+									(parentObject.Value ? parentObject.Value.transform.rotation : UnityEngine.Quaternion.identity) : rotation.Value;
 
-				Vector3 atScale = !localScale.IsConstant && !localScale.Parameter ? Vector3.one : localScale.Value;
+				UnityEngine.Vector3 atScale = !localScale.IsConstant && !localScale.Parameter ? UnityEngine.Vector3.one : localScale.Value;
 
 				if(usePool)
                 {

@@ -4,7 +4,6 @@
  */
 using elbeRo.Extensions;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace elbeRo.StateMachine.Actions.GameObject
 {

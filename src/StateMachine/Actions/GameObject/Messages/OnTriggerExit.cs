@@ -17,7 +17,7 @@ namespace elbeRo.StateMachine.Actions.GameObject.Messages
         /// read.
         /// </summary>
         [SerializeField]
-        [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference, ClassType = typeof(Collider))]
+        [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference, ClassType = typeof(UnityEngine.Collider))]
         private ObjectParameter otherCollider;
         
         public override void OnStateEnter()
@@ -45,7 +45,7 @@ namespace elbeRo.StateMachine.Actions.GameObject.Messages
         /// The argument shadows the field, hence the explicit this; each exit overwrites the stored
         /// collider.
         /// </summary>
-        void HandleTriggerEvent(Collider otherCollider)
+        void HandleTriggerEvent(UnityEngine.Collider otherCollider)
         {
             this.otherCollider.Value = otherCollider;
         }

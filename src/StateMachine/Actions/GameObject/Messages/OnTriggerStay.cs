@@ -16,7 +16,7 @@ namespace elbeRo.StateMachine.Actions.GameObject.Messages
         /// Must reference a Collider parameter, because the handler writes into it.
         /// </summary>
         [SerializeField]
-        [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference, ClassType = typeof(Collider))]
+        [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference, ClassType = typeof(UnityEngine.Collider))]
         private ObjectParameter otherCollider;
         
         public override void OnStateEnter()
@@ -43,7 +43,7 @@ namespace elbeRo.StateMachine.Actions.GameObject.Messages
         /// <summary>
         /// The argument shadows the field, so the field is reached through this.
         /// </summary>
-        void HandleTriggerEvent(Collider otherCollider)
+        void HandleTriggerEvent(UnityEngine.Collider otherCollider)
         {
             this.otherCollider.Value = otherCollider;
         }

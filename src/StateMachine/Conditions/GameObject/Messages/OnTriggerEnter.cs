@@ -31,7 +31,7 @@ namespace elbeRo.StateMachine.Conditions.GameObject.Messages
             return isTriggerEntered;
         }
 
-        private void HandleTriggerEvent(Collider otherCollider)
+        private void HandleTriggerEvent(UnityEngine.Collider otherCollider)
         {
             isTriggerEntered = true;
         }

@@ -31,7 +31,7 @@ namespace elbeRo.StateMachine.Conditions.GameObject.Messages
             return isTriggerExit;
         }
 
-        private void HandleTriggerEvent(Collider otherCollider)
+        private void HandleTriggerEvent(UnityEngine.Collider otherCollider)
         {
             isTriggerExit = true;
         }

@@ -31,7 +31,7 @@ namespace elbeRo.StateMachine.Conditions.GameObject.Messages
             return isTriggerExit;
         }
 
-        private void HandleTriggerEvent(Collider2D otherCollider2D)
+        private void HandleTriggerEvent(UnityEngine.Collider2D otherCollider2D)
         {
             isTriggerExit = true;
         }

@@ -1,0 +1,11 @@
+// Part of the plain stand-in for Unity's engine API: BoxCollider.
+namespace UnityEngine
+{
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = Vector3.one;
+
+        internal override Bounds LocalBounds() => new Bounds(center, size);
+    }
+}

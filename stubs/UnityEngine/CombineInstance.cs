@@ -1,0 +1,9 @@
+// Part of the plain stand-in for Unity's engine API: CombineInstance (one mesh and its matrix for Mesh.CombineMeshes).
+namespace UnityEngine
+{
+    public struct CombineInstance
+    {
+        public Mesh mesh { get; set; }
+        public Matrix4x4 transform { get; set; }
+    }
+}
