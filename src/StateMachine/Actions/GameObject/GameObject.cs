@@ -25,7 +25,7 @@ namespace elbeRo.StateMachine.Actions.GameObject
 			base.OnStateEnter();
 			if (GameObject)
 			{
-				result.Value = GameObject.AddComponent(Type.GetType(type));
+				result.Value = GameObject.AddComponent(Type.GetType(type) ?? Type.GetType(type + ", UnityEngine"));
 			}
 		}
 	}
@@ -208,7 +208,7 @@ namespace elbeRo.StateMachine.Actions.GameObject
 			base.OnStateEnter();
 			if (GameObject)
 			{
-				Type type = Type.GetType(this.type + ", UnityEngine");
+				Type type = Type.GetType(this.type + ", UnityEngine") ?? Type.GetType(this.type);
 				if(type != null)
                 {
 					result.Value = GameObject.GetComponentInChildren(type, includeInactive);

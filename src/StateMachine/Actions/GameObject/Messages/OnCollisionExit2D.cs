@@ -15,7 +15,7 @@ namespace elbeRo.StateMachine.Actions.GameObject.Messages
 			base.OnStateEnter();
 			if(GameObject)
 			{
-				elbeRo.Physics.Collider2DEventListener.Get(GameObject).onCollisionStay += HandleCollision2DEvent;
+				elbeRo.Physics.Collider2DEventListener.Get(GameObject).onCollisionExit += HandleCollision2DEvent;
 			}
 		}
 
@@ -23,7 +23,7 @@ namespace elbeRo.StateMachine.Actions.GameObject.Messages
 		{
 			if(GameObject)
 			{
-				elbeRo.Physics.Collider2DEventListener.Get(GameObject).onCollisionStay -= HandleCollision2DEvent;
+				elbeRo.Physics.Collider2DEventListener.Get(GameObject).onCollisionExit -= HandleCollision2DEvent;
 			}
 			base.OnStateExit();
 		}
