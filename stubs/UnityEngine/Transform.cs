@@ -238,6 +238,7 @@ namespace UnityEngine
             }
             Changed();
             GameObject.RefreshActive(m_GameObject);
+            SendParentChanged(this);
         }
 
         internal static Vector3 Divide(Vector3 a, Vector3 b)
