@@ -19,6 +19,7 @@ namespace elbeRo.Tests
 
 		void Ping(int value) { Log.Add(name + ":" + value); }
 		void Tick() { Log.Add("Tick " + name); }
+		void OnParentBeingDestroyed(GameObject parent) { Log.Add("Parent " + parent.name); }
 	}
 
 	public class GameObjectActionTests : EngineTest
