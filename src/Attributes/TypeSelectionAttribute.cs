@@ -4,7 +4,7 @@ using UnityEngine;
 namespace elbeRo.Attributes
 {
     /// <summary>
-    /// Shows a string field as a choice of the type names that derive from the given base type.
+    /// Shows a string field as a choice of the full names of the types that derive from the given base type.
     /// </summary>
     [AttributeUsage(AttributeTargets.Field)]
     public class TypeSelectionAttribute : PropertyAttribute

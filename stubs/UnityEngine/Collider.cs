@@ -12,7 +12,7 @@ namespace UnityEngine
 
         internal virtual Bounds LocalBounds() => new Bounds(Vector3.zero, Vector3.zero);
 
-        internal Bounds WorldBounds(Bounds local)
+        Bounds WorldBounds(Bounds local)
         {
             Matrix4x4 m = transform.localToWorldMatrix;
             Vector3 min = local.min, max = local.max;

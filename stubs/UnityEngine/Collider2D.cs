@@ -4,7 +4,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger { get; set; }
-        public Vector2 offset { get; set; }
 
         // The world-space box around the collider's shape (z has no depth).
         public Bounds bounds
@@ -12,10 +11,10 @@ namespace UnityEngine
             get
             {
                 Vector2 half = LocalSize() * 0.5f;
-                var result = new Bounds(transform.TransformPoint(offset - half), Vector3.zero);
-                result.Encapsulate(transform.TransformPoint(offset + half));
-                result.Encapsulate(transform.TransformPoint(new Vector2(offset.x - half.x, offset.y + half.y)));
-                result.Encapsulate(transform.TransformPoint(new Vector2(offset.x + half.x, offset.y - half.y)));
+                var result = new Bounds(transform.TransformPoint(-half), Vector3.zero);
+                result.Encapsulate(transform.TransformPoint(half));
+                result.Encapsulate(transform.TransformPoint(new Vector2(-half.x, half.y)));
+                result.Encapsulate(transform.TransformPoint(new Vector2(half.x, -half.y)));
                 return result;
             }
         }

@@ -12,6 +12,5 @@ namespace UnityEngine
 
         public Collider collider { get; internal set; }
         public GameObject gameObject => collider ? collider.gameObject : null;
-        public Transform transform => collider ? collider.transform : null;
     }
 }

@@ -12,6 +12,5 @@ namespace UnityEngine
 
         public Collider2D collider { get; internal set; }
         public GameObject gameObject => collider ? collider.gameObject : null;
-        public Transform transform => collider ? collider.transform : null;
     }
 }

@@ -20,10 +20,9 @@ namespace UnityEngine
             set => m_Triangles = value == null ? new int[0] : (int[])value.Clone();
         }
 
-        public int vertexCount => m_Vertices.Length;
         public Bounds bounds { get; set; }
 
-        public void RecalculateBounds()
+        void RecalculateBounds()
         {
             if (m_Vertices.Length == 0) { bounds = default; return; }
             var b = new Bounds(m_Vertices[0], Vector3.zero);
