@@ -15,9 +15,9 @@ namespace elbeRo.StateMachine.Actions.GoKit
 
 		
 		
-		private Transform cachedTransform;
+		private UnityEngine.Transform cachedTransform;
 
-		protected Transform Transform
+		protected UnityEngine.Transform Transform
 		{
 			get
 			{
