@@ -7,7 +7,7 @@ using System.Reflection;
 namespace UnityEngine
 {
     // One Step is one frame: Start for behaviours not started yet, FixedUpdate (one pass), Update, coroutines and
-    // Invoke timers, LateUpdate, end-of-frame coroutines, then the deferred Destroy calls.
+    // Invoke timers, NavMesh agents, LateUpdate, end-of-frame coroutines, then the deferred Destroy calls.
     public static partial class PlayerLoop
     {
         public const float DefaultDeltaTime = 1f / 60f;
@@ -89,6 +89,7 @@ namespace UnityEngine
                 SendToStarted(behaviours, "Update");
                 RunCoroutines(CoroutineWait.NextFrame);
                 RunInvokes();
+                AI.NavMeshAgent.UpdateAgents(Time.s_DeltaTime);
                 SendToStarted(behaviours, "LateUpdate");
                 RunCoroutines(CoroutineWait.EndOfFrame);
                 FlushDestroys();
@@ -121,6 +122,7 @@ namespace UnityEngine
             s_Behaviours.Clear();
             s_InStep = false;
             Time.Reset();
+            AI.NavMesh.Reset();
             Application.s_IsPlaying = false;
         }
 

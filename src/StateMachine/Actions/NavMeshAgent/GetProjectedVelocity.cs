@@ -21,7 +21,7 @@ namespace elbeRo.StateMachine.Actions.NavMeshAgent
             base.OnStateEnter();
             // Example: a desired velocity of (3,0,4) with forward (0,0,1) gives (0,0,4); the
             // sideways 3 is dropped.
-            result.Value = Vector3.Project(Agent.desiredVelocity, Agent.transform.forward);
+            result.Value = UnityEngine.Vector3.Project(Agent.desiredVelocity, Agent.transform.forward);
             // Magnitude has no sign, so a desired velocity of (0,0,-2) while facing (0,0,1) still
             // yields 2.
             magnitude.Value = result.Value.magnitude;
@@ -30,7 +30,7 @@ namespace elbeRo.StateMachine.Actions.NavMeshAgent
         public override void OnStateUpdated() {
             base.OnStateUpdated();
             if (everyFrame) {
-                result.Value = Vector3.Project(Agent.desiredVelocity, Agent.transform.forward);
+                result.Value = UnityEngine.Vector3.Project(Agent.desiredVelocity, Agent.transform.forward);
                 magnitude.Value = result.Value.magnitude;
             }
         }

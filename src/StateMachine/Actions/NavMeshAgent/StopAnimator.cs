@@ -17,17 +17,17 @@ namespace elbeRo.StateMachine.Actions.NavMeshAgent
         private string angleParameterName = "Angle";
         [SerializeField]
         private float angleDampTime = 0.15f;
-        private Animator cachedAnimator;
+        private UnityEngine.Animator cachedAnimator;
         private int forwardHash;
         private int angleHash;
 
         public override void OnStateEnter() {
             base.OnStateEnter();
-            forwardHash = Animator.StringToHash(forwardParameterName);
-            angleHash = Animator.StringToHash(angleParameterName);
+            forwardHash = UnityEngine.Animator.StringToHash(forwardParameterName);
+            angleHash = UnityEngine.Animator.StringToHash(angleParameterName);
             // Looks only on the agent's own object; if no Animator is there, the SetFloat calls
             // that follow fail.
-            cachedAnimator = Agent.GetComponent<Animator>();
+            cachedAnimator = Agent.GetComponent<UnityEngine.Animator>();
             UpdateAnimatorParameter();
         }
 

@@ -25,17 +25,17 @@ namespace elbeRo.StateMachine.Actions.NavMeshAgent
         /// </summary>
         [SerializeField]
         private float angleResponseTime = 0.6f;
-        private Animator cachedAnimator;
+        private UnityEngine.Animator cachedAnimator;
         private int forwardHash;
         private int angleHash;
 
         public override void OnStateEnter() {
             base.OnStateEnter();
-            forwardHash = Animator.StringToHash(forwardParameterName);
-            angleHash = Animator.StringToHash(angleParameterName);
+            forwardHash = UnityEngine.Animator.StringToHash(forwardParameterName);
+            angleHash = UnityEngine.Animator.StringToHash(angleParameterName);
             // Looked up on the agent's own object on every entry; if no Animator is there, the
             // SetFloat calls below fail.
-            cachedAnimator = Agent.GetComponent<Animator>();
+            cachedAnimator = Agent.GetComponent<UnityEngine.Animator>();
             UpdateAnimatorParameter();
         }
 
@@ -49,14 +49,14 @@ namespace elbeRo.StateMachine.Actions.NavMeshAgent
         private void UpdateAnimatorParameter() {
             // Example: a desired velocity of (3,0,4) while facing (0,0,1) projects to (0,0,4), so
             // forward is 4; backing at (0,0,-2) also gives 2, because magnitude is unsigned.
-            Vector3 projectedVelocity = Vector3.Project(Agent.desiredVelocity, Agent.transform.forward);
+            UnityEngine.Vector3 projectedVelocity = UnityEngine.Vector3.Project(Agent.desiredVelocity, Agent.transform.forward);
             float forward = projectedVelocity.magnitude;
             // Damping uses this frame's delta time, so repeated per-frame calls ease toward the
             // target rather than jumping to it.
-            cachedAnimator.SetFloat(forwardHash, forward, forwardDampTime, Time.deltaTime);
+            cachedAnimator.SetFloat(forwardHash, forward, forwardDampTime, UnityEngine.Time.deltaTime);
 
             float angle = Agent.GetWeightedAngularVelocity(angleResponseTime);
-            cachedAnimator.SetFloat(angleHash, angle, angleDampTime, Time.deltaTime);
+            cachedAnimator.SetFloat(angleHash, angle, angleDampTime, UnityEngine.Time.deltaTime);
         }
     }
 }
