@@ -200,8 +200,7 @@ namespace elbeRo.Tests
 			Near(new Vector3(2, 0, 0), runner.transform.position);
 			Assert.False(runner.GetBool("auto"));
 			OffMeshLinkData data = (OffMeshLinkData)runner.GetInstance("link");
-			Assert.True(data.valid);
-			Assert.Equal(new Vector3(8, 0, 0), data.endPos);
+			Assert.Equal(new object[] { true, new Vector3(2, 0, 0), new Vector3(8, 0, 0) }, new object[] { data.valid, data.startPos, data.endPos });
 
 			PlayerLoop.Step();
 			Assert.Equal("Cross", runner.Runtime.State.UniqueName);
