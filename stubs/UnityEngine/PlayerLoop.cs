@@ -121,6 +121,7 @@ namespace UnityEngine
             s_Behaviours.Clear();
             s_InStep = false;
             Time.Reset();
+            ResetRendering();
             Application.s_IsPlaying = false;
         }
 

@@ -8,7 +8,7 @@ namespace elbeRo.StateMachine.Actions.Camera
     {
         [SerializeField]
         [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
-        private LayerMask cullingMask;
+        private IntParameter cullingMask;
 
         // =============================================================================
         // Public methods
@@ -21,7 +21,7 @@ namespace elbeRo.StateMachine.Actions.Camera
             UnityEngine.Camera cam = Camera;
             if( cam )
             {
-                cullingMask.value = cam.cullingMask;
+                cullingMask.Value = cam.cullingMask;
             }
         }
     }

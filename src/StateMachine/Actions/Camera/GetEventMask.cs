@@ -8,7 +8,7 @@ namespace elbeRo.StateMachine.Actions.Camera
     {
         [SerializeField]
         [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
-        private LayerMask eventMask;
+        private IntParameter eventMask;
 
         // =============================================================================
         // Public methods
@@ -21,7 +21,7 @@ namespace elbeRo.StateMachine.Actions.Camera
             UnityEngine.Camera cam = Camera;
             if( cam )
             {
-                eventMask.value = cam.eventMask;
+                eventMask.Value = cam.eventMask;
             }
         }
     }

@@ -10,7 +10,7 @@ namespace elbeRo.StateMachine.Actions.Material
         private StringParameter propertyName = "_MainTex";
 
         [SerializeField]
-        private Vector2Parameter offset = Vector2.zero;
+        private Vector2Parameter offset = UnityEngine.Vector2.zero;
 
         [SerializeField]
         private bool everyFrame;

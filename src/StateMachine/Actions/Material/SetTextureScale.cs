@@ -10,7 +10,7 @@ namespace elbeRo.StateMachine.Actions.Material
         private StringParameter propertyName = "_MainTex";
 
         [SerializeField]
-        private Vector2Parameter scale = Vector2.one;
+        private Vector2Parameter scale = UnityEngine.Vector2.one;
 
         [SerializeField]
         private bool everyFrame;

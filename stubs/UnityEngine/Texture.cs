@@ -1,0 +1,11 @@
+// Part of the plain stand-in for Unity's engine API: Texture (its size and sampling settings; no pixels).
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+        public int anisoLevel { get; set; } = 1;
+    }
+}
