@@ -119,7 +119,11 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type, bool includeInactive)
         {
-            return new List<Object>(FindLoaded(type, includeInactive)).ToArray();
+            // An array of the type asked for, as in Unity (callers cast it, e.g. to Renderer[]).
+            List<Object> found = new List<Object>(FindLoaded(type, includeInactive));
+            Object[] result = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(result);
+            return result;
         }
 
         // Scene objects only: GameObjects and their components (assets are not tracked).
