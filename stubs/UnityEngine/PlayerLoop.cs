@@ -126,6 +126,7 @@ namespace UnityEngine
             GUI.Reset();
             ResetValues();
             AI.NavMesh.Reset();
+            ResetRendering();
             Application.s_IsPlaying = false;
         }
 
