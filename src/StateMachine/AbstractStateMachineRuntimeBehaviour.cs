@@ -84,6 +84,15 @@ namespace elbeRo.StateMachine
         }
 
         /// <summary>
+        /// Callback for processing animation movements for modifying root motion.
+        /// </summary>
+        private void OnAnimatorMove()
+        {
+            if (Runtime != null)
+                Runtime.OnAnimatorMove();
+        }
+
+        /// <summary>
         /// Creates the StateMachine runtime instance. It's called in `#StateMachineRuntimeBehaviour:Awake`.
         /// </summary>
         /// <returns>The state machine instance.</returns>

@@ -26,5 +26,7 @@ namespace elbeRo.StateMachine
 		void OnFixedUpdate();
 
 		void OnAnimatorIK( int layer );
+
+		void OnAnimatorMove();
 	}
 }

@@ -56,6 +56,8 @@ namespace elbeRo.StateMachine
 
 		void OnAnimatorIK( int layer );
 
+		void OnAnimatorMove();
+
 		void Pause();
 
 		void Stop();

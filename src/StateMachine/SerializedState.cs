@@ -240,6 +240,21 @@ namespace elbeRo.StateMachine
             }
         }
 
+        /// <summary>
+        /// When a state processes the animator's root motion.
+        /// </summary>
+        public virtual void OnAnimatorMove()
+        {
+            for (int i = 0, len = actions.Count; i < len; i++)
+            {
+                SerializedAction action = actions[i];
+                if (action != null && action.Enabled)
+                {
+                    actions[i].OnAnimatorMove();
+                }
+            }
+        }
+
 
 
 

@@ -124,6 +124,14 @@ namespace elbeRo.StateMachine
 			}
 		}
 
+		public void OnAnimatorMove()
+		{
+			if (running && !paused && state != null)
+			{
+				state.OnAnimatorMove();
+			}
+		}
+
 		public void Pause()
 		{
 			paused = true;

@@ -7,7 +7,7 @@ using System.Reflection;
 namespace UnityEngine
 {
     // One Step is one frame: Start for behaviours not started yet, FixedUpdate (one pass), Update, coroutines and
-    // Invoke timers, LateUpdate, end-of-frame coroutines, then the deferred Destroy calls.
+    // Invoke timers, the enabled Animators, LateUpdate, end-of-frame coroutines, then the deferred Destroy calls.
     public static partial class PlayerLoop
     {
         public const float DefaultDeltaTime = 1f / 60f;
@@ -89,6 +89,7 @@ namespace UnityEngine
                 SendToStarted(behaviours, "Update");
                 RunCoroutines(CoroutineWait.NextFrame);
                 RunInvokes();
+                Animator.UpdateAll();
                 SendToStarted(behaviours, "LateUpdate");
                 RunCoroutines(CoroutineWait.EndOfFrame);
                 FlushDestroys();

@@ -35,7 +35,7 @@ namespace elbeRo.Animation.Animator.StateMachineBehaviours
         }
         #endregion
     }
-    public class SetAnimatorParameter : StateMachineBehaviourWrapper
+    public class SetAnimatorParameterBehaviour : StateMachineBehaviourWrapper
     {
         #region Fields
         [SerializeField, HideInInspector]

@@ -30,9 +30,9 @@ namespace elbeRo.StateMachine.Actions.Animator
             }
         }
 
-        private GameObject GetHumanBoneGameObject(HumanBodyBones boneId)
+        private UnityEngine.GameObject GetHumanBoneGameObject(HumanBodyBones boneId)
         {
-            Transform b = animator.GetBoneTransform(boneId);
+            UnityEngine.Transform b = animator.GetBoneTransform(boneId);
             return (b) ? b.gameObject : null;
         }
     }

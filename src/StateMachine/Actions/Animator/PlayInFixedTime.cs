@@ -1,5 +1,5 @@
 namespace elbeRo.StateMachine.Actions.Animator {
-    using Attributes;
+    using elbeRo.Attributes;
     using elbeRo.StateMachine.Parameters;
     using UnityEngine;
 

@@ -7,6 +7,7 @@ namespace elbeRo.StateMachine.Actions.Animator {
     /// </summary>
     [AddComponentMenu("Animator/Animator: Update")]
     public sealed class Update : AbstractAnimatorAction {
+        [SerializeField]
         private bool everyFrame;
         [SerializeField]
         private Mode mode = Mode.Parameter;

@@ -68,7 +68,7 @@ namespace elbeRo.Animation.Animator.StateMachineBehaviours.GameObject
                 }
                 else
                 {
-                    instance.Destroy();
+                    instance.Destroy(false);
                 }
             }
         }

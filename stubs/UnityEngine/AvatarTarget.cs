@@ -1,0 +1,13 @@
+// Part of the plain stand-in for Unity's engine API: AvatarTarget.
+namespace UnityEngine
+{
+    public enum AvatarTarget
+    {
+        Root = 0,
+        Body = 1,
+        LeftFoot = 2,
+        RightFoot = 3,
+        LeftHand = 4,
+        RightHand = 5
+    }
+}
