@@ -67,10 +67,11 @@ namespace UnityEngine
             public float time, nextTime, pendingTime;    // seconds played
             public float fade, faded, pendingFade;       // cross-fade seconds; a pending fade below 0 is a Play
             public float weight;
+            public bool entering;                        // the default state's OnStateEnter is still to come
         }
 
         RuntimeAnimatorController m_Controller;
-        Layer[] m_Layers;
+        [System.NonSerialized] Layer[] m_Layers;
         readonly Dictionary<RuntimeAnimatorController.State, StateMachineBehaviour[]> m_Behaviours = new Dictionary<RuntimeAnimatorController.State, StateMachineBehaviour[]>();
 
         public RuntimeAnimatorController runtimeAnimatorController
@@ -83,8 +84,8 @@ namespace UnityEngine
             }
         }
 
-        // Made in play mode on first use: each layer starts in its first state, and each state gets its own copies
-        // of the controller's behaviours, as Unity instantiates them per Animator.
+        // Made in play mode on first use: each layer starts in its first state (entered on the next update), and each
+        // state gets its own copies of the controller's behaviours, as Unity instantiates them per Animator.
         Layer[] Layers
         {
             get
@@ -93,11 +94,12 @@ namespace UnityEngine
                 int count = 1;
                 foreach (RuntimeAnimatorController.State state in m_Controller.m_States) count = Mathf.Max(count, state.layer + 1);
                 m_Layers = new Layer[count];
-                for (int i = 0; i < count; i++) m_Layers[i] = new Layer { weight = i == 0 ? 1f : 0f, pendingFade = -1f };
+                for (int i = 0; i < count; i++) m_Layers[i] = new Layer { weight = i == 0 ? 1f : 0f };
                 m_Behaviours.Clear();
                 foreach (RuntimeAnimatorController.State state in m_Controller.m_States)
                 {
-                    if (m_Layers[state.layer].pending == null) m_Layers[state.layer].pending = state;
+                    if (m_Layers[state.layer].current == null) m_Layers[state.layer].current = state;
+                    m_Layers[state.layer].entering = true;
                     StateMachineBehaviour[] copies = new StateMachineBehaviour[state.behaviours.Length];
                     for (int i = 0; i < copies.Length; i++) copies[i] = Instantiate(state.behaviours[i]);
                     m_Behaviours[state] = copies;
@@ -111,7 +113,7 @@ namespace UnityEngine
         public void SetLayerWeight(int layerIndex, float weight) => Layers[layerIndex].weight = weight;
         public float GetLayerWeight(int layerIndex) => Layers[layerIndex].weight;
 
-        public bool isInitialized => m_Layers != null && isActiveAndEnabled;
+        public bool isInitialized => Layers != null && isActiveAndEnabled;
         public bool hasBoundPlayables => isInitialized;
         public bool isHuman => avatar != null && avatar.isHuman;
         public bool hasRootMotion => avatar != null;
@@ -180,6 +182,11 @@ namespace UnityEngine
 
         void StepLayer(Layer l, int index, float dt)
         {
+            if (l.entering)
+            {
+                l.entering = false;
+                Call(l.current, l.time, (b, info) => b.OnStateEnter(this, info, index));
+            }
             if (l.pending != null)
             {
                 RuntimeAnimatorController.State state = l.pending;
@@ -408,16 +415,18 @@ namespace UnityEngine
         public bool isMatchingTarget => m_Matching;
 
         // Moves the GameObject so that the body part reaches the match position and rotation, by the mask's
-        // weights, once the base layer's state reaches targetNormalizedTime. Ignored during a transition or a match.
+        // weights, once the base layer's state reaches targetNormalizedTime; a start already passed moves both times
+        // to the next loop. Needs applyRootMotion; ignored during a transition or another match.
         public void MatchTarget(Vector3 matchPosition, Quaternion matchRotation, AvatarTarget targetBodyPart, MatchTargetWeightMask weightMask, float startNormalizedTime, float targetNormalizedTime)
         {
-            if (m_Matching || IsInTransition(0)) return;
+            if (!applyRootMotion || m_Matching || IsInTransition(0)) return;
+            float now = GetCurrentAnimatorStateInfo(0).normalizedTime;
             m_Matching = true;
             m_MatchPosition = matchPosition;
             m_MatchRotation = matchRotation;
             m_MatchTarget = targetBodyPart;
             m_MatchMask = weightMask;
-            m_MatchEnd = targetNormalizedTime;
+            m_MatchEnd = targetNormalizedTime + (startNormalizedTime < now ? Mathf.Ceil(now - startNormalizedTime) : 0f);
         }
 
         // With completeMatch the match completes on the next update.
