@@ -8,6 +8,7 @@ namespace UnityEngine
 {
     // One Step is one frame: Start for behaviours not started yet, FixedUpdate (one pass), Update, coroutines and
     // Invoke timers, NavMesh agents, LateUpdate, end-of-frame coroutines, then the deferred Destroy calls.
+    // Invoke timers, the enabled Animators, LateUpdate, end-of-frame coroutines, then the deferred Destroy calls.
     public static partial class PlayerLoop
     {
         public const float DefaultDeltaTime = 1f / 60f;
@@ -90,6 +91,7 @@ namespace UnityEngine
                 RunCoroutines(CoroutineWait.NextFrame);
                 RunInvokes();
                 AI.NavMeshAgent.UpdateAgents(Time.s_DeltaTime);
+                Animator.UpdateAll();
                 SendToStarted(behaviours, "LateUpdate");
                 RunCoroutines(CoroutineWait.EndOfFrame);
                 FlushDestroys();
