@@ -108,6 +108,31 @@ namespace elbeRo.Tests
 		}
 
 		[Fact]
+		public void UpdateAnimatorFollowsTheAgentsMotionAndStopAnimatorEasesItToRest()
+		{
+			Ground();
+			State walk = asset.State("Walk");
+			State rest = asset.State("Rest");
+			Act<SetDestination>(walk, "destination", At(0, 5));
+			Act<UpdateAnimator>(walk, "everyFrame", true);
+			Act<StopAnimator>(rest);
+
+			Animator animator = null;
+			GameObjectRuntime runner = Spawn(asset.Controller, edit: r =>
+			{
+				agent = r.gameObject.AddComponent<NavMeshAgent>();
+				animator = r.gameObject.AddComponent<Animator>();
+			});
+			PlayerLoop.Step(30);
+			float forward = animator.GetFloat(Animator.StringToHash("Forward"));
+			Assert.InRange(forward, 0.5f * agent.speed, agent.speed);
+			Assert.Equal(0f, animator.GetFloat(Animator.StringToHash("Angle")));
+
+			runner.Play("Rest");
+			Assert.InRange(animator.GetFloat(Animator.StringToHash("Forward")), 0f, 0.2f * forward);
+		}
+
+		[Fact]
 		public void StopHoldsTheAgentOnItsPathAndResumeWalksOnToThePoint()
 		{
 			Ground();
