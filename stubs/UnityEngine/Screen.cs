@@ -1,9 +1,20 @@
-// Part of the plain stand-in for Unity's engine API: Screen (smallest version for the GUI; the rendering stand-in owns this type).
+// Part of the plain stand-in for Unity's engine API: Screen (the device stand-in's screen; the host's part sets it
+// with SetResolution).
 namespace UnityEngine
 {
-    public class Screen
+    public static class Screen
     {
-        public static int width => 1920;
-        public static int height => 1080;
+        static Screen() => Reset();
+
+        public static int width { get; private set; }
+        public static int height { get; private set; }
+
+        public static void SetResolution(int width, int height, bool fullscreen)
+        {
+            Screen.width = width;
+            Screen.height = height;
+        }
+
+        internal static void Reset() => SetResolution(1920, 1080, true);
     }
 }

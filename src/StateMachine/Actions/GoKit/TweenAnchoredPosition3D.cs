@@ -15,7 +15,7 @@ namespace elbeRo.StateMachine.Actions.GoKit
 		private bool isRelativ;
 
 		[SerializeField]
-		private Vector3Parameter endValue = Vector3.zero;
+		private Vector3Parameter endValue = UnityEngine.Vector3.zero;
 		
 		
 		

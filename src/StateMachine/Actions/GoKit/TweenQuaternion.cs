@@ -15,7 +15,7 @@ namespace elbeRo.StateMachine.Actions.GoKit
 		private QuaternionParameter result;
 
 		[SerializeField]
-		private QuaternionParameter endValue = Quaternion.identity;
+		private QuaternionParameter endValue = UnityEngine.Quaternion.identity;
 
 
 
@@ -23,7 +23,7 @@ namespace elbeRo.StateMachine.Actions.GoKit
 		/// The tween locates this property by the string "Value", so renaming it breaks the
 		/// animation.
 		/// </summary>
-		public Quaternion Value
+		public UnityEngine.Quaternion Value
 		{
 			get
 			{

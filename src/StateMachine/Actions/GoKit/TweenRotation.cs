@@ -11,7 +11,7 @@ namespace elbeRo.StateMachine.Actions.GoKit
 	{
 		[SerializeField] private bool isRelativ;
 		[SerializeField] private bool useLocalRotation;
-		[SerializeField] private QuaternionParameter endValue = Quaternion.identity;
+		[SerializeField] private QuaternionParameter endValue = UnityEngine.Quaternion.identity;
 		
 		protected override GoTween CreateTween()
 		{

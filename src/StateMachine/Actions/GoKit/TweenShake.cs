@@ -12,7 +12,7 @@ namespace elbeRo.StateMachine.Actions.GoKit
 	{
 		[SerializeField] private bool isRelativ;
 		[SerializeField] private bool useLocalProperties;
-		[SerializeField] private Vector3Parameter shakeMagnitude = Vector3.zero;
+		[SerializeField] private Vector3Parameter shakeMagnitude = UnityEngine.Vector3.zero;
 		[SerializeField, EnumFlagMask] private GoShakeType shakeType = GoShakeType.Position;
 		[SerializeField] private int frameMod = 1;
 		

@@ -10,7 +10,7 @@ namespace elbeRo.StateMachine.Actions.GoKit
 	public sealed class TweenSizeDelta : AbstractTransformTweenAction
 	{
 		[SerializeField] private bool isRelativ;
-		[SerializeField] private Vector2Parameter endValue = Vector2.zero;
+		[SerializeField] private Vector2Parameter endValue = UnityEngine.Vector2.zero;
 		
 		protected override GoTween CreateTween()
 		{

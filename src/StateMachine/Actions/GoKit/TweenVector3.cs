@@ -10,13 +10,13 @@ namespace elbeRo.StateMachine.Actions.GoKit
 	public sealed class TweenVector3 : AbstractGoKitAction
 	{
 		[SerializeField, Parameter( AllowedType = ParameterAttribute.Type.ParameterReference )] private Vector3Parameter result;
-		[SerializeField] private Vector3Parameter endValue = Vector3.zero;
+		[SerializeField] private Vector3Parameter endValue = UnityEngine.Vector3.zero;
 		
 
         /// <summary>
         /// Sets the Value property on the FSM when the animated value changes.
         /// </summary>
-        public Vector3 Value
+        public UnityEngine.Vector3 Value
 		{
 			get { return result.Value; }
 			set { this.result.Value = value; }

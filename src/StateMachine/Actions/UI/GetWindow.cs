@@ -27,7 +27,7 @@ namespace elbeRo.StateMachine.Actions.UI
             {
                 if (windows[n].Object.name == windowName)
                 {
-                    result.Value = windows[n].Object as GameObject;
+                    result.Value = windows[n].Object as UnityEngine.GameObject;
 
                     break;
                 }

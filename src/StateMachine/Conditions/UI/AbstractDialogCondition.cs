@@ -13,7 +13,7 @@ namespace elbeRo.StateMachine.Conditions.UI
         [SerializeField, WindowField(typeof(Menu))]
         protected string dialogName;
 
-        protected GameObject dialogGameObject
+        protected UnityEngine.GameObject dialogGameObject
         {
             get
             {
@@ -23,7 +23,7 @@ namespace elbeRo.StateMachine.Conditions.UI
                 {
                     if (windows[n].Object.name == dialogName)
                     {
-                        return windows[n].Object as GameObject;
+                        return windows[n].Object as UnityEngine.GameObject;
                     }
                 }
 
@@ -35,7 +35,7 @@ namespace elbeRo.StateMachine.Conditions.UI
         {
             get
             {
-                GameObject dialog = dialogGameObject;
+                UnityEngine.GameObject dialog = dialogGameObject;
 
                 return dialog ? dialog.GetComponent<Menu>() : null;
             }

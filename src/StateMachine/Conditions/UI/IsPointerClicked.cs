@@ -45,7 +45,7 @@ namespace elbeRo.StateMachine.Conditions.UI
         
         #region Private methods
 
-        private void HandlePointerClickEvent(GameObject button)
+        private void HandlePointerClickEvent(UnityEngine.GameObject button)
         {
             isValid = true;
         }
