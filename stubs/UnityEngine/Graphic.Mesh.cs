@@ -1,5 +1,4 @@
 // Part of the plain stand-in for Unity's engine API: Graphic's rect, material, texture and mesh (what it would draw).
-
 namespace UnityEngine.UI
 {
     public abstract partial class Graphic
@@ -15,19 +14,7 @@ namespace UnityEngine.UI
 
         public virtual void SetNativeSize() { }
 
-        // A quad over the rect in the graphic's colour.
-        protected virtual void OnPopulateMesh(VertexHelper vh)
-        {
-            Rect r = rectTransform ? rectTransform.rect : default(Rect);
-            vh.Clear();
-            UIVertex[] quad = new UIVertex[4];
-            Vector2[] corners = { r.min, new Vector2(r.xMin, r.yMax), r.max, new Vector2(r.xMax, r.yMin) };
-            for (int i = 0; i < 4; i++)
-            {
-                quad[i].position = corners[i];
-                quad[i].color = color;
-            }
-            vh.AddUIVertexQuad(quad);
-        }
+        // Fills the mesh the graphic draws; the stand-in draws nothing of its own.
+        protected virtual void OnPopulateMesh(VertexHelper vh) { }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine.UI
         readonly List<int> m_Indices = new List<int>();
 
         public int currentVertCount => m_Vertices.Count;
-        public int currentIndexCount => m_Indices.Count;
 
         public void Clear()
         {
