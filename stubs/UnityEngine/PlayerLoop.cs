@@ -79,6 +79,7 @@ namespace UnityEngine
                     try
                     {
                         SendToStarted(behaviours, "FixedUpdate");
+                        SimulatePhysics();
                         RunCoroutines(CoroutineWait.FixedUpdate);
                     }
                     finally
@@ -129,6 +130,7 @@ namespace UnityEngine
             ResetValues();
             AI.NavMesh.Reset();
             ResetRendering();
+            ResetPhysics();
             Application.s_IsPlaying = false;
         }
 

@@ -41,7 +41,7 @@ namespace elbeRo.StateMachine.Actions.Physics
 			}
 		}
 
-		private Vector3 CalculateClosestPoint()
+		private UnityEngine.Vector3 CalculateClosestPoint()
 		{
 			return UnityEngine.Physics.ClosestPoint(point, collider.Value as UnityEngine.Collider, colliderPosition, colliderRotation);
 		}

@@ -1,0 +1,11 @@
+// Part of the plain stand-in for Unity's engine API: CollisionDetectionMode.
+namespace UnityEngine
+{
+    public enum CollisionDetectionMode
+    {
+        Discrete = 0,
+        Continuous = 1,
+        ContinuousDynamic = 2,
+        ContinuousSpeculative = 3
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the plain stand-in for Unity's engine API: ForceMode (how Rigidbody.AddForce applies a force).
+namespace UnityEngine
+{
+    public enum ForceMode
+    {
+        Force = 0,
+        Impulse = 1,
+        VelocityChange = 2,
+        Acceleration = 5
+    }
+}
