@@ -14,31 +14,31 @@ namespace UnityEngine
         // --- Casts ---
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
-            => First(Sweep(new Bounds(origin, Vector3.zero), direction, maxDistance, layerMask, queryTriggerInteraction, null), out hitInfo);
+            => First(Sweep(new Bounds(origin, Vector3.zero), direction, maxDistance, layerMask, queryTriggerInteraction), out hitInfo);
 
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
-            => Sweep(new Bounds(origin, Vector3.zero), direction, maxDistance, layerMask, queryTriggerInteraction, null).ToArray();
+            => Sweep(new Bounds(origin, Vector3.zero), direction, maxDistance, layerMask, queryTriggerInteraction).ToArray();
 
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
             => Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask, queryTriggerInteraction);
 
         public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
-            => First(Sweep(Sphere(origin, radius), direction, maxDistance, layerMask, queryTriggerInteraction, null), out hitInfo);
+            => First(Sweep(Sphere(origin, radius), direction, maxDistance, layerMask, queryTriggerInteraction), out hitInfo);
 
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
-            => Sweep(Sphere(origin, radius), direction, maxDistance, layerMask, queryTriggerInteraction, null).ToArray();
+            => Sweep(Sphere(origin, radius), direction, maxDistance, layerMask, queryTriggerInteraction).ToArray();
 
         public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
-            => First(Sweep(Capsule(point1, point2, radius), direction, maxDistance, layerMask, queryTriggerInteraction, null), out hitInfo);
+            => First(Sweep(Capsule(point1, point2, radius), direction, maxDistance, layerMask, queryTriggerInteraction), out hitInfo);
 
         public static RaycastHit[] CapsuleCastAll(Vector3 point1, Vector3 point2, float radius, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
-            => Sweep(Capsule(point1, point2, radius), direction, maxDistance, layerMask, queryTriggerInteraction, null).ToArray();
+            => Sweep(Capsule(point1, point2, radius), direction, maxDistance, layerMask, queryTriggerInteraction).ToArray();
 
         public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 direction, out RaycastHit hitInfo, Quaternion orientation, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
-            => First(Sweep(Box(center, halfExtents, orientation), direction, maxDistance, layerMask, queryTriggerInteraction, null), out hitInfo);
+            => First(Sweep(Box(center, halfExtents, orientation), direction, maxDistance, layerMask, queryTriggerInteraction), out hitInfo);
 
         public static RaycastHit[] BoxCastAll(Vector3 center, Vector3 halfExtents, Vector3 direction, Quaternion orientation, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
-            => Sweep(Box(center, halfExtents, orientation), direction, maxDistance, layerMask, queryTriggerInteraction, null).ToArray();
+            => Sweep(Box(center, halfExtents, orientation), direction, maxDistance, layerMask, queryTriggerInteraction).ToArray();
 
         // --- Checks and overlaps ---
 
@@ -124,15 +124,14 @@ namespace UnityEngine
         }
 
         // Moves the shape's box along direction and reports, nearest first, each collider box it touches within
-        // maxDistance. Colliders the shape already overlaps at the start are not reported, and neither are
-        // the colliders of the body that sweeps.
-        internal static List<RaycastHit> Sweep(Bounds shape, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction, Rigidbody sweeper)
+        // maxDistance. Colliders the shape already overlaps at the start are not reported (so a body's own
+        // colliders are never hit by its sweep).
+        internal static List<RaycastHit> Sweep(Bounds shape, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
         {
             var hits = new List<RaycastHit>();
             var ray = new Ray(shape.center, direction);
             foreach (Collider c in Candidates(layerMask, queryTriggerInteraction))
             {
-                if (sweeper && c.GetComponentInParent<Rigidbody>() == sweeper) continue;
                 Bounds box = c.bounds, grown = box;
                 grown.Expand(shape.size);
                 if (grown.Contains(shape.center) || !grown.IntersectRay(ray, out float distance) || distance > maxDistance) continue;

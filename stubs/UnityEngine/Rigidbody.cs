@@ -171,7 +171,7 @@ namespace UnityEngine
         public RaycastHit[] SweepTestAll(Vector3 direction, float maxDistance, QueryTriggerInteraction queryTriggerInteraction)
         {
             Bounds shape = WorldBounds(out bool any);
-            return any ? Physics.Sweep(shape, direction, maxDistance, ~0, queryTriggerInteraction, this).ToArray() : new RaycastHit[0];
+            return any ? Physics.Sweep(shape, direction, maxDistance, ~0, queryTriggerInteraction).ToArray() : new RaycastHit[0];
         }
 
         // --- The fixed step ---
