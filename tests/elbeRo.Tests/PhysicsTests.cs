@@ -284,5 +284,114 @@ namespace elbeRo.Tests
 			PlayerLoop.Step();
 			Assert.Equal(stopped, body.position);
 		}
+		[Fact]
+		public void PhysicsActionsCastCheckOverlapAndStoreTheHits()
+		{
+			AssetBuilder asset = new AssetBuilder("Queries");
+			asset.State("Idle");
+			State query = asset.State("Query");
+			InstanceParameter Hits(string name) => Out<InstanceParameter>(asset, name, ParameterType.Instance);
+			BoolParameter Hit(string name) => Out<BoolParameter>(asset, name, ParameterType.Bool);
+			QuaternionParameter identity = Quaternion.identity, turned = Quaternion.Euler(0, 45, 0);
+			FloatParameter one = 1f, tenth = 0.1f;
+			Fill(asset.Action<PH.Raycast>(query), "origin", V(0, 0, 0), "direction", V(1, 0, 0), "hit", Hit("ray"), "hitInfo", Hits("rayHit"));
+			Fill(asset.Action<PH.RaycastAll>(query), "origin", V(0, 0, 0), "direction", V(0, 0, 1), "hits", Hits("rayAll"));
+			Fill(asset.Action<PH.Linecast>(query), "start", V(0, 0, 0), "end", V(0, 0, 5), "hit", Hit("line"), "hitInfo", Hits("lineHit"));
+			Fill(asset.Action<PH.SphereCast>(query), "origin", V(0, 0, 0), "radius", one, "direction", V(1, 0, 0), "hit", Hit("sphere"), "hitInfo", Hits("sphereHit"));
+			Fill(asset.Action<PH.SphereCastAll>(query), "origin", V(0, 0, 0), "radius", one, "direction", V(0, 0, 1), "hits", Hits("sphereAll"));
+			Fill(asset.Action<PH.CapsuleCast>(query), "point1", V(0, -1, 0), "point2", V(0, 1, 0), "radius", (FloatParameter)0.5f, "direction", V(1, 0, 0),
+				"hit", Hit("capsule"), "hitInfo", Hits("capsuleHit"));
+			Fill(asset.Action<PH.CapsuleCastAll>(query), "point1", V(0, -1, 0), "point2", V(0, 1, 0), "radius", (FloatParameter)0.5f, "direction", V(0, 0, 1),
+				"hits", Hits("capsuleAll"));
+			Fill(asset.Action<PH.BoxCast>(query), "center", V(0, 0, 0), "halfExtend", V(1, 1, 1), "orientation", turned, "direction", V(1, 0, 0),
+				"hit", Hit("box"), "hitInfo", Hits("boxHit"));
+			Fill(asset.Action<PH.BoxCastAll>(query), "center", V(0, 0, 0), "halfExtend", V(1, 1, 1), "orientation", identity, "direction", V(0, 0, 1), "hits", Hits("boxAll"));
+			Fill(asset.Action<PH.CheckSphere>(query), "origin", V(5, 0, 1.5f), "radius", (FloatParameter)0.6f, "hit", Hit("checkSphere"));
+			Fill(asset.Action<PH.CheckCapsule>(query), "point1", V(0, 0, 3), "point2", V(0, 0, 7), "radius", tenth, "hit", Hit("checkCapsule"));
+			Fill(asset.Action<PH.CheckBox>(query), "center", V(2, 0, 2), "halfExtend", V(1, 1, 1), "orientation", identity, "hit", Hit("checkBox"));
+			Fill(asset.Action<PH.OverlapSphere>(query), "origin", V(0, 0, 0), "radius", (FloatParameter)4.6f, "colliders", Hits("overlapSphere"));
+			Fill(asset.Action<PH.OverlapBox>(query), "center", V(5, 0, 0), "halfExtend", V(0.1f, 0.1f, 0.1f), "orientation", identity, "colliders", Hits("overlapBox"));
+			Fill(asset.Action<PH.OverlapCapsule>(query), "point1", V(0, 0, 3), "point2", V(0, 0, 7), "radius", tenth, "colliders", Hits("overlapCapsule"));
+			Fill(asset.Action<PH.GetClosestPoint>(query), "point", V(10, 0, 0), "collider", Out<ObjectParameter>(asset, "wall", ParameterType.Object),
+				"colliderPosition", V(0, 0, 0), "colliderRotation", (QuaternionParameter)Quaternion.Euler(0, 90, 0), "closestPoint", Out<Vector3Parameter>(asset, "closest", ParameterType.Vector3));
+			Fill(asset.Action<PH.SetGravity>(query), "gravity", V(0, -1, 0));
+			Fill(asset.Action<PH.GetGravity>(query), "gravity", Out<Vector3Parameter>(asset, "gravity", ParameterType.Vector3));
+
+			GameObjectRuntime runner = Spawn(asset.Controller);
+			// A wall 2 deep ahead on x, a post ahead on z.
+			BoxCollider wall = Box("Wall", new Vector3(5, 0, 0)), post = Box("Post", new Vector3(0, 0, 5));
+			wall.transform.localScale = new Vector3(1, 1, 2);
+			runner.SetObject("wall", wall);
+			runner.Play("Query");
+
+			void Single(string hit, Collider collider, float distance)
+			{
+				Assert.True(runner.GetBool(hit));
+				RaycastHit info = (RaycastHit)runner.GetInstance(hit + "Hit");
+				Assert.Same(collider, info.collider);
+				Assert.Equal(distance, info.distance, 4);
+			}
+			Single("ray", wall, 4.5f);
+			RaycastHit ray = (RaycastHit)runner.GetInstance("rayHit");
+			Assert.Equal(new Vector3(4.5f, 0, 0), ray.point);
+			Assert.Equal(new Vector3(-1, 0, 0), ray.normal);
+			Single("line", post, 4.5f);
+			Single("sphere", wall, 3.5f);
+			Assert.Equal(new Vector3(4.5f, 0, 0), ((RaycastHit)runner.GetInstance("sphereHit")).point);
+			Single("capsule", wall, 4f);
+			Single("box", wall, 4.5f - Mathf.Sqrt(2f));
+			foreach (string all in new[] { "rayAll", "sphereAll", "capsuleAll", "boxAll" })
+			{
+				Assert.Equal(new Collider[] { post }, ((RaycastHit[])runner.GetInstance(all)).Select(h => h.collider));
+			}
+			Assert.Equal(3.5f, ((RaycastHit[])runner.GetInstance("boxAll"))[0].distance);
+			Assert.True(runner.GetBool("checkSphere"));
+			Assert.True(runner.GetBool("checkCapsule"));
+			Assert.False(runner.GetBool("checkBox"));
+			Assert.Equal(new Collider[] { wall, post }, runner.GetInstance("overlapSphere"));
+			Assert.Equal(new Collider[] { wall }, runner.GetInstance("overlapBox"));
+			Assert.Equal(new Collider[] { post }, runner.GetInstance("overlapCapsule"));
+			// The wall's box (scaled 2 on z) turned a quarter about y at the origin: its z face now faces x.
+			Near(new Vector3(1, 0, 0), runner.GetVector3("closest"));
+			Assert.Equal(new Vector3(0, -1, 0), runner.GetVector3("gravity"));
+			Assert.Equal(new Vector3(0, -1, 0), UnityEngine.Physics.gravity);
+		}
+
+		[Fact]
+		public void QueriesFilterByLayerMaskTriggersAndActivityNearestFirst()
+		{
+			AssetBuilder asset = new AssetBuilder("Filters");
+			asset.State("Idle");
+			State query = asset.State("Query");
+			InstanceParameter Hits(string name) => Out<InstanceParameter>(asset, name, ParameterType.Instance);
+			Fill(asset.Action<PH.RaycastAll>(query), "origin", V(0, 0, 0), "direction", V(1, 0, 0), "maxDistance", (FloatParameter)10f, "hits", Hits("global"));
+			Fill(asset.Action<PH.RaycastAll>(query), "origin", V(0, 0, 0), "direction", V(1, 0, 0), "maxDistance", (FloatParameter)10f, "layerMask", (LayerMask)~(1 << 8),
+				"queryTrigger", QueryTriggerInteraction.Ignore, "hits", Hits("unmasked"));
+			Fill(asset.Action<PH.RaycastAll>(query), "origin", V(0, 0, 0), "direction", V(1, 0, 0), "layerMask", (LayerMask)(1 << 8),
+				"queryTrigger", QueryTriggerInteraction.Collide, "hits", Hits("masked"));
+			Fill(asset.Action<PH.OverlapSphere>(query), "origin", V(0, 0, 0), "radius", (FloatParameter)10f, "queryTrigger", QueryTriggerInteraction.Ignore,
+				"colliders", Hits("overlap"));
+			Fill(asset.Action<PH.Raycast>(query), "origin", V(0, 0, 0), "direction", V(1, 0, 0), "queryTrigger", QueryTriggerInteraction.Ignore,
+				"everyFrame", true, "hitInfo", Hits("nearest"));
+
+			GameObjectRuntime runner = Spawn(asset.Controller);
+			// On layer 8 ahead on x (made first), around the origin, behind it, and ahead: a trigger, a disabled collider, a solid and one out of reach.
+			Collider layered = Box("Layered", new Vector3(7, 0, 0), 8), around = Box("Around", Vector3.zero), behind = Box("Behind", new Vector3(-3, 0, 0));
+			Collider trigger = Box("Trigger", new Vector3(3, 0, 0), 0, true), off = Box("Off", new Vector3(4, 0, 0)), solid = Box("Solid", new Vector3(5, 0, 0));
+			Box("Distant", new Vector3(20, 0, 0));
+			off.enabled = false;
+			runner.Play("Query");
+
+			Collider[] Colliders(string name) => ((RaycastHit[])runner.GetInstance(name)).Select(h => h.collider).ToArray();
+			Assert.Equal(new[] { trigger, solid, layered }, Colliders("global"));
+			Assert.Equal(new[] { solid }, Colliders("unmasked"));
+			Assert.Equal(new[] { layered }, Colliders("masked"));
+			Assert.Equal(new[] { layered, around, behind, solid }, (Collider[])runner.GetInstance("overlap"));
+			Assert.Same(solid, ((RaycastHit)runner.GetInstance("nearest")).collider);
+
+			solid.gameObject.SetActive(false);
+			PlayerLoop.Step();
+			Assert.Same(layered, ((RaycastHit)runner.GetInstance("nearest")).collider);
+		}
 	}
 }
