@@ -1,3 +1,7 @@
+using System.Globalization;
+using System.Text.RegularExpressions;
+using UnityEngine;
+
 namespace elbeRo.General
 {
     /// <summary>
@@ -11,6 +15,18 @@ namespace elbeRo.General
         public static void DestroyImmediate(UnityEngine.Object obj, bool allowDestroyingAssets)
         {
             UnityEngine.Object.DestroyImmediate(obj, allowDestroyingAssets);
+        }
+
+        /// <summary>
+        /// The iOS version as major.minor (e.g. 9.3 for "iPhone OS 9.3.2"); 0 on other systems.
+        /// </summary>
+        public static float iOSVersion
+        {
+            get
+            {
+                Match match = Regex.Match(SystemInfo.operatingSystem, @"^(?:iPhone OS|iOS) (\d+(?:\.\d+)?)");
+                return match.Success ? float.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture) : 0f;
+            }
         }
     }
 }

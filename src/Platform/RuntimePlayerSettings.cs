@@ -137,7 +137,7 @@ namespace elbeRo.Platform
         /// </summary>
         public static bool GetBool(string key, bool defaultValue = false)
         {
-            string value = Instance.GetData(key, "false");
+            string value = Instance.GetData(key, null);
 
             bool boolValue;
             if (!bool.TryParse(value, out boolValue)) return defaultValue;

@@ -129,6 +129,7 @@ namespace UnityEngine
             ResetValues();
             AI.NavMesh.Reset();
             ResetRendering();
+            ResetPlatform();
             Application.s_IsPlaying = false;
         }
 

@@ -2,7 +2,7 @@
 // part may set it).
 namespace UnityEngine
 {
-    public static class SystemInfo
+    public static partial class SystemInfo
     {
         static SystemInfo() => Reset();
 

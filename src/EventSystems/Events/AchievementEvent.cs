@@ -1,7 +1,5 @@
 namespace elbeRo.EventSystems.Events
 {
-    using elbeRo.Logic.Achievements;
-
     /// <summary>
     /// Called whenever an achievement has been fulfilled (or set to not be completed).
     /// </summary>

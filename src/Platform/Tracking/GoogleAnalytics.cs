@@ -146,8 +146,8 @@ namespace elbeRo.Platform.Tracking
 
 		private static void MakeRequest (WWWForm form)
 		{
-			var www = new WWW ("https://www.google-analytics.com/collect", form);
-			Coroutine.Create (WaitForRequest (www));
+			var www = new WWW (RuntimePlayerSettings.GetString ("googleAnalyticsCollectUrl", "https://www.google-analytics.com/collect"), form);
+			General.Coroutine.Create (WaitForRequest (www));
 		}
 
 		private static void AddDefaultParameters (ref WWWForm form)
