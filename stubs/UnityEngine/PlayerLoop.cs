@@ -131,6 +131,7 @@ namespace UnityEngine
             AI.NavMesh.Reset();
             ResetRendering();
             ResetPhysics();
+            ResetPlatform();
             Application.s_IsPlaying = false;
         }
 
