@@ -129,6 +129,7 @@ namespace UnityEngine
             ResetValues();
             AI.NavMesh.Reset();
             ResetRendering();
+            ResetInput();
             Application.s_IsPlaying = false;
         }
 

@@ -2,7 +2,7 @@
 // with SetResolution).
 namespace UnityEngine
 {
-    public static class Screen
+    public static partial class Screen
     {
         static Screen() => Reset();
 

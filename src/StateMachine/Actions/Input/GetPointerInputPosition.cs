@@ -19,16 +19,16 @@ namespace elbeRo.StateMachine.Actions.Input
             base.OnStateEnter();
 
             RectTransform root = null;
-            int index = Application.isMobilePlatform ? 0 : -1;
+            int index = UnityEngine.Application.isMobilePlatform ? 0 : -1;
             
             var eventData = AdvancedInputModule.Current.GetLastPointerEventDataPublic( index );
             if( onSurface && eventData != null && eventData.pointerEnter != null && eventData.pointerEnter.transform is RectTransform )
             {
                 root = eventData.pointerEnter.transform as RectTransform;
-                surface = root.gameObject;
+                surface.Value = root.gameObject;
             }
             
-            Vector3 worldPos;
+            UnityEngine.Vector3 worldPos;
             if( eventData != null && root && RectTransformUtility.ScreenPointToWorldPointInRectangle( root, eventData.position, eventData.pressEventCamera, out worldPos ) )
             {
                 position.Value = worldPos;

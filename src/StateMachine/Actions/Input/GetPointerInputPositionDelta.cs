@@ -17,13 +17,13 @@ namespace elbeRo.StateMachine.Actions.Input
         {
             base.OnStateEnter();
 
-            int index = Application.isMobilePlatform ? 0 : -1;
+            int index = UnityEngine.Application.isMobilePlatform ? 0 : -1;
             
             var eventData = AdvancedInputModule.Current.GetLastPointerEventDataPublic( index );
             if( eventData != null )
             {
-                Vector2 delta = eventData.delta;
-                result.Value = normalizeToScreenSize ? new Vector2( delta.x / Screen.width, delta.y / Screen.height ) : delta;
+                UnityEngine.Vector2 delta = eventData.delta;
+                result.Value = normalizeToScreenSize ? new UnityEngine.Vector2( delta.x / Screen.width, delta.y / Screen.height ) : delta;
             }
         }
     }

@@ -26,7 +26,7 @@ namespace elbeRo.StateMachine.Actions.TouchKit
 		/// </summary>
 		public override void OnStateEnter()
 		{
-			deltaTranslation.Value = Vector2.zero;
+			deltaTranslation.Value = UnityEngine.Vector2.zero;
 			base.OnStateEnter();
 		}
 
@@ -46,7 +46,7 @@ namespace elbeRo.StateMachine.Actions.TouchKit
 		/// </summary>
 		private void HandlePanGestureCompleted(TKPanRecognizer gesture)
 		{
-			deltaTranslation.Value = Vector2.zero;
+			deltaTranslation.Value = UnityEngine.Vector2.zero;
 		}
 
 		/// <summary>

@@ -8,7 +8,7 @@ namespace elbeRo.StateMachine.Conditions.TouchKit
         #region Public properties
 
         [SerializeField]
-        private TKSwipeDirection swipeDirection;
+        private TKSwipeDirection swipeDirection = TKSwipeDirection.All;
         
         [SerializeField]
         private float minimumDistance = 40;

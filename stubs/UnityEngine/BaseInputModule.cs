@@ -1,0 +1,13 @@
+// Part of the plain stand-in for Unity's engine API: BaseInputModule, an input module whose EventSystem lets it
+// process the input each frame.
+namespace UnityEngine.EventSystems
+{
+    public abstract class BaseInputModule : UIBehaviour
+    {
+        protected virtual void OnEnable()
+        {
+        }
+
+        public abstract void Process();
+    }
+}

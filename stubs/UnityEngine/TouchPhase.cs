@@ -1,0 +1,12 @@
+// Part of the plain stand-in for Unity's engine API: TouchPhase.
+namespace UnityEngine
+{
+    public enum TouchPhase
+    {
+        Began = 0,
+        Moved = 1,
+        Stationary = 2,
+        Ended = 3,
+        Canceled = 4
+    }
+}
