@@ -269,7 +269,8 @@ namespace elbeRo.Input
 				return UnityEngine.Input.GetTouch(index);
 			}
 
-			return UnityEngine.Input.GetTouch(index);
+			// Emulating with the button not held: a real touch if there is one, else an ended one.
+			return UnityEngine.Input.touchCount > index ? UnityEngine.Input.GetTouch(index) : new Touch { phase = TouchPhase.Ended };
 		}
 
 		/// <summary>

@@ -4,9 +4,13 @@ namespace elbeRo.StateMachine.Conditions.TouchKit
 	{
 		#region Public ICondition implementation
 
+		// The runtime updates the state before it validates the transitions, so a recognized gesture
+		// stays valid until a validation has read it.
 		public override bool Validate()
 		{
-			return isValid;
+			bool valid = isValid;
+			SetValid(false);
+			return valid;
 		}
 
 		public override void OnStateEntered()
@@ -31,13 +35,6 @@ namespace elbeRo.StateMachine.Conditions.TouchKit
 			}
 
 			base.OnStateExit();
-		}
-
-		public override void OnStateUpdated()
-		{
-			base.OnStateUpdated();
-			
-			SetValid(false);
 		}
 
 		#endregion
