@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Renderer : Component
+    public partial class Renderer : Component
     {
         Material[] m_Materials = new Material[0];
         readonly HashSet<Material> m_Instances = new HashSet<Material>();
