@@ -4,10 +4,6 @@ namespace UnityEngine.EventSystems
 {
     public abstract class BaseInputModule : UIBehaviour
     {
-        protected virtual void OnEnable()
-        {
-        }
-
         public abstract void Process();
     }
 }

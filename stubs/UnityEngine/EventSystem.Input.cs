@@ -6,10 +6,6 @@ namespace UnityEngine.EventSystems
     {
         public int pixelDragThreshold { get; set; } = 10;
 
-        protected virtual void Awake()
-        {
-        }
-
         protected virtual void Update()
         {
             foreach (BaseInputModule module in GetComponents<BaseInputModule>())
