@@ -132,6 +132,7 @@ namespace UnityEngine
             ResetRendering();
             ResetPhysics();
             ResetPlatform();
+            ResetInput();
             Application.s_IsPlaying = false;
         }
 
