@@ -79,6 +79,7 @@ namespace UnityEngine
                     try
                     {
                         SendToStarted(behaviours, "FixedUpdate");
+                        SimulatePhysics2D();
                         RunCoroutines(CoroutineWait.FixedUpdate);
                     }
                     finally
@@ -129,6 +130,7 @@ namespace UnityEngine
             ResetValues();
             AI.NavMesh.Reset();
             ResetRendering();
+            ResetPhysics2D();
             Application.s_IsPlaying = false;
         }
 

@@ -13,7 +13,7 @@ namespace elbeRo.StateMachine.Actions.Physics2D
         {
             base.OnStateEnter();
 
-            gravity = UnityEngine.Physics2D.gravity;
+            gravity.Value = UnityEngine.Physics2D.gravity;
         }
     }
 }

@@ -7,6 +7,8 @@ namespace elbeRo.StateMachine.Actions.Rigidbody2D
 	[HelpURL("https://docs.unity3d.com/ScriptReference/Rigidbody2D.Cast.html")]
 	public sealed class Cast : AbstractRigidbody2DAction
 	{
+		private const int MaxHits = 64;
+
 		[SerializeField]
 		private Vector2Parameter direction = default;
 		[SerializeField]
@@ -25,8 +27,10 @@ namespace elbeRo.StateMachine.Actions.Rigidbody2D
 
 			if (Rigidbody2D)
 			{
-				RaycastHit2D[] types = new RaycastHit2D[0];
-				numHits.Value = Rigidbody2D.Cast(direction, types, maxDistance);
+				RaycastHit2D[] types = new RaycastHit2D[MaxHits];
+				int count = Rigidbody2D.Cast(direction, types, maxDistance);
+				System.Array.Resize(ref types, count);
+				numHits.Value = count;
 				results.Value = types;
 			}
 		}

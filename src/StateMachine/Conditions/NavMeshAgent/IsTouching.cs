@@ -21,8 +21,8 @@ namespace elbeRo.StateMachine.Conditions.NavMeshAgent
         [SerializeField]
         private Parameters.GameObjectParameter colliderB;
 
-        private Collider2D cachedColliderA;
-        private Collider2D cachedColliderB;
+        private UnityEngine.Collider2D cachedColliderA;
+        private UnityEngine.Collider2D cachedColliderB;
 
         #endregion
 
@@ -39,8 +39,8 @@ namespace elbeRo.StateMachine.Conditions.NavMeshAgent
         {
             base.OnStateEntered();
 
-            cachedColliderA = colliderA.Value.GetComponent<Collider2D>();
-            cachedColliderB = colliderB.Value.GetComponent<Collider2D>();
+            cachedColliderA = colliderA.Value.GetComponent<UnityEngine.Collider2D>();
+            cachedColliderB = colliderB.Value.GetComponent<UnityEngine.Collider2D>();
         }
 
         #endregion

@@ -21,7 +21,7 @@ namespace elbeRo.StateMachine.Conditions.NavMeshAgent
         [SerializeField]
         private LayerMask layerMask;
 
-        private Collider2D cachedColliderA;
+        private UnityEngine.Collider2D cachedColliderA;
 
         #endregion
 
@@ -38,7 +38,7 @@ namespace elbeRo.StateMachine.Conditions.NavMeshAgent
         {
             base.OnStateEntered();
 
-            cachedColliderA = colliderA.Value.GetComponent<Collider2D>();
+            cachedColliderA = colliderA.Value.GetComponent<UnityEngine.Collider2D>();
         }
 
         #endregion

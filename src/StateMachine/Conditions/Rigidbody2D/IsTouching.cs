@@ -24,7 +24,7 @@ namespace elbeRo.StateMachine.Conditions.Rigidbody2D
 
         public override bool Validate()
         {
-            return Rigidbody2D && Rigidbody2D.IsTouching(collider.Value as Collider2D).Equals(isTouching);
+            return Rigidbody2D && Rigidbody2D.IsTouching(collider.Value as UnityEngine.Collider2D).Equals(isTouching);
         }
 
         #endregion
