@@ -41,7 +41,7 @@ namespace UnityEngine
             set => constraints = value ? constraints | RigidbodyConstraints2D.FreezeRotation : constraints & ~RigidbodyConstraints2D.FreezeRotation;
         }
 
-        // Unless set, worked out from the mass and the attached colliders' boxes; 0 without colliders (torque then does nothing).
+        // Unless set, worked out from the mass and the attached colliders' sizes (as boxes); 0 without colliders (torque then does nothing).
         public float inertia
         {
             get
@@ -50,7 +50,7 @@ namespace UnityEngine
                 float sum = 0f;
                 foreach (Collider2D collider in Attached())
                 {
-                    Vector2 size = collider.bounds.size;
+                    Vector2 size = collider.LocalSize();
                     sum += (size.x * size.x + size.y * size.y) / 12f;
                 }
                 return mass * sum;
