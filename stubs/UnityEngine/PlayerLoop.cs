@@ -80,6 +80,7 @@ namespace UnityEngine
                     {
                         SendToStarted(behaviours, "FixedUpdate");
                         SimulatePhysics();
+                        SimulatePhysics2D();
                         RunCoroutines(CoroutineWait.FixedUpdate);
                     }
                     finally
@@ -133,6 +134,7 @@ namespace UnityEngine
             ResetPhysics();
             ResetPlatform();
             ResetInput();
+            ResetPhysics2D();
             Application.s_IsPlaying = false;
         }
 
