@@ -113,6 +113,15 @@ namespace elbeRo.Tests
 			runner.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
 			Camera camera = runner.GetComponent<Camera>();
 			AssertNear(new Vector3(0.5f, 0.5f, 5f), camera.WorldToViewportPoint(new Vector3(5f, 0f, -10f)));
+
+			// Vector3Extension converts through the deepest camera that renders the layer.
+			Camera ui = new GameObject("UI Camera").AddComponent<Camera>();
+			ui.cullingMask = 1 << 5;
+			ui.depth = camera.depth + 1f;
+			ui.transform.position = new Vector3(0f, 0f, -20f);
+			Vector3 point = new Vector3(5f, 0f, -10f);
+			AssertNear(ui.WorldToViewportPoint(point), elbeRo.Extensions.Vector3Extension.WorldToViewportPoint(point, 5));
+			AssertNear(camera.WorldToViewportPoint(point), elbeRo.Extensions.Vector3Extension.WorldToViewportPoint(point, 0));
 		}
 
 		[Fact]
