@@ -1,7 +1,6 @@
 #pragma warning disable 0414
 using elbeRo.Attributes;
 using elbeRo.General;
-using elbeRo.Utils;
 using System;
 using UnityEngine;
 using UnityEngine.Audio;

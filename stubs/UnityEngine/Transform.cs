@@ -217,7 +217,7 @@ namespace UnityEngine
 
         public void SetParent(Transform parent, bool worldPositionStays)
         {
-            if (m_Destroyed) return;
+            if (m_Destroyed || m_GameObject.m_Destroying) return;
             if (!ReferenceEquals(parent, null) && parent.m_Destroyed) parent = null;
             if (ReferenceEquals(parent, m_Parent)) return;
             if (!ReferenceEquals(parent, null) && parent.IsChildOf(this))
