@@ -60,7 +60,7 @@ namespace elbeRo.Audio
         [SerializeField, RangeLabel( 0, 256, "High", "Low" )]
         private int priority = 128;
         [SerializeField]
-        private AnimationCurve rolloffCustomCurve = new AnimationCurve( new Keyframe( 0, 1 ), new Keyframe( 0, 0 ) );
+        private AnimationCurve rolloffCustomCurve = new AnimationCurve( new Keyframe( 0, 1 ), new Keyframe( 1, 0 ) );
         [SerializeField]
         private AnimationCurve panLevelCustomCurve = new AnimationCurve( new Keyframe( 0, 0 ) );
         [SerializeField]

@@ -59,7 +59,7 @@ namespace elbeRo.Audio {
 
         [HideInInspector]
         [SerializeField]
-        private AnimationCurve rolloffCustomCurve = new AnimationCurve(new Keyframe(0.0f, 1.0f), new Keyframe(0.0f, 0.0f)); //Default value
+        private AnimationCurve rolloffCustomCurve = new AnimationCurve(new Keyframe(0.0f, 1.0f), new Keyframe(1.0f, 0.0f)); //Default value
 
         [HideInInspector]
         [SerializeField]

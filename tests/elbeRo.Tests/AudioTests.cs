@@ -209,5 +209,98 @@ namespace elbeRo.Tests
 			Assert.False(audio.gameObject.activeSelf);
 			Assert.Null(runner.GetComponentInChildren<AudioObjectComponent>());
 		}
+
+		[Fact]
+		public void ClipChoice_RandomByProbabilityWithinTheSet_NotTwiceInARow_InSequenceFromTheFirst()
+		{
+			AudioObject random = Sound(CategoryType.Sfx, Entry(Clip("a", 1f)), Entry(Clip("b", 1f), probability: 0f), Entry(Clip("c", 1f)));
+			AssetBuilder.Set(random, "pickClipType", PickType.Random);
+			AudioObject notTwice = Sound(CategoryType.Sfx, Entry(Clip("a", 1f)), Entry(Clip("b", 1f)), Entry(Clip("c", 1f)));
+			AssetBuilder.Set(notTwice, "pickClipType", PickType.RandomNotTwice);
+			AudioObject sequence = Sound(CategoryType.Sfx, Entry(Clip("a", 1f)), Entry(Clip("b", 1f)), Entry(Clip("c", 1f)));
+			AssetBuilder.Set(sequence, "pickClipType", PickType.LoopStartingWithFirst);
+			PlayerLoop.Step();
+
+			SortedSet<string> picked = new SortedSet<string>();
+			string last = null;
+			for (int i = 0; i < 40; i++)
+			{
+				picked.Add(Source(AudioManager.Play(random, null)).clip.name);
+				string now = Source(AudioManager.Play(notTwice, null)).clip.name;
+				Assert.NotEqual(last, now);
+				last = now;
+			}
+			Assert.Equal(new[] { "a", "c" }, picked);
+			List<string> order = new List<string>();
+			for (int i = 0; i < 4; i++) order.Add(Source(AudioManager.Play(sequence, null)).clip.name);
+			Assert.Equal(new[] { "a", "b", "c", "a" }, order);
+		}
+
+		[Fact]
+		public void Stop_ImmediatelyOrAfterTheClipsFadeOut_ThenCallsBack()
+		{
+			AudioObject sound = Sound(CategoryType.Sfx, Entry(Clip("pad", 10f), fadeOut: 0.5f));
+			PlayerLoop.Step();
+			AudioObjectComponent fading = AudioManager.Play(sound, null);
+			AudioObjectComponent cut = AudioManager.Play(sound, null);
+			List<AudioObjectComponent> stopped = new List<AudioObjectComponent>();
+
+			fading.Stop(false, stopped.Add);
+			cut.Stop(true, stopped.Add);
+			Assert.Equal(new[] { cut }, stopped);
+			Assert.False(cut.IsPlaying);
+			PlayerLoop.Step(0.25f);
+			Assert.True(fading.IsPlaying);
+			Assert.Equal(0.5f, Source(fading).volume, 3);
+			PlayerLoop.Step(0.3f);
+			Assert.Equal(new[] { cut, fading }, stopped);
+			Assert.False(fading.IsPlaying);
+			Assert.False(fading.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void LoopTypes_ClipLoops_SequenceOncePlaysEachClipThenEnds()
+		{
+			AudioObject looped = Sound(CategoryType.Sfx, Entry(Clip("a", 0.5f)));
+			AssetBuilder.Set(looped, "loopType", LoopType.Clip);
+			AudioObject once = Sound(CategoryType.Sfx, Entry(Clip("a", 0.5f)), Entry(Clip("b", 0.5f)));
+			AssetBuilder.Set(once, "loopType", LoopType.SequenceOnce);
+			PlayerLoop.Step();
+			AudioObjectComponent loop = AudioManager.Play(looped, null);
+			AudioObjectComponent sequence = AudioManager.Play(once, null);
+
+			PlayerLoop.Step(0.4f);
+			PlayerLoop.Step(0.4f);
+			Assert.True(loop.IsPlaying);
+			Assert.Equal(0.3f, Source(loop).time, 3);
+			Assert.True(sequence.IsPlaying);
+			Assert.Equal("b", Source(sequence).clip.name);
+			PlayerLoop.Step(0.6f);
+			Assert.False(sequence.IsPlaying);
+			Assert.False(sequence.gameObject.activeSelf);
+			Assert.True(loop.IsPlaying);
+		}
+
+		[Fact]
+		public void SourceSettings_FromTheAudioObjectOrTheSourcesOwn_DefaultCustomRolloffFallsToSilenceAtMaxDistance()
+		{
+			AudioObject sound = Sound(CategoryType.Sfx, Entry(Clip("a", 1f)));
+			AssetBuilder.Set(sound, "rolloffMode", AudioRolloffMode.Custom);
+			AssetBuilder.Set(sound, "maxDistance", 20f);
+			GameObject owner = new GameObject("Owner");
+			AudioObjectSource source = owner.AddComponent<AudioObjectSource>();
+			source.threeD = true;
+			AssetBuilder.Set(source, "useCustomAttributes", true);
+			AssetBuilder.Set(source, "rolloffMode", AudioRolloffMode.Custom);
+			PlayerLoop.Step();
+
+			AudioSource fromObject = Source(AudioManager.Play(sound, null));
+			source.Play(sound);
+			AudioSource fromSource = Source(owner.GetComponentInChildren<AudioObjectComponent>());
+			Assert.Equal(20f, fromObject.maxDistance);
+			Assert.Equal(500f, fromSource.maxDistance);
+			Assert.Equal(0.5f, fromObject.GetCustomCurve(AudioSourceCurveType.CustomRolloff).Evaluate(0.5f), 3);
+			Assert.Equal(0.5f, fromSource.GetCustomCurve(AudioSourceCurveType.CustomRolloff).Evaluate(0.5f), 3);
+		}
 	}
 }
