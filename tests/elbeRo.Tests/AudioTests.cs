@@ -3,6 +3,7 @@ using elbeRo.Audio;
 using elbeRo.GameObjectStateMachine;
 using elbeRo.GameObjectStateMachine.States;
 using elbeRo.GameObjectStateMachine.Transitions;
+using elbeRo.Pooling;
 using elbeRo.StateMachine;
 using elbeRo.StateMachine.Actions.Audio;
 using elbeRo.StateMachine.Conditions.Audio;
@@ -62,6 +63,23 @@ namespace elbeRo.Tests
 			Assert.Same(audio, AudioManager.Play(sound, null));
 			Assert.Same(AudioManager.Instance.transform, audio.transform.parent);
 			Assert.True(audio.IsPlaying);
+		}
+
+		[Fact]
+		public void PlayingAtAPooledObject_LeavesItForTheAudioPoolWhenItIsReturned()
+		{
+			AudioObject sound = Sound(CategoryType.Sfx, Entry(Clip("creak", 5f)));
+			GameObject crate = GameObjectPool.Instantiate(new GameObject("Crate"), null);
+			PlayerLoop.Step();
+			AudioObjectComponent audio = AudioManager.Play(sound, crate.transform);
+			int recycled = 0;
+			audio.OnRecycled += a => recycled++;
+
+			GameObjectPool.ReturnToPool(crate);
+			Assert.Equal(1, recycled);
+			Assert.Null(audio.transform.parent);
+			Assert.False(audio.IsPlaying);
+			Assert.Same(audio, AudioManager.Play(sound, null));
 		}
 
 		[Fact]
