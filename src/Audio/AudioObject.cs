@@ -1,7 +1,6 @@
 #pragma warning disable 0414
 using elbeRo.Attributes;
 using elbeRo.General;
-using elbeRo.Utils;
 using System;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -61,7 +60,7 @@ namespace elbeRo.Audio
         [SerializeField, RangeLabel( 0, 256, "High", "Low" )]
         private int priority = 128;
         [SerializeField]
-        private AnimationCurve rolloffCustomCurve = new AnimationCurve( new Keyframe( 0, 1 ), new Keyframe( 0, 0 ) );
+        private AnimationCurve rolloffCustomCurve = new AnimationCurve( new Keyframe( 0, 1 ), new Keyframe( 1, 0 ) );
         [SerializeField]
         private AnimationCurve panLevelCustomCurve = new AnimationCurve( new Keyframe( 0, 0 ) );
         [SerializeField]
