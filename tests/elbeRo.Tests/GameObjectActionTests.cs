@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using elbeRo.Extensions;
 using elbeRo.GameObjectStateMachine;
@@ -26,7 +25,7 @@ namespace elbeRo.Tests
 	{
 		internal static SerializedParameter Self(AssetBuilder asset)
 		{
-			return (SerializedParameter)((IList)AssetBuilder.Get(asset.Controller, "parameters"))[0];
+			return asset.Self;
 		}
 
 		/// <summary>An action or condition whose "gameObject" field reads the given parameter.</summary>

@@ -42,7 +42,7 @@ namespace elbeRo.Tests
 
 		GameObjectParameter Self()
 		{
-			return AssetBuilder.Ref<GameObjectParameter>((SerializedParameter)((IList)AssetBuilder.Get(asset.Controller, "parameters"))[0]);
+			return AssetBuilder.Ref<GameObjectParameter>(asset.Self);
 		}
 
 		T Out<T>(string name, ParameterType type) where T : AbstractParameter

@@ -1,4 +1,3 @@
-using System.Collections;
 using elbeRo.GameObjectStateMachine;
 using elbeRo.GameObjectStateMachine.States;
 using elbeRo.StateMachine;
@@ -16,7 +15,7 @@ namespace elbeRo.Tests
 	{
 		static SerializedParameter Self(AssetBuilder asset)
 		{
-			return (SerializedParameter)((IList)AssetBuilder.Get(asset.Controller, "parameters"))[0];
+			return asset.Self;
 		}
 
 		// Adds an action to the state and sets its fields by name and value.
