@@ -47,7 +47,7 @@ namespace elbeRo.Tests
 		// An action or condition on the Self object, with its fields given as name/value pairs.
 		static T Fields<T>(AssetBuilder asset, T target, object[] fields) where T : Object
 		{
-			AssetBuilder.Set(target, "gameObject", AssetBuilder.Ref<GameObjectParameter>((SerializedParameter)asset.Controller.GetParameter("Self")));
+			AssetBuilder.Set(target, "gameObject", AssetBuilder.Ref<GameObjectParameter>(asset.Self));
 			for (int i = 0; i < fields.Length; i += 2) AssetBuilder.Set(target, (string)fields[i], fields[i + 1]);
 			return target;
 		}
