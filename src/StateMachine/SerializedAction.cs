@@ -119,7 +119,7 @@ namespace elbeRo.StateMachine
 		public virtual void OnAnimatorMove() { }
 
 		/// <summary>
-		/// Flags all fields which derive from type <see cref="AbstractParameter"/> in the given list.
+		/// Flags all fields which derive from type <see cref="AbstractParameter"/>, and the elements of arrays of them, in the given list.
 		/// </summary>
 		public virtual void CollectObjectsUsingParameters(IList<AbstractParameter> list)
 		{
@@ -131,6 +131,14 @@ namespace elbeRo.StateMachine
 				if (parameter != null)
 				{
 					list.Add(parameter);
+				}
+			}
+			foreach (var field in GetType().GetAllFields<AbstractParameter[]>(parameterBindingFlags))
+			{
+				var parameters = field.GetValue(this) as AbstractParameter[];
+				if (parameters != null)
+				{
+					foreach (var parameter in parameters) if (parameter != null) list.Add(parameter);
 				}
 			}
 		}

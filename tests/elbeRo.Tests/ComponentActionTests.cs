@@ -40,7 +40,7 @@ namespace elbeRo.Tests
 			SerializedParameter point = asset.Parameter("point", ParameterType.Vector3);
 			SerializedParameter direction = asset.Parameter("direction", ParameterType.Vector3);
 			SerializedParameter euler = asset.Parameter("euler", ParameterType.Vector3);
-			SerializedParameter forward = asset.Parameter("forward", ParameterType.Vector2);
+			SerializedParameter forward = asset.Parameter("forward", ParameterType.Vector3);
 			asset.State("Idle");
 			State act = asset.State("Act");
 			Set(Set(On(asset.Action<SetParent>(act), self), "gameObjectParent", AssetBuilder.Ref<GameObjectParameter>(bases)), "worldPositionStays", false);
@@ -57,7 +57,7 @@ namespace elbeRo.Tests
 			Set(On(asset.Action<Rotate>(act), self), "eulerAngles", (Vector3Parameter)new Vector3(0, 90, 0));
 			Result<GetEulerAngles, Vector3Parameter>(On(asset.Action<GetEulerAngles>(act), self), euler);
 			Set(On(asset.Action<LookAt>(act), self), "target", (Vector3Parameter)new Vector3(11, 3, 5));
-			Result<GetForward, Vector2Parameter>(On(asset.Action<GetForward>(act), self), forward);
+			Result<GetForward, Vector3Parameter>(On(asset.Action<GetForward>(act), self), forward);
 
 			GameObjectRuntime runner = Spawn(asset.Controller);
 			GameObject baseObject = new GameObject("Base");
@@ -75,7 +75,7 @@ namespace elbeRo.Tests
 			Near(new Vector3(12, 0, 2), runner.GetVector3("point"));
 			Near(new Vector3(0, 0, 1), runner.GetVector3("direction"));
 			Near(new Vector3(0, 180, 0), runner.GetVector3("euler"));
-			Near(new Vector2(0, Mathf.Sqrt(0.5f)), runner.GetVector2("forward"));
+			Near(new Vector3(0, Mathf.Sqrt(0.5f), Mathf.Sqrt(0.5f)), runner.GetVector3("forward"));
 		}
 
 		[Fact]

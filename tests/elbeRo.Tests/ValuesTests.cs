@@ -139,6 +139,7 @@ namespace elbeRo.Tests
 			Act<Rnd.RandomValue>(state, "store", F("value"), "everyFrame", true);
 			Act<Rnd.InsideCircle>(state, "result", V2P("spot"), "radius", (FloatParameter)2f, "everyFrame", true);
 			Act<Rnd.Rotation>(state, "result", QP("spin"));
+			Act<Rnd.OnSphere>(state, "result", V3P("shell"), "radius", (FloatParameter)2f, "everyFrame", true);
 
 			GameObjectRuntime runner = Spawn(asset.Controller);
 			HashSet<int> faces = new HashSet<int>();
@@ -150,6 +151,7 @@ namespace elbeRo.Tests
 				values.Add(runner.GetFloat("value"));
 				Assert.InRange(runner.GetFloat("value"), 0f, 1f);
 				Assert.True(runner.GetVector2("spot").magnitude <= 2f);
+				Assert.Equal(2f, runner.GetVector3("shell").magnitude, 4);
 			}
 			Assert.Equal(new[] { 0, 1, 2 }, new SortedSet<int>(faces));
 			Assert.True(values.Count > 50);
@@ -190,14 +192,19 @@ namespace elbeRo.Tests
 				Act<Dbg.Log>(state, "logType", LogType.Warning, "message", "hits {0}", "objects", new AbstractParameter[] { I("hits") });
 				Act<Dbg.Log>(state, "logType", LogType.Log, "message", "plain", "objects", new AbstractParameter[0]);
 				Act<Dbg.DrawLine>(state, "start", (Vector3Parameter)Vector3.zero, "end", (Vector3Parameter)Vector3.one, "everyFrame", true);
+				Act<Dbg.Log>(debug, "logType", LogType.Log, "message", "now {0}", "objects", new AbstractParameter[] { I("hits") });
+				Act<Dbg.Assert>(debug, "condition", B("sure"), "message", "unsure");
+				Act<Dbg.Assert>(debug, "condition", (BoolParameter)true, "message", "sure");
 				When<elbeRo.StateMachine.Conditions.Debugging.IsDebugBuild>(asset.Transition(state, debug));
 				Transition odd = asset.Transition(debug, power);
 				When<elbeRo.StateMachine.Conditions.Math.IsPowerOfTwo>(odd, "value", I("hits"));
 
 				GameObjectRuntime runner = Spawn(asset.Controller);
 				Assert.Equal(new[] { "Warning: hits 8", "Log: plain" }, logs);
+				runner.SetInt("hits", 5);
 				PlayerLoop.Step();
 				Assert.Equal("Debug", runner.Runtime.State.UniqueName);
+				Assert.Equal(new[] { "Warning: hits 8", "Log: plain", "Log: now 5", "Assert: unsure" }, logs);
 				runner.SetInt("hits", 6);
 				PlayerLoop.Step();
 				Assert.Equal("Debug", runner.Runtime.State.UniqueName);

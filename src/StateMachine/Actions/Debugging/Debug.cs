@@ -13,6 +13,7 @@ namespace elbeRo.StateMachine.Actions.Debugging
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
+			Debug.Assert(condition.Value, message, context.Value);
 		}
 	}
 

@@ -7,7 +7,7 @@ namespace elbeRo.StateMachine.Actions.Random
     public sealed class OnSphere : SerializedAction, IStateMachineAction
     {
         [SerializeField, Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
-        private Vector2Parameter result;
+        private Vector3Parameter result;
 
         [SerializeField]
         private bool everyFrame;

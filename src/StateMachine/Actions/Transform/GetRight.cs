@@ -20,7 +20,7 @@ namespace elbeRo.StateMachine.Actions.Transform
 		/// </summary>
 		[SerializeField]
 		[Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
-		private Vector2Parameter result;
+		private Vector3Parameter result;
 
 		/// <summary>
 		/// Called when the state machine has entered the given state, calling this method.

@@ -9,7 +9,7 @@ namespace elbeRo.StateMachine.Actions.Transform
     public sealed class GetUp : AbstractTransformAction
     {
         [SerializeField, Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
-        private Vector2Parameter result = null;
+        private Vector3Parameter result = null;
 
         [SerializeField]
         private bool everyFrame = false;
