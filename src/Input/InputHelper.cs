@@ -270,7 +270,7 @@ namespace elbeRo.Input
 			}
 
 			// Emulating with the button not held: a real touch if there is one, else an ended one.
-			return UnityEngine.Input.touchCount > index ? UnityEngine.Input.GetTouch(index) : new Touch { phase = TouchPhase.Ended };
+			return UnityEngine.Input.touchCount > index ? UnityEngine.Input.GetTouch(index) : new Touch { fingerId = index, phase = TouchPhase.Ended };
 		}
 
 		/// <summary>

@@ -1,7 +1,7 @@
 /*
- * Runs a clone of a state machine controller: enters the first valid state, runs the current
- * state's actions on each update, then takes the first valid any-state transition or else the
- * first valid transition of the state, entering nested state machines at their first valid node.
+ * Runs a clone of a state machine controller: enters the first valid state; on each update takes
+ * the first valid any-state transition or else the first valid transition of the state, entering
+ * nested state machines at their first valid node, and runs the state's actions when it stays.
  */
 using System;
 using System.Collections.Generic;
@@ -85,8 +85,6 @@ namespace elbeRo.StateMachine
 				return;
 			}
 			stateTime += Time.deltaTime;
-			state.OnUpdate();
-
 			anyStateTransitions.Clear();
 			anyStateTransitions.AddRange(StateMachine.AnyStateTransitionsRecursive);
 			INode next = GraphUtilities.ValidateTransitions(anyStateTransitions);
@@ -97,6 +95,10 @@ namespace elbeRo.StateMachine
 			if (next != null)
 			{
 				SetState(next as IState);
+			}
+			else
+			{
+				state.OnUpdate();
 			}
 		}
 

@@ -245,6 +245,26 @@ namespace elbeRo.Tests
 		}
 
 		[Fact]
+		public void ATapBehindAFalseConditionDoesNotFireLater()
+		{
+			AssetBuilder asset = new AssetBuilder("Armed");
+			SerializedParameter armed = asset.Parameter("armed", ParameterType.Bool);
+			State idle = asset.State("Idle");
+			Transition tap = asset.Transition(idle, asset.State("Tapped"));
+			AssetBuilder.Set(asset.Condition<elbeRo.StateMachine.Conditions.Parameter.CompareBool>(tap), "parameter", AssetBuilder.Ref<BoolParameter>(armed));
+			asset.Condition<IsGesture.TapGesture>(tap);
+			GameObjectRuntime runner = Spawn(asset.Controller);
+
+			Stroke(new Vector2(100f, 100f), new Vector2(100f, 100f));
+			runner.SetBool("armed", true);
+			PlayerLoop.Step(60);
+			Assert.Equal("Idle", StateOf(runner));
+
+			Stroke(new Vector2(100f, 100f), new Vector2(100f, 100f));
+			Assert.Equal("Tapped", StateOf(runner));
+		}
+
+		[Fact]
 		public void SwipeNeedsItsDirectionTheMinimumDistanceAndLittleVariance()
 		{
 			AssetBuilder asset = new AssetBuilder("Swipe");
@@ -292,6 +312,7 @@ namespace elbeRo.Tests
 				"tapCount", Ref<IntParameter>(asset, "taps", ParameterType.Int),
 				"phase", Ref<IntParameter>(asset, "phase", ParameterType.Int));
 			Add<In.GetTouchCount>(asset, idle, "everyFrame", true, "touchCount", Ref<IntParameter>(asset, "count", ParameterType.Int));
+			Add<In.GetTouch>(asset, idle, "fingerId", (IntParameter)1, "everyFrame", true, "phase", Ref<IntParameter>(asset, "phase1", ParameterType.Int));
 
 			UnityEngine.Input.mousePosition = new Vector3(100f, 50f, 0f);
 			UnityEngine.Input.SetMouseButton(0, true);
@@ -321,6 +342,11 @@ namespace elbeRo.Tests
 			PlayerLoop.Step();
 			Assert.Equal(TouchPhase.Ended, phase());
 			Assert.Equal(0, runner.GetInt("taps"));
+
+			// The finger 1 action still reads finger 1 when its button goes down again.
+			UnityEngine.Input.SetMouseButton(1, true);
+			PlayerLoop.Step();
+			Assert.Equal(TouchPhase.Began, (TouchPhase)runner.GetInt("phase1"));
 		}
 
 		[Fact]

@@ -4,13 +4,9 @@ namespace elbeRo.StateMachine.Conditions.TouchKit
 	{
 		#region Public ICondition implementation
 
-		// The runtime updates the state before it validates the transitions, so a recognized gesture
-		// stays valid until a validation has read it.
 		public override bool Validate()
 		{
-			bool valid = isValid;
-			SetValid(false);
-			return valid;
+			return isValid;
 		}
 
 		public override void OnStateEntered()
@@ -35,6 +31,13 @@ namespace elbeRo.StateMachine.Conditions.TouchKit
 			}
 
 			base.OnStateExit();
+		}
+
+		public override void OnStateUpdated()
+		{
+			base.OnStateUpdated();
+			
+			SetValid(false);
 		}
 
 		#endregion
