@@ -1,7 +1,8 @@
 // Part of the plain stand-in for Unity's engine API: SceneManager. Scenes are names the host's part registers
 // (Unity's build settings); loading one marks it loaded, and a single load unloads the others and destroys
-// the root GameObjects not kept with DontDestroyOnLoad.
+// the root GameObjects not kept with DontDestroyOnLoad, then sceneLoaded is raised.
 using System.Collections.Generic;
+using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
@@ -12,6 +13,8 @@ namespace UnityEngine.SceneManagement
         internal static readonly List<string> s_Registered = new List<string> { FirstScene };
         internal static readonly List<string> s_Loaded = new List<string> { FirstScene };
         internal static string s_Active = FirstScene;
+
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
         // The host's part: adds a scene to the build settings.
         public static void RegisterScene(string sceneName)
@@ -40,6 +43,7 @@ namespace UnityEngine.SceneManagement
                 s_Active = sceneName;
             }
             if (!s_Loaded.Contains(sceneName)) s_Loaded.Add(sceneName);
+            sceneLoaded?.Invoke(new Scene { m_Name = sceneName }, mode);
             return new AsyncOperation();
         }
 
@@ -50,6 +54,7 @@ namespace UnityEngine.SceneManagement
             s_Loaded.Clear();
             s_Loaded.Add(FirstScene);
             s_Active = FirstScene;
+            sceneLoaded = null;
         }
     }
 }
