@@ -1,14 +1,17 @@
 using elbeRo.Pooling;
 using elbeRo.Singleton;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace elbeRo.Audio
 {
     /// <summary>
     /// Plays AudioObjects: each playback is an AudioObjectComponent taken from the pool, placed at a transform (and
     /// following it) or under the manager. Keeps the categories, whose volume, mute and ducking apply to what plays
-    /// in them.
+    /// in them. Refuses a play past the AudioObject's simultaneous limit or within its playback interval, and stops
+    /// the playbacks of AudioObjects set to stop on scene load when a scene is loaded in single mode.
     /// </summary>
     [AddComponentMenu( "elbeRo/Audio/Audio: AudioManager" )]
     public class AudioManager : MonoBehaviourSingleton<AudioManager>
@@ -29,6 +32,8 @@ namespace elbeRo.Audio
         private GameObject audioObjectPrefab;
         private readonly Dictionary<AudioObject, int> lastClipIndex = new Dictionary<AudioObject, int>();
         private readonly Dictionary<AudioObjectCategory, Ducking> duckings = new Dictionary<AudioObjectCategory, Ducking>();
+        private readonly Dictionary<AudioObject, float> lastPlayTime = new Dictionary<AudioObject, float>();
+        private readonly HashSet<AudioObjectComponent> playbacks = new HashSet<AudioObjectComponent>();
 
         // API
         public static AudioObjectComponent Play( AudioObject audioObject, Transform parent )
@@ -87,8 +92,39 @@ namespace elbeRo.Audio
         }
 
         // system
+        protected override void Awake()
+        {
+            base.Awake();
+            SceneManager.sceneLoaded += OnSceneLoaded;
+        }
+
+        private void OnDestroy()
+        {
+            SceneManager.sceneLoaded -= OnSceneLoaded;
+        }
+
+        private void OnSceneLoaded( Scene scene, LoadSceneMode mode )
+        {
+            playbacks.RemoveWhere( p => !p );
+            if( mode != LoadSceneMode.Single )
+                return;
+
+            foreach( AudioObjectComponent playback in playbacks.ToArray() )
+            {
+                if( playback.AudioObject && playback.AudioObject.StopOnSceneLoad )
+                    playback.Stop( true );
+            }
+        }
+
         private AudioObjectComponent PlayAudioObject( AudioObject audioObject, Transform parent )
         {
+            float last;
+            if( lastPlayTime.TryGetValue( audioObject, out last ) && Time.unscaledTime - last < audioObject.PlaybackInterval )
+                return null;
+            if( audioObject.MaxSimultaneousPlaybacks > 0 && playbacks.Count( p => p && p.AudioObject == audioObject ) >= audioObject.MaxSimultaneousPlaybacks )
+                return null;
+
+            lastPlayTime[audioObject] = Time.unscaledTime;
             if( !audioObjectPrefab )
             {
                 audioObjectPrefab = new GameObject( "AudioObject" );
@@ -103,6 +139,7 @@ namespace elbeRo.Audio
             instance.SetActive( true );
 
             AudioObjectComponent component = instance.GetComponent<AudioObjectComponent>();
+            playbacks.Add( component );
             component.Play( audioObject, GetCategory( audioObject.Category ), PickClip( audioObject ) );
             return component;
         }

@@ -30,6 +30,7 @@ namespace elbeRo.Audio
         // system
         public bool IsPlaying { get { return source.isPlaying; } }
         public bool IsPaused { get { return paused; } }
+        internal AudioObject AudioObject { get { return audioObject; } }
         public float MinDistance { get { return source.minDistance; } set { source.minDistance = value; } }
         public float MaxDistance { get { return source.maxDistance; } set { source.maxDistance = value; } }
         public float DopplerLevel { get { return source.dopplerLevel; } set { source.dopplerLevel = value; } }
@@ -127,6 +128,8 @@ namespace elbeRo.Audio
             source.loop = audioObject.Loop == LoopType.Clip || ( audioObject.Loop == LoopType.SequenceLoopLast && index == audioObject.Clips.Length - 1 );
             UpdateVolume();
             source.PlayDelayed( delay + clip.delay + Random.Range( clip.randomDelay.min, clip.randomDelay.max ) );
+            if( clip.clip )
+                source.time = clip.clip.length * Random.Range( audioObject.RandomStartSample.min, audioObject.RandomStartSample.max );
         }
 
         // The clip after the current one by the loop type, or -1 when the playback ends.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using elbeRo.Audio;
+using elbeRo.General;
 using elbeRo.GameObjectStateMachine;
 using elbeRo.GameObjectStateMachine.States;
 using elbeRo.GameObjectStateMachine.Transitions;
@@ -10,6 +11,7 @@ using elbeRo.StateMachine.Conditions.Audio;
 using elbeRo.StateMachine.Parameters;
 using Start;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace elbeRo.Tests
@@ -297,6 +299,33 @@ namespace elbeRo.Tests
 			Assert.False(sequence.IsPlaying);
 			Assert.False(sequence.gameObject.activeSelf);
 			Assert.True(loop.IsPlaying);
+		}
+
+		[Fact]
+		public void PlayRules_SimultaneousLimit_PlaybackInterval_RandomStartPoint_StopOnSceneLoad()
+		{
+			AudioObject limited = Sound(CategoryType.Sfx, Entry(Clip("a", 0.5f)));
+			AssetBuilder.Set(limited, "maxSimultaneousPlaybacks", 1);
+			AudioObject spaced = Sound(CategoryType.Sfx, Entry(Clip("b", 5f)));
+			AssetBuilder.Set(spaced, "playbackInterval", 0.5f);
+			AudioObject music = Sound(CategoryType.Music, Entry(Clip("song", 2f)));
+			AssetBuilder.Set(music, "randomStartSample", new MinMaxFloat(0.5f, 0.5f));
+			AssetBuilder.Set(music, "stopOnSceneLoad", false);
+			SceneManager.RegisterScene("Level");
+			PlayerLoop.Step();
+
+			AudioManager.Play(limited, null);
+			Assert.Null(AudioManager.Play(limited, null));
+			AudioManager.Play(spaced, null);
+			PlayerLoop.Step(0.3f);
+			Assert.Null(AudioManager.Play(spaced, null));
+			PlayerLoop.Step(0.3f);
+			AudioObjectComponent again = AudioManager.Play(limited, null), later = AudioManager.Play(spaced, null);
+			AudioObjectComponent song = AudioManager.Play(music, null);
+			Assert.Equal(1f, Source(song).time, 4);
+
+			SceneManager.LoadSceneAsync("Level", LoadSceneMode.Single);
+			Assert.Equal(new[] { false, false, true }, new[] { again.gameObject.activeSelf, later.gameObject.activeSelf, song.IsPlaying });
 		}
 
 		[Fact]
