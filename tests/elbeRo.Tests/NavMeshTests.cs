@@ -1,4 +1,3 @@
-using System.Collections;
 using elbeRo.GameObjectStateMachine;
 using elbeRo.GameObjectStateMachine.States;
 using elbeRo.StateMachine;
@@ -175,8 +174,9 @@ namespace elbeRo.Tests
 			Ground();
 			State plan = asset.State("Plan");
 			State follow = asset.State("Follow");
-			Act<CalculatePath>(plan, "target", At(0, 4), "path", Out<InstanceParameter>("path", ParameterType.Instance));
-			Act<SetPath>(follow);
+			SerializedParameter held = asset.Parameter("path", ParameterType.Instance);
+			Act<CalculatePath>(plan, "target", At(0, 4), "path", AssetBuilder.Ref<InstanceParameter>(held));
+			Act<SetPath>(follow, "path", AssetBuilder.Ref<InstanceParameter>(held));
 			Act<GetPath>(follow, "result", Out<InstanceParameter>("current", ParameterType.Instance));
 			Act<GetDestination>(follow, "result", Out<Vector3Parameter>("destination", ParameterType.Vector3));
 
@@ -186,9 +186,6 @@ namespace elbeRo.Tests
 			Assert.Equal(new[] { Vector3.zero, new Vector3(0, 0, 4) }, path.corners);
 			Assert.False(agent.hasPath);
 
-			// The path field is not serialized (a NavMeshPath is no serializable type): set it on the running clone.
-			IState running = runner.RuntimeController.StateMachine.FindStateByName("Follow");
-			AssetBuilder.Set(((IList)AssetBuilder.Get(running, "actions"))[0], "path", path);
 			runner.Play("Follow");
 			Assert.Equal(path.corners, ((NavMeshPath)runner.GetInstance("current")).corners);
 			Assert.Equal(new Vector3(0, 0, 4), runner.GetVector3("destination"));

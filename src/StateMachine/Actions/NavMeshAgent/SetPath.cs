@@ -1,6 +1,6 @@
 /*
- * Replaces the agent's current path with the path held in this action's own field when the state
- * is entered.
+ * Replaces the agent's current path with the NavMeshPath held in an instance parameter (as Calculate
+ * Path or Get Path leave it) when the state is entered.
  */
 using elbeRo.StateMachine.Parameters;
 using UnityEngine;
@@ -12,11 +12,11 @@ namespace elbeRo.StateMachine.Actions.NavMeshAgent
     public sealed class SetPath : AbstractNavMeshAgentAction
     {
         [SerializeField]
-        private NavMeshPath path;
+        private InstanceParameter path;
 
         public override void OnStateEnter() {
             base.OnStateEnter();
-            Agent.path = path;
+            Agent.path = path.Value as NavMeshPath;
         }
     }
 }
