@@ -119,6 +119,7 @@ namespace elbeRo.Tests
 			Transition toReady = asset.Transition(open, ready);
 			Condition<TriggerCondition>(asset, toReady, "parameter", AssetBuilder.Ref<TriggerParameter>(opened));
 			Condition<IsMenuActive>(asset, toReady, "menuName", "Main");
+			Condition<IsDialogActive>(asset, toReady, "dialogName", "Quit", "active", false);
 			Action<ShowMenu>(asset, ready, "menuName", "Quit");
 			Action<GetWindow>(asset, ready, "windowName", "Quit", "result", AssetBuilder.Ref<GameObjectParameter>(dialog));
 			Transition toAsking = asset.Transition(ready, asking);
@@ -132,7 +133,6 @@ namespace elbeRo.Tests
 
 			GameObjectRuntime runner = Spawn(asset.Controller);
 			manager.DeactivateMenuImmediately(main);
-			manager.DeactivateMenuImmediately(quit);
 			runner.Play("Open");
 			PlayerLoop.Step(0.5f);
 			Assert.Equal("Open", runner.Runtime.State.UniqueName);

@@ -27,7 +27,7 @@ namespace elbeRo.UI.Window
 
         private MenuState state = MenuState.Deactivated;
 
-        private bool isHiding;
+        private bool isHiding = true;
 
         private bool isTweening;
 
