@@ -58,24 +58,24 @@ namespace elbeRo.Tests
 			SerializedParameter inChild = asset.Parameter("inChild", ParameterType.Object);
 			asset.State("Idle");
 			State act = asset.State("Act");
-			AssetBuilder.Set(Result<AddComponent, ObjectParameter>(On(asset.Action<AddComponent>(act), self), added), "type", "UnityEngine.BoxCollider");
-			AssetBuilder.Set(Result<GetComponent, ObjectParameter>(On(asset.Action<GetComponent>(act), self), found), "type", "BoxCollider");
-			AssetBuilder.Set(Result<GetComponentInChildren, ObjectParameter>(On(asset.Action<GetComponentInChildren>(act), self), inChild), "type", "elbeRo.Physics.CollisionDelegate");
+			// The game's own component type (here in the tests' assembly): found in a child before the runner has one.
+			AssetBuilder.Set(Result<GetComponentInChildren, ObjectParameter>(On(asset.Action<GetComponentInChildren>(act), self), inChild), "type", "elbeRo.Tests.Receiver");
+			AssetBuilder.Set(Result<AddComponent, ObjectParameter>(On(asset.Action<AddComponent>(act), self), added), "type", "elbeRo.Tests.Receiver");
+			AssetBuilder.Set(Result<GetComponent, ObjectParameter>(On(asset.Action<GetComponent>(act), self), found), "type", "Receiver");
 			Message<SendMessage>(asset, act, self, 1);
 			Message<BroadcastMessage>(asset, act, self, 2);
 			Message<SendMessageUpwards>(asset, act, self, 3);
 
 			GameObjectRuntime runner = Spawn(asset.Controller);
 			GameObject parent = new GameObject("Parent", typeof(Receiver));
-			GameObject child = new GameObject("Child", typeof(Receiver), typeof(CollisionDelegate));
-			runner.gameObject.AddComponent<Receiver>();
+			GameObject child = new GameObject("Child", typeof(Receiver));
 			runner.transform.SetParent(parent.transform);
 			child.transform.SetParent(runner.transform);
 			runner.Play("Act");
 
-			Assert.IsType<BoxCollider>(runner.GetObject("added"));
+			Assert.IsType<Receiver>(runner.GetObject("added"));
 			Assert.Same(runner.GetObject("added"), runner.GetObject("found"));
-			Assert.Same(child.GetComponent<CollisionDelegate>(), runner.GetObject("inChild"));
+			Assert.Same(child.GetComponent<Receiver>(), runner.GetObject("inChild"));
 			Assert.Equal(new[] { "Runner:1", "Runner:2", "Child:2", "Runner:3", "Parent:3" }, Receiver.Log);
 		}
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using elbeRo.Attributes;
 using elbeRo.Extensions;
 using System;
+using System.Linq;
 using elbeRo.StateMachine.Parameters;
 
 namespace elbeRo.StateMachine.Actions.GameObject
@@ -11,6 +12,13 @@ namespace elbeRo.StateMachine.Actions.GameObject
 		[SerializeField] GameObjectParameter gameObject;
 
 		protected UnityEngine.GameObject GameObject => gameObject.Value;
+
+		/// <summary>A type by its full name, in elbeRo, UnityEngine or any loaded assembly (the game's own).</summary>
+		protected static Type FindType(string name)
+		{
+			return Type.GetType(name) ?? Type.GetType(name + ", UnityEngine")
+				?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
+		}
 	}
 
 	[AddComponentMenu("GameObject/GameObject: Add Component")]
@@ -25,7 +33,7 @@ namespace elbeRo.StateMachine.Actions.GameObject
 			base.OnStateEnter();
 			if (GameObject)
 			{
-				result.Value = GameObject.AddComponent(Type.GetType(type) ?? Type.GetType(type + ", UnityEngine"));
+				result.Value = GameObject.AddComponent(FindType(type));
 			}
 		}
 	}
@@ -208,7 +216,7 @@ namespace elbeRo.StateMachine.Actions.GameObject
 			base.OnStateEnter();
 			if (GameObject)
 			{
-				Type type = Type.GetType(this.type + ", UnityEngine") ?? Type.GetType(this.type);
+				Type type = FindType(this.type);
 				if(type != null)
                 {
 					result.Value = GameObject.GetComponentInChildren(type, includeInactive);
