@@ -99,7 +99,6 @@ namespace elbeRo.Tests
 			int port = FreePort();
 			string url = "http://127.0.0.1:" + port + "/collect/";
 			Setting("googleAnalyticsCollectUrl", url);
-			Setting("googleAnalyticsId", "UA-1-1");
 			Setting("affiliation", "store");
 			SystemInfo.deviceUniqueIdentifier = "device-7";
 			PlayerLoop.Step();

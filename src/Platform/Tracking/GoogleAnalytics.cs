@@ -137,11 +137,11 @@ namespace elbeRo.Platform.Tracking
 		/// </summary>
 		public static void SessionEnd ()
 		{
-			googlyAnalyticsId = null;
 			var coll = new WWWForm ();
 			AddDefaultParameters (ref coll);
 			coll.AddField ("sc", "end");
 			MakeRequest (coll);
+			googlyAnalyticsId = string.Empty;
 		}
 
 		private static void MakeRequest (WWWForm form)
@@ -153,7 +153,8 @@ namespace elbeRo.Platform.Tracking
 		private static void AddDefaultParameters (ref WWWForm form)
 		{
 			form.AddField ("v", 1);
-			form.AddField ("tid", RuntimePlayerSettings.Get("googleAnalyticsId", string.Empty) ?? googlyAnalyticsId);
+			string id = RuntimePlayerSettings.Get("googleAnalyticsId", string.Empty);
+			form.AddField ("tid", string.IsNullOrEmpty (id) ? googlyAnalyticsId : id);
 			form.AddField ("cid", SystemInfo.deviceUniqueIdentifier);
 			form.AddField ("an", RuntimePlayerSettings.ProductName);
 			form.AddField ("av", RuntimePlayerSettings.BundleVersion);
