@@ -1,5 +1,5 @@
 // Part of the plain stand-in for Unity's engine API: AndroidJavaObject. There is no Java VM here: calls and field
-// reads give the default value.
+// reads give the default value, and a plain AndroidJavaObject where a call or static field read asks for one.
 using System;
 
 namespace UnityEngine
@@ -10,11 +10,13 @@ namespace UnityEngine
         {
         }
 
-        public T Call<T>(string methodName, params object[] args) => default(T);
+        public T Call<T>(string methodName, params object[] args) => Result<T>();
 
         public T Get<T>(string fieldName) => default(T);
 
-        public T GetStatic<T>(string fieldName) => default(T);
+        public T GetStatic<T>(string fieldName) => Result<T>();
+
+        static T Result<T>() => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(null) : default(T);
 
         public void Dispose()
         {

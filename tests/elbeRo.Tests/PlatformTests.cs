@@ -180,6 +180,8 @@ namespace elbeRo.Tests
 			AndroidPlatformUtils.CancelAllNotifications();
 
 			Assert.NotEqual(first, second);
+			Assert.Null(AndroidPlatformUtils.GetPackageName());
+			Assert.Equal(0, AndroidPlatformUtils.GetPackageVersionCode());
 			Assert.Equal(new[]
 			{
 				"askForReviewSetButtonTitles(Later, Never, Rate)",
