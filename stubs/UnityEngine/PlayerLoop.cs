@@ -7,8 +7,8 @@ using System.Reflection;
 namespace UnityEngine
 {
     // One Step is one frame: Start for behaviours not started yet, FixedUpdate (one pass), Update, coroutines and
-    // Invoke timers, NavMesh agents, LateUpdate, end-of-frame coroutines, then the deferred Destroy calls.
-    // Invoke timers, the enabled Animators, LateUpdate, end-of-frame coroutines, then the deferred Destroy calls.
+    // Invoke timers, NavMesh agents, the enabled Animators, LateUpdate, end-of-frame coroutines, then the deferred
+    // Destroy calls.
     public static partial class PlayerLoop
     {
         public const float DefaultDeltaTime = 1f / 60f;
