@@ -99,7 +99,6 @@ namespace elbeRo.Tests
 			int port = FreePort();
 			string url = "http://127.0.0.1:" + port + "/collect/";
 			Setting("googleAnalyticsCollectUrl", url);
-			Setting("googleAnalyticsId", "UA-1-1");
 			Setting("affiliation", "store");
 			SystemInfo.deviceUniqueIdentifier = "device-7";
 			PlayerLoop.Step();
@@ -181,6 +180,8 @@ namespace elbeRo.Tests
 			AndroidPlatformUtils.CancelAllNotifications();
 
 			Assert.NotEqual(first, second);
+			Assert.Null(AndroidPlatformUtils.GetPackageName());
+			Assert.Equal(0, AndroidPlatformUtils.GetPackageVersionCode());
 			Assert.Equal(new[]
 			{
 				"askForReviewSetButtonTitles(Later, Never, Rate)",
