@@ -137,11 +137,11 @@ namespace elbeRo.Platform.Tracking
 		/// </summary>
 		public static void SessionEnd ()
 		{
+			googlyAnalyticsId = null;
 			var coll = new WWWForm ();
 			AddDefaultParameters (ref coll);
 			coll.AddField ("sc", "end");
 			MakeRequest (coll);
-			googlyAnalyticsId = string.Empty;
 		}
 
 		private static void MakeRequest (WWWForm form)
@@ -154,7 +154,7 @@ namespace elbeRo.Platform.Tracking
 		{
 			form.AddField ("v", 1);
 			string id = RuntimePlayerSettings.Get("googleAnalyticsId", string.Empty);
-			form.AddField ("tid", string.IsNullOrEmpty (id) ? googlyAnalyticsId : id);
+			form.AddField ("tid", string.IsNullOrEmpty (id) ? googlyAnalyticsId ?? string.Empty : id);
 			form.AddField ("cid", SystemInfo.deviceUniqueIdentifier);
 			form.AddField ("an", RuntimePlayerSettings.ProductName);
 			form.AddField ("av", RuntimePlayerSettings.BundleVersion);
