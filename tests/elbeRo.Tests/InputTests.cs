@@ -312,7 +312,9 @@ namespace elbeRo.Tests
 				"tapCount", Ref<IntParameter>(asset, "taps", ParameterType.Int),
 				"phase", Ref<IntParameter>(asset, "phase", ParameterType.Int));
 			Add<In.GetTouchCount>(asset, idle, "everyFrame", true, "touchCount", Ref<IntParameter>(asset, "count", ParameterType.Int));
-			Add<In.GetTouch>(asset, idle, "fingerId", (IntParameter)1, "everyFrame", true, "phase", Ref<IntParameter>(asset, "phase1", ParameterType.Int));
+			IntParameter finger = Ref<IntParameter>(asset, "finger", ParameterType.Int);
+			finger.Parameter.DefaultIntValue = 1;
+			Add<In.GetTouch>(asset, idle, "fingerId", finger, "everyFrame", true, "phase", Ref<IntParameter>(asset, "phase1", ParameterType.Int));
 
 			UnityEngine.Input.mousePosition = new Vector3(100f, 50f, 0f);
 			UnityEngine.Input.SetMouseButton(0, true);
