@@ -315,6 +315,7 @@ namespace UnityEngine
 
             if (m_Matching && GetCurrentAnimatorStateInfo(0).normalizedTime >= m_MatchEnd) CompleteMatch();
 
+            m_InIKPass = true;
             for (int i = 0; i < m_Layers.Length; i++)
             {
                 foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>())
@@ -324,6 +325,7 @@ namespace UnityEngine
                 int index = i;
                 Call(m_Layers[i].current, m_Layers[i].time, (b, info) => b.OnStateIK(this, info, index));
             }
+            m_InIKPass = false;
         }
 
         public void ApplyBuiltinRootMotion()
@@ -341,6 +343,7 @@ namespace UnityEngine
         readonly Vector3[] m_IKHintPositions = new Vector3[4];
         readonly float[] m_IKHintPositionWeights = new float[4];
         Vector3 m_LookAtPosition;
+        bool m_InIKPass;
         float[] m_LookAtWeights = new float[5];
 
         public Vector3 GetIKPosition(AvatarIKGoal goal) => m_IKPositions[(int)goal];
@@ -386,10 +389,11 @@ namespace UnityEngine
             return null;
         }
 
+        // Honoured only in the IK pass (OnAnimatorIK, OnStateIK), as the engine ignores it elsewhere.
         public void SetBoneLocalRotation(HumanBodyBones humanBoneId, Quaternion rotation)
         {
             Transform bone = GetBoneTransform(humanBoneId);
-            if (bone != null) bone.localRotation = rotation;
+            if (bone != null && m_InIKPass) bone.localRotation = rotation;
         }
 
         // --- Targets and matching ---

@@ -260,8 +260,8 @@ namespace elbeRo.Tests
 			runner.Play("Pose");
 			Assert.Equal(new Vector3(5, 0, 0), runner.GetVector3("GetRootPosition"));
 			Assert.Equal(turn, runner.GetQuaternion("GetRootRotation"));
-			Assert.True(Quaternion.Angle(turn, head.transform.localRotation) < 0.01f);
 			PlayerLoop.Step();
+			Assert.True(Quaternion.Angle(turn, head.transform.localRotation) < 0.01f);
 			runner.Play("Read");
 
 			Assert.Equal(new Vector3(1, 2, 3), runner.GetVector3("GetIKPosition"));

@@ -93,9 +93,11 @@ namespace elbeRo.Tests
 			State state = asset.State("Vectors");
 			Act<V2.Set>(state, "x", (FloatParameter)3f, "y", (FloatParameter)4f, "result", V2P("flat"));
 			Act<V2.GetMagnitude>(state, "vector", V2P("flat"), "result", F("length"));
+			Act<V3.FromVector2>(state, "vector", V2P("flat"), "result", V3P("raised"));
 			Act<V3.Set>(state, "x", (FloatParameter)1f, "y", (FloatParameter)2f, "z", (FloatParameter)3f, "result", V3P("point"));
 			Act<V3.Cross>(state, "a", (Vector3Parameter)Vector3.right, "b", (Vector3Parameter)Vector3.up, "result", V3P("normal"));
 			Act<V3.Add>(state, "a", V3P("point"), "b", V3P("normal"), "result", V3P("sum"));
+			Act<V3.ToVector3>(state, "vector", V3P("sum"), "result", V3P("copy"));
 			Act<Q.Set>(state, "x", (FloatParameter)0f, "y", (FloatParameter)0.70710677f, "z", (FloatParameter)0f, "w", (FloatParameter)0.70710677f, "result", QP("turn"));
 			Act<Q.Angle>(state, "from", QP("turn"), "to", (QuaternionParameter)Quaternion.identity, "result", F("angle"));
 			Act<Q.Euler>(state, "euler", (Vector3Parameter)new Vector3(0f, 90f, 0f), "result", QP("euler"));
@@ -104,6 +106,8 @@ namespace elbeRo.Tests
 
 			Assert.Equal(5f, runner.GetFloat("length"));
 			Assert.Equal(new Vector3(1f, 2f, 4f), runner.GetVector3("sum"));
+			Assert.Equal(new Vector3(3f, 4f, 0f), runner.GetVector3("raised"));
+			Assert.Equal(new Vector3(1f, 2f, 4f), runner.GetVector3("copy"));
 			Assert.Equal(90f, runner.GetFloat("angle"), 3);
 			Assert.Equal(0f, Quaternion.Angle(runner.GetQuaternion("turn"), runner.GetQuaternion("euler")), 2);
 		}
@@ -118,6 +122,8 @@ namespace elbeRo.Tests
 			Act<Str.Substitude>(build, "string", S("text"), "key", (StringParameter)"", "value", (StringParameter)"x", "result", S("same"));
 			Act<Str.ToUpper>(build, "string", S("text"), "result", S("upper"));
 			Act<Str.Length>(build, "string", S("text"), "result", I("length"));
+			Act<Str.Substring>(build, "string", S("text"), "startIndex", (IntParameter)6, "result", S("rest"));
+			Act<Str.Remove>(build, "string", S("text"), "startIndex", (IntParameter)5, "result", S("head"));
 			Transition next = asset.Transition(build, done);
 			When<StrC.StartsWith>(next, "string", S("text"), "value", (StringParameter)"Hello");
 			When<StrC.Contains>(next, "string", S("upper"), "value", (StringParameter)"THERE");
@@ -127,6 +133,8 @@ namespace elbeRo.Tests
 			Assert.Equal("Hello There", runner.GetString("text"));
 			Assert.Equal("Hello There", runner.GetString("same"));
 			Assert.Equal(11, runner.GetInt("length"));
+			Assert.Equal("There", runner.GetString("rest"));
+			Assert.Equal("Hello", runner.GetString("head"));
 			PlayerLoop.Step();
 			Assert.Equal("Done", runner.Runtime.State.UniqueName);
 		}
@@ -140,10 +148,12 @@ namespace elbeRo.Tests
 			Act<Rnd.InsideCircle>(state, "result", V2P("spot"), "radius", (FloatParameter)2f, "everyFrame", true);
 			Act<Rnd.Rotation>(state, "result", QP("spin"));
 			Act<Rnd.OnSphere>(state, "result", V3P("shell"), "radius", (FloatParameter)2f, "everyFrame", true);
+			Act<Rnd.InsideSphere>(state, "result", V3P("ball"), "radius", (FloatParameter)2f, "everyFrame", true);
 
 			GameObjectRuntime runner = Spawn(asset.Controller);
 			HashSet<int> faces = new HashSet<int>();
 			HashSet<float> values = new HashSet<float>();
+			HashSet<float> depths = new HashSet<float>();
 			for (int i = 0; i < 60; i++)
 			{
 				PlayerLoop.Step();
@@ -152,9 +162,12 @@ namespace elbeRo.Tests
 				Assert.InRange(runner.GetFloat("value"), 0f, 1f);
 				Assert.True(runner.GetVector2("spot").magnitude <= 2f);
 				Assert.Equal(2f, runner.GetVector3("shell").magnitude, 4);
+				Assert.True(runner.GetVector3("ball").magnitude <= 2f);
+				depths.Add(runner.GetVector3("ball").z);
 			}
 			Assert.Equal(new[] { 0, 1, 2 }, new SortedSet<int>(faces));
 			Assert.True(values.Count > 50);
+			Assert.True(depths.Count > 50);
 			Quaternion spin = runner.GetQuaternion("spin");
 			Assert.Equal(1f, spin.x * spin.x + spin.y * spin.y + spin.z * spin.z + spin.w * spin.w, 4);
 		}

@@ -15,8 +15,8 @@ namespace elbeRo.StateMachine.Actions.Animator {
         [SerializeField]
         private bool everyFrame;
 
-        public override void OnStateEnter() {
-            base.OnStateEnter();
+        public override void OnAnimatorIK(int layer) {
+            base.OnAnimatorIK(layer);
 
             animator.SetBoneLocalRotation(boneId, bodyRotation);
         }

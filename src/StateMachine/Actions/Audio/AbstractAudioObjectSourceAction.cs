@@ -13,6 +13,7 @@ namespace elbeRo.StateMachine.Actions.Audio
         OnStateEnter()
         {
             base.OnStateEnter();
+            source = null;
 
             if( this.GameObject )
             {

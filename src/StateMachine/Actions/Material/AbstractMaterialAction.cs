@@ -38,7 +38,7 @@ namespace elbeRo.StateMachine.Actions.Material
         /// </param>
         protected void ExecuteMaterialAction( Action<UnityEngine.Material> action )
         {
-            if( Renderer.sharedMaterials.Length > materialIndex.Value )
+            if( Renderer && Renderer.sharedMaterials.Length > materialIndex.Value )
             {
                 UnityEngine.Material[] materials = useSharedMaterial ? Renderer.sharedMaterials : Renderer.materials;
 

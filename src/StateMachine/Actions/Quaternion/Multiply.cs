@@ -7,16 +7,16 @@ namespace elbeRo.StateMachine.Actions.Quaternion
     public sealed class Multiply : SerializedAction, IStateMachineAction
     {
         [SerializeField]
-        private Vector3Parameter a;
+        private QuaternionParameter a;
 
         [SerializeField]
-        private FloatParameter multiplier;
+        private QuaternionParameter multiplier;
 
         [SerializeField]
         private bool everyFrame;
 
         [SerializeField, Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
-        private Vector3Parameter result;
+        private QuaternionParameter result;
 
         public override void OnStateEnter()
         {

@@ -23,7 +23,7 @@ namespace elbeRo.StateMachine.Actions.Scene
 
         public override void OnStateUpdated()
         {
-            base.OnStateLateUpdated();
+            base.OnStateUpdated();
             if (everyFrame.Value)
             {
                 scene.Value = SceneManager.GetActiveScene().name;

@@ -24,7 +24,7 @@ namespace elbeRo.StateMachine.Actions.String
 		private IntParameter startIndex;
 
 		/// <summary>
-		/// How many chars of the <see cref="string"/> should be removed.
+		/// How many chars of the <see cref="string"/> should be removed; a negative count removes to the end.
 		/// </summary>
 		[SerializeField]
 		private IntParameter count = -1;
@@ -45,7 +45,7 @@ namespace elbeRo.StateMachine.Actions.String
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			result.Value = @string.Value.Remove(startIndex, count);
+			result.Value = count.Value < 0 ? @string.Value.Remove(startIndex) : @string.Value.Remove(startIndex, count);
 		}
 		#endregion
 	}

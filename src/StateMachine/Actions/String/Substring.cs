@@ -24,7 +24,7 @@ namespace elbeRo.StateMachine.Actions.String
 		private IntParameter startIndex;
 
 		/// <summary>
-		/// The length of the substring.
+		/// The length of the substring; a negative length takes the rest of the string.
 		/// </summary>
 		[SerializeField]
 		private IntParameter length = -1;
@@ -45,7 +45,7 @@ namespace elbeRo.StateMachine.Actions.String
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			result.Value = @string.Value.Substring(startIndex, length);
+			result.Value = length.Value < 0 ? @string.Value.Substring(startIndex) : @string.Value.Substring(startIndex, length);
 		}
 		#endregion
 	}

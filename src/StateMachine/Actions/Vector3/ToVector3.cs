@@ -20,7 +20,7 @@ namespace elbeRo.StateMachine.Actions.Vector3
 
         [SerializeField]
         [Parameter(AllowedType = ParameterAttribute.Type.ParameterReference)]
-        private Vector2Parameter result;
+        private Vector3Parameter result;
         #endregion // Public Fields
 
         #region Event Functions

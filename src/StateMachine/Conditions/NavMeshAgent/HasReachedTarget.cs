@@ -6,7 +6,7 @@ namespace elbeRo.StateMachine.Conditions.NavMeshAgent
     public sealed class HasReachedTarget : AbstractNavMeshAgentCondition
     {
         [SerializeField]
-        private bool equals;
+        private bool equals = true;
 
         public override bool Validate()
         {
