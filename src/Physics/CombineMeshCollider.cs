@@ -47,11 +47,11 @@ namespace elbeRo.Physics
             for (int i = 0, length = meshColliders.Length; i < length; i++)
             {
                 Transform t = meshColliders[i].transform;
-                // Each ancestor's local transform is multiplied on the left, stopping below this
-                // object. Example: a child at local (1,0,0) under a parent at local (0,2,0), no
-                // rotation or scale, lands at (1,2,0).
-                Matrix4x4 m = Matrix4x4.TRS(t.localPosition, t.localRotation, t.localScale);
-                t = t.parent;
+                // The collider's own and each ancestor's local transform is multiplied on the left,
+                // stopping below this object, so a collider on this object itself stays in place.
+                // Example: a child at local (1,0,0) under a parent at local (0,2,0), no rotation or
+                // scale, lands at (1,2,0).
+                Matrix4x4 m = Matrix4x4.identity;
                 while (t != null && t != cachedTransform)
                 {
                     m = Matrix4x4.TRS(t.localPosition, t.localRotation, t.localScale) * m;
@@ -63,7 +63,7 @@ namespace elbeRo.Physics
 
                 // Overwritten on every pass, so the last collider's material is the one kept.
                 meshCollider.sharedMaterial = meshColliders[i].sharedMaterial;
-                meshColliders[i].GetComponent<Collider>().enabled = false;
+                meshColliders[i].enabled = false;
             }
 
             // Destroy the current mesh

@@ -72,6 +72,29 @@ namespace elbeRo.Tests
 		}
 
 		[Fact]
+		public void CombineMeshColliderKeepsItsOwnMeshInPlaceAndOtherCollidersOn()
+		{
+			Mesh triangle = new Mesh { vertices = new[] { Vector3.zero, Vector3.right, Vector3.up }, triangles = new[] { 0, 1, 2 } };
+			GameObject root = new GameObject("Root");
+			root.transform.position = new Vector3(100, 0, 0);
+			GameObject hand = new GameObject("Hand");
+			hand.transform.SetParent(root.transform, false);
+			hand.transform.localPosition = new Vector3(0, 2, 0);
+			BoxCollider box = hand.AddComponent<BoxCollider>();
+			MeshCollider handCollider = hand.AddComponent<MeshCollider>();
+			MeshCollider rootCollider = root.AddComponent<MeshCollider>();
+			rootCollider.sharedMesh = handCollider.sharedMesh = triangle;
+
+			root.AddComponent<CombineMeshCollider>();
+
+			MeshCollider combined = root.GetComponents<MeshCollider>()[1];
+			Assert.False(rootCollider.enabled || handCollider.enabled);
+			Assert.True(box.enabled);
+			Assert.Equal(new[] { new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 2, 0), new Vector3(1, 2, 0), new Vector3(0, 3, 0) },
+				combined.sharedMesh.vertices);
+		}
+
+		[Fact]
 		public void AnchorTransformFollowsItsTargetsPositionAndRotation()
 		{
 			GameObject target = new GameObject("Target");
