@@ -116,7 +116,7 @@ namespace elbeRo.Pooling
 
             if(!isInPool)
             {
-                GameObjectPool.ReturnToPool(gameObject);
+                GameObjectPool.ReturnToPool(poolRoot);
             }
 
         }

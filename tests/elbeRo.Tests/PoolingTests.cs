@@ -1,5 +1,6 @@
 using elbeRo.Physics;
 using elbeRo.Pooling;
+using Start;
 using UnityEngine;
 using Xunit;
 
@@ -61,6 +62,27 @@ namespace elbeRo.Tests
 			GameObjectPool.PreSceneLoad();
 			PlayerLoop.Step();
 			Assert.True(pooled == null);
+		}
+
+		[Fact]
+		public void PooledParticleSystemBelowItsPoolRootReturnsTheRootWhenDisabled()
+		{
+			PlayerLoop.Step();
+			GameObject holder = new GameObject("Assets");
+			holder.SetActive(false);
+			GameObject prefab = new GameObject("Effect");
+			prefab.transform.SetParent(holder.transform);
+			GameObject sparks = new GameObject("Sparks");
+			sparks.transform.SetParent(prefab.transform);
+			sparks.AddComponent<ParticleSystem>();
+			AssetBuilder.Set(sparks.AddComponent<PoolParticleSystem>(), "poolRoot", prefab);
+
+			GameObject instance = GameObjectPool.Instantiate(prefab, null);
+			instance.SetActive(false);
+			PlayerLoop.Step();
+
+			Assert.Same(instance, GameObjectPool.Instantiate(prefab, null));
+			Assert.Equal(1, instance.transform.childCount);
 		}
 	}
 }
