@@ -12,7 +12,7 @@ namespace elbeRo.Extensions
         /// </summary>
         public static void UpdateSortingOrderByPosition(this Renderer renderer)
         {
-            renderer.sortingOrder = (short)(-renderer.transform.position.y * scale);
+            renderer.sortingOrder = (short)Mathf.Clamp(-renderer.transform.position.y * scale, short.MinValue, short.MaxValue);
         }
 
         /// <summary>

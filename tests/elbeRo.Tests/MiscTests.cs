@@ -135,6 +135,18 @@ namespace elbeRo.Tests
 		}
 
 		[Fact]
+		public void RendererExtension_SortsLowerObjectsInFrontWithinTheSortingOrderRange()
+		{
+			Renderer near = new GameObject("Near").AddComponent<MeshRenderer>();
+			Renderer far = new GameObject("Far").AddComponent<MeshRenderer>();
+			near.transform.position = new Vector3(0, -40, 0);
+			far.transform.position = new Vector3(0, 40, 0);
+			new[] { near, far }.UpdateSortingOrderByPosition();
+			Assert.Equal(short.MaxValue, near.sortingOrder);
+			Assert.Equal(short.MinValue, far.sortingOrder);
+		}
+
+		[Fact]
 		public void UriExtension_MakesRelativeUrisKeepingThePort()
 		{
 			Uri from = new Uri("http://host:8080/app/pages/index.html");
