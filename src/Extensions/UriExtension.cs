@@ -37,7 +37,13 @@ namespace elbeRo.Extensions
             // correct behavior
             string relativeUri = PathDifference(fromUri.AbsolutePath, result, false);
 
-            return new Uri(relativeUri, UriKind.Relative);
+            // A relative uri can't have a colon in its first path segment
+            if (CheckForColonInFirstPathSegment(relativeUri))
+            {
+                relativeUri = "./" + relativeUri;
+            }
+
+            return new Uri(relativeUri + toUri.Query + toUri.Fragment, UriKind.Relative);
         }
 
         #endregion Actual UriExtension

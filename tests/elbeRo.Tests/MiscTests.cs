@@ -152,6 +152,8 @@ namespace elbeRo.Tests
 			Uri from = new Uri("http://host:8080/app/pages/index.html");
 			Assert.Equal("../data/file.json", from.MakeRelativeUriNet(new Uri("http://host:8080/app/data/file.json")).ToString());
 			Assert.Equal("other.html", from.MakeRelativeUriNet(new Uri("http://host:8080/app/pages/other.html")).ToString());
+			Assert.Equal("../data/file.json?x=1#top", from.MakeRelativeUriNet(new Uri("http://host:8080/app/data/file.json?x=1#top")).ToString());
+			Assert.Equal("./a:b", from.MakeRelativeUriNet(new Uri("http://host:8080/app/pages/a:b")).ToString());
 			Assert.Equal(string.Empty, from.MakeRelativeUriNet(from).ToString());
 			Uri otherPort = new Uri("http://host:9090/app/data/file.json");
 			Assert.Same(otherPort, from.MakeRelativeUriNet(otherPort));
