@@ -82,6 +82,12 @@ namespace elbeRo.General
                 {
                     transform.rotation = target.rotation;
                 }
+
+                // anchor scale
+                if ((linkType & AnchorTransform.AnchorType.Scale) == AnchorTransform.AnchorType.Scale)
+                {
+                    transform.localScale = target.lossyScale;
+                }
             }
         }
     }

@@ -29,7 +29,7 @@ namespace elbeRo.Input
 
 		public void OnReturnedToPool()
 		{
-			FingerId = 0;
+			FingerId = -1;
 			IsNew = false;
 			LastPosition = Vector2.zero;
 			StartPosition = Vector2.zero;

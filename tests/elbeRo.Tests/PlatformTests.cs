@@ -122,7 +122,7 @@ namespace elbeRo.Tests
 			foreach (var hit in hits.Values)
 			{
 				Assert.Equal("1", hit["v"]);
-				Assert.Equal(hit == hits["sc end"] ? "" : "UA-1-1", hit["tid"]);
+				Assert.Equal("UA-1-1", hit["tid"]);
 				Assert.Equal("device-7", hit["cid"]);
 				Assert.Equal("elbeRo", hit["an"]);
 				Assert.Equal("com.elbeRo.game", hit["aid"]);

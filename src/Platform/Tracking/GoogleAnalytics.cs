@@ -6,6 +6,7 @@ namespace elbeRo.Platform.Tracking
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;
+	using System.Globalization;
 
 	public static class GoogleAnalytics
 	{
@@ -26,8 +27,8 @@ namespace elbeRo.Platform.Tracking
 			coll.AddField ("ea", action);
 			if (!string.IsNullOrEmpty (label)) {
 				coll.AddField ("el", label);
-				coll.AddField ("ev", value);
 			}
+			coll.AddField ("ev", value);
 
 			MakeRequest (coll);
 		}
@@ -49,12 +50,12 @@ namespace elbeRo.Platform.Tracking
 			coll.AddField ("t", "transaction");
 			coll.AddField ("ti", transactionId);
 			coll.AddField ("ta", affiliation);
-			coll.AddField ("tr", price.ToString());
+			coll.AddField ("tr", price.ToString(CultureInfo.InvariantCulture));
 			coll.AddField ("cu", currencyCode);
 			coll.AddField ("pa", "purchase");
 			coll.AddField ("pr1id", sku);
 			coll.AddField ("pr1qt", 1);
-			coll.AddField ("pr1pr", price.ToString());
+			coll.AddField ("pr1pr", price.ToString(CultureInfo.InvariantCulture));
 			MakeRequest (coll);
 
 			coll = new WWWForm ();
@@ -63,7 +64,7 @@ namespace elbeRo.Platform.Tracking
 			coll.AddField ("ti", transactionId);
 			coll.AddField ("in", name);
 			coll.AddField ("ic", sku);
-			coll.AddField ("ip", price.ToString());
+			coll.AddField ("ip", price.ToString(CultureInfo.InvariantCulture));
 			coll.AddField ("iq", "1");
 			coll.AddField ("cu", currencyCode);
 
@@ -137,11 +138,11 @@ namespace elbeRo.Platform.Tracking
 		/// </summary>
 		public static void SessionEnd ()
 		{
-			googlyAnalyticsId = null;
 			var coll = new WWWForm ();
 			AddDefaultParameters (ref coll);
 			coll.AddField ("sc", "end");
 			MakeRequest (coll);
+			googlyAnalyticsId = null;
 		}
 
 		private static void MakeRequest (WWWForm form)
