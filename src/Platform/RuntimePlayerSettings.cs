@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 namespace elbeRo.Platform
@@ -166,7 +167,7 @@ namespace elbeRo.Platform
             string value = Instance.GetData(key, "false");
 
             float floatValue;
-            if (!float.TryParse(value, out floatValue)) return defaultValue;
+            if (!float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue)) return defaultValue;
             return floatValue;
         }
 

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -49,6 +50,16 @@ namespace elbeRo.Tests
 			Assert.True(RuntimePlayerSettings.GetBool("music"));
 			Assert.Equal(3, RuntimePlayerSettings.GetInt("lives", 9));
 			Assert.Equal(1.5f, RuntimePlayerSettings.GetFloat("speed", 9f));
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				Assert.Equal(1.5f, RuntimePlayerSettings.GetFloat("speed", 9f));
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
