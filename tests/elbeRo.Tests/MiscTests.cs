@@ -135,11 +135,25 @@ namespace elbeRo.Tests
 		}
 
 		[Fact]
+		public void RendererExtension_SortsLowerObjectsInFrontWithinTheSortingOrderRange()
+		{
+			Renderer near = new GameObject("Near").AddComponent<MeshRenderer>();
+			Renderer far = new GameObject("Far").AddComponent<MeshRenderer>();
+			near.transform.position = new Vector3(0, -40, 0);
+			far.transform.position = new Vector3(0, 40, 0);
+			new[] { near, far }.UpdateSortingOrderByPosition();
+			Assert.Equal(short.MaxValue, near.sortingOrder);
+			Assert.Equal(short.MinValue, far.sortingOrder);
+		}
+
+		[Fact]
 		public void UriExtension_MakesRelativeUrisKeepingThePort()
 		{
 			Uri from = new Uri("http://host:8080/app/pages/index.html");
 			Assert.Equal("../data/file.json", from.MakeRelativeUriNet(new Uri("http://host:8080/app/data/file.json")).ToString());
 			Assert.Equal("other.html", from.MakeRelativeUriNet(new Uri("http://host:8080/app/pages/other.html")).ToString());
+			Assert.Equal("../data/file.json?x=1#top", from.MakeRelativeUriNet(new Uri("http://host:8080/app/data/file.json?x=1#top")).ToString());
+			Assert.Equal("./a:b", from.MakeRelativeUriNet(new Uri("http://host:8080/app/pages/a:b")).ToString());
 			Assert.Equal(string.Empty, from.MakeRelativeUriNet(from).ToString());
 			Uri otherPort = new Uri("http://host:9090/app/data/file.json");
 			Assert.Same(otherPort, from.MakeRelativeUriNet(otherPort));

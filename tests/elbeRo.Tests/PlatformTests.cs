@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -49,6 +50,16 @@ namespace elbeRo.Tests
 			Assert.True(RuntimePlayerSettings.GetBool("music"));
 			Assert.Equal(3, RuntimePlayerSettings.GetInt("lives", 9));
 			Assert.Equal(1.5f, RuntimePlayerSettings.GetFloat("speed", 9f));
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				Assert.Equal(1.5f, RuntimePlayerSettings.GetFloat("speed", 9f));
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
@@ -122,7 +133,7 @@ namespace elbeRo.Tests
 			foreach (var hit in hits.Values)
 			{
 				Assert.Equal("1", hit["v"]);
-				Assert.Equal(hit == hits["sc end"] ? "" : "UA-1-1", hit["tid"]);
+				Assert.Equal("UA-1-1", hit["tid"]);
 				Assert.Equal("device-7", hit["cid"]);
 				Assert.Equal("elbeRo", hit["an"]);
 				Assert.Equal("com.elbeRo.game", hit["aid"]);
