@@ -144,8 +144,8 @@ namespace elbeRo.Graphs
 		/// <summary>
 		/// Endpoints are remapped by index, so the source and cloned trees must list graphs and
 		/// nodes in the same order. A reference not found in the source lists becomes null in the
-		/// copy, and clonedGraph is added as an extra candidate at the end of the cloned graph
-		/// list.
+		/// copy, and sourceGraph and clonedGraph are added as an extra pair at the end of the graph
+		/// lists, so the graph being cloned maps to its clone.
 		/// </summary>
 		public virtual Object Instantiate(IGraph sourceGraph, 
 									  IGraph clonedGraph, 
@@ -154,6 +154,7 @@ namespace elbeRo.Graphs
 			List<IGraph> sourceRecursiveGraphs = sourceGraph.Root.GraphsRecursive;
 			List<IGraph> clonedRecursiveGraphs = clonedGraph.Root.GraphsRecursive;
 
+			sourceRecursiveGraphs.Add(sourceGraph);
 			clonedRecursiveGraphs.Add(clonedGraph);
 
 

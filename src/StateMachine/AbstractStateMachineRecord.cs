@@ -55,6 +55,8 @@ namespace elbeRo.StateMachine
         {
             currentStateUniqueHash = 0;
             parameters.Clear();
+            stringParameterDictionary.Clear();
+            intParameterDictionary.Clear();
         }
 
         // Initialize the lookup dictionaries on deserialization

@@ -280,6 +280,7 @@ namespace elbeRo.StateMachine
                 if (!actions[i])
                 {
                     Debug.LogError("Trying to instantiate a empty action at index " + i + " : " + UniqueName);
+                    continue;
                 }
                 clonedState.actions[i] = ((SerializedAction)actions[i].Instantiate(clonedState, hideFlags));
             }
@@ -298,7 +299,10 @@ namespace elbeRo.StateMachine
             for (int i = 0, len = NumActions; i < len; i++)
             {
                 SerializedAction action = actions[i];
-                action.CollectObjectsUsingParameters(list);
+                if (action != null)
+                {
+                    action.CollectObjectsUsingParameters(list);
+                }
             }
             for (int i = 0; i < transitions.Count; i++)
             {
@@ -338,7 +342,7 @@ namespace elbeRo.StateMachine
             for (int i = 0, len = NumActions; i < len; i++)
             {
                 SerializedAction action = actions[i];
-                if (action.IsUsingParameter(name))
+                if (action != null && action.IsUsingParameter(name))
                 {
                     return true;
                 }

@@ -352,7 +352,10 @@ namespace elbeRo.StateMachine
             for (int i = 0, len = NodeCount; i < len; i++)
             {
                 SerializedState state = nodes[i] as SerializedState;
-                state.CollectObjectsUsingParameter(name, list);
+                if (state)
+                {
+                    state.CollectObjectsUsingParameter(name, list);
+                }
                 if (state && state.IsUsingParameter(name))
                 {
                     list.Add(state);
@@ -370,7 +373,10 @@ namespace elbeRo.StateMachine
             for (int i = 0, len = childGraphs.Count; i < len; i++)
             {
                 SerializedStateMachine graph = childGraphs[i] as SerializedStateMachine;
-                graph.CollectObjectsUsingParameter(name, list);
+                if (graph != null)
+                {
+                    graph.CollectObjectsUsingParameter(name, list);
+                }
             }
         }
 

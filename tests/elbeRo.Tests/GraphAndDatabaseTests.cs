@@ -79,6 +79,9 @@ namespace elbeRo.Tests
 			Assert.Equal("Walk", restored.Runtime.State.UniqueName);
 			Assert.Equal("hero", restored.GetString(Animator.StringToHash("name")));
 			Assert.Equal(loaded.Guid, record.Guid);
+
+			loaded.Reset();
+			Assert.Equal(0f, loaded.GetFloat("speed"));
 		}
 
 		[Fact]
@@ -98,6 +101,10 @@ namespace elbeRo.Tests
 			users.Clear();
 			asset.Root.CollectObjectsUsingParameter("name", users);
 			Assert.Empty(users);
+
+			((List<SerializedNode>)AssetBuilder.Get(asset.Root, "nodes")).Add(null);
+			asset.Root.CollectObjectsUsingParameter("speed", users);
+			Assert.Equal(3, users.Count);
 		}
 
 		[Fact]

@@ -130,6 +130,9 @@ namespace elbeRo.Tests
 				asset.Parameter(type.ToString(), type);
 			}
 			asset.State("Idle");
+			Assert.Equal("null", asset.Controller.GetParameter("Instance").ToString());
+			Assert.Equal("null", ((GameObjectParameter)(GameObject)null).ToString());
+			Assert.Equal("null", new InstanceParameter().ToString());
 			GameObjectRuntime runner = Spawn(asset.Controller);
 			GameObject target = new GameObject("Target");
 			object instance = new List<int>();
@@ -159,6 +162,30 @@ namespace elbeRo.Tests
 			Assert.True(runner.GetBool("Trigger"));
 			Assert.True(runner.HasParameter(Animator.StringToHash("Color")));
 			Assert.False(runner.HasParameter("Missing"));
+		}
+
+		[Fact]
+		public void LogActionWritesUnsetObjectAndInstanceParameters()
+		{
+			AssetBuilder asset = new AssetBuilder("Log");
+			SerializedParameter target = asset.Parameter("target", ParameterType.GameObject);
+			SerializedParameter data = asset.Parameter("data", ParameterType.Instance);
+			elbeRo.StateMachine.Actions.Debugging.Log log = asset.Action<elbeRo.StateMachine.Actions.Debugging.Log>(asset.State("Idle"));
+			AssetBuilder.Set(log, "logType", LogType.Log);
+			AssetBuilder.Set(log, "message", "target {0}, data {1}");
+			AssetBuilder.Set(log, "objects", new AbstractParameter[] { AssetBuilder.Ref<GameObjectParameter>(target), AssetBuilder.Ref<InstanceParameter>(data) });
+			List<string> logs = new List<string>();
+			Application.LogCallback listener = (condition, stackTrace, type) => logs.Add(condition);
+			Application.logMessageReceived += listener;
+			try
+			{
+				Spawn(asset.Controller);
+			}
+			finally
+			{
+				Application.logMessageReceived -= listener;
+			}
+			Assert.Equal(new[] { "target null, data null" }, logs);
 		}
 
 		[Fact]

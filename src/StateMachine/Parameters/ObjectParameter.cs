@@ -46,7 +46,7 @@ namespace elbeRo.StateMachine.Parameters
         
         public override string ToString()
         {
-            return this.Value.ToString();
+            return this.Value != null ? this.Value.ToString() : "null";
         }
     }
 }

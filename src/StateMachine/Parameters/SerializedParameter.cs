@@ -580,9 +580,9 @@ namespace elbeRo.StateMachine.Parameters
 				case ParameterType.Vector2:       return this.Vector2Value.ToString();
 				case ParameterType.Vector3:       return this.Vector3Value.ToString();
 				case ParameterType.Quaternion:    return this.QuaternionValue.ToString();
-				case ParameterType.Object:        return this.ObjectValue.ToString();
-				case ParameterType.GameObject:    return this.ObjectValue.ToString();
-				case ParameterType.Instance:      return this.InstanceValue.ToString();
+				case ParameterType.Object:        return this.ObjectValue != null ? this.ObjectValue.ToString() : "null";
+				case ParameterType.GameObject:    return this.ObjectValue != null ? this.ObjectValue.ToString() : "null";
+				case ParameterType.Instance:      return this.instanceValue != null ? this.instanceValue.ToString() : "null";
 				case ParameterType.Color:         return this.ColorValue.ToString();
 				case ParameterType.Trigger:       return this.BoolValue.ToString();
 			}
