@@ -48,8 +48,11 @@ namespace elbeRo.Animation
         }
         void Start()
         {
-            upperArmLength = Vector3.Distance(upperArm.position, forearm.position);
-            foreArmLength = Vector3.Distance(wrist.position, forearm.position);
+            if (wrist && forearm && upperArm)
+            {
+                upperArmLength = Vector3.Distance(upperArm.position, forearm.position);
+                foreArmLength = Vector3.Distance(wrist.position, forearm.position);
+            }
         }
 
         void LateUpdate()
@@ -64,7 +67,7 @@ namespace elbeRo.Animation
             var upperArmtargetDistance = Vector3.Distance(newTarget, upperArm.position);
             var newElbowRotation = Quaternion.identity;
             var rotation = Quaternion.identity;
-            rotation.SetLookRotation(target.position - upperArm.position, elbowWeight.position - upperArm.position);
+            rotation.SetLookRotation(newTarget - upperArm.position, elbowWeight.position - upperArm.position);
 
             if (Mathf.Abs(upperArmLength - foreArmLength) > upperArmtargetDistance)
             {

@@ -387,6 +387,15 @@ namespace elbeRo.Tests
 			target.position = new Vector3(0, 6, 0);
 			PlayerLoop.Step();
 			Assert.True(Vector3.Distance(new Vector3(0, 2, 0), wrist.position) < 1e-4f);
+			// With an offset the wrist aims at the target moved by the wrist's offset from it.
+			Transform grip = new GameObject("Grip").transform;
+			grip.parent = wrist;
+			grip.localPosition = new Vector3(-0.5f, 0, 0);
+			AssetBuilder.Set(limb, "offset", grip);
+			target.position = new Vector3(1f, 1f, 0.2f);
+			Vector3 aim = target.position + (wrist.position - grip.position);
+			PlayerLoop.Step();
+			Assert.True(Vector3.Distance(aim, wrist.position) < 1e-4f);
 		}
 
 		static T NewBehaviour<T>(params object[] fields) where T : StateMachineBehaviour
