@@ -65,6 +65,18 @@ namespace elbeRo.Rendering
             }
         }
 
+        void OnEnable()
+        {
+            //Show the reflection again that OnDisable swapped for the static cubemap
+            if (renderTexture)
+            {
+                foreach (Renderer r in renderers)
+                {
+                    r.material.SetTexture("_Cube", renderTexture);
+                }
+            }
+        }
+
         void OnDisable()
         {
             foreach (Renderer r in renderers)
@@ -73,6 +85,14 @@ namespace elbeRo.Rendering
                 {
                     r.material.SetTexture("_Cube", staticCubemap);
                 }
+            }
+        }
+
+        void OnDestroy()
+        {
+            if (renderTexture)
+            {
+                Destroy(renderTexture);
             }
         }
 

@@ -148,6 +148,8 @@ namespace elbeRo.Tests
 
 			reflection.enabled = false;
 			Assert.Same(fallback, mirror.material.GetTexture("_Cube"));
+			reflection.enabled = true;
+			Assert.Same(cubemap, mirror.material.GetTexture("_Cube"));
 		}
 
 		[Fact]
