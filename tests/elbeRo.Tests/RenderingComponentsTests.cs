@@ -95,6 +95,11 @@ namespace elbeRo.Tests
 			Assert.Same(velocityCamera.targetTexture, velocities);
 			Assert.Equal(RenderTextureFormat.ARGBFloat, velocities.format);
 			Assert.Equal(new[] { 1920, 1080 }, new[] { velocities.width, velocities.height });
+			// The blur's quarter-size buffers keep the velocities' float format.
+			Material coneTap = (Material)typeof(SSVBMotionBlurEffect).GetField("m_Material", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			RenderTexture blurred = (RenderTexture)coneTap.GetTexture("_MainTex");
+			Assert.Equal(480, blurred.width);
+			Assert.Equal(RenderTextureFormat.ARGBFloat, blurred.format);
 		}
 
 		[Fact]

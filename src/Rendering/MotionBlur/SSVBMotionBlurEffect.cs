@@ -155,10 +155,11 @@ namespace elbeRo.Rendering.MotionBlur
 
         private void PerformBlur(RenderTexture source, RenderTexture destination)
         {
-            // Integer division, so a 1920x1080 source gives a 480x270 buffer.
+            // Integer division, so a 1920x1080 source gives a 480x270 buffer; the buffers take the
+            // source's format so velocities keep sign and precision.
             int rtW = source.width / 4;
             int rtH = source.height / 4;
-            RenderTexture buffer = RenderTexture.GetTemporary(rtW, rtH, 0);
+            RenderTexture buffer = RenderTexture.GetTemporary(rtW, rtH, 0, source.format, RenderTextureReadWrite.Linear);
 
             DownSample4x(source, buffer);
 
@@ -166,7 +167,7 @@ namespace elbeRo.Rendering.MotionBlur
             // iterations at 0 the result is just the downsampled copy scaled back up.
             for (int i = 0; i < iterations; i++)
             {
-                RenderTexture buffer2 = RenderTexture.GetTemporary(rtW, rtH, 0);
+                RenderTexture buffer2 = RenderTexture.GetTemporary(rtW, rtH, 0, source.format, RenderTextureReadWrite.Linear);
                 FourTapCone(buffer, buffer2, i);
                 RenderTexture.ReleaseTemporary(buffer);
                 buffer = buffer2;
