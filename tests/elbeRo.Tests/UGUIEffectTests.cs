@@ -174,6 +174,12 @@ namespace elbeRo.Tests
 			curved.ModifyMesh(vh);
 			Assert.Equal(new Vector3(20, 5, 0), Vert(vh, 9).position);
 			Assert.Equal(new Vector3(40, -7.5f, 0), Vert(vh, 15).position);
+			// Along the curve each vertex turns by the curve's slope, 10 up over the 40 wide rect.
+			AssetBuilder.Set(curved, "local", false);
+			AssetBuilder.Set(curved, "alignAlongCurve", true);
+			vh = Letters(4);
+			curved.ModifyMesh(vh);
+			Assert.True(Vector3.Distance(Quaternion.Euler(0, 0, Mathf.Atan(0.25f) * Mathf.Rad2Deg) * new Vector3(0, 10, 0), Vert(vh, 1).position) < 1e-3f);
 			curved.enabled = false;
 
 			VertexBendEffect bend = Add<VertexBendEffect>(label, "scale", Mathf.PI / 20f, "amplitude", 2f);

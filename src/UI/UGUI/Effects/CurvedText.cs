@@ -124,7 +124,7 @@ namespace elbeRo.UI.UGUI.Effects
             float curveResult = curve.Evaluate(dx) * multiplier;
             float resultCurve2 = curve.Evaluate(dx2) * multiplier;
 
-            Vector3 derivate = new Vector3(dx2, resultCurve2) - new Vector3(dx, curveResult);
+            Vector3 derivate = new Vector3(dx2 * r.width, resultCurve2) - new Vector3(dx * r.width, curveResult);
             derivate.Normalize();
 
             Vector3 cross = Vector3.Cross(Vector3.right, derivate);
