@@ -235,6 +235,17 @@ namespace elbeRo.Tests
 			vh = Letters(4);
 			typewriter.ModifyMesh(vh);
 			Assert.Equal(new byte[] { 255, 0 }, new[] { Vert(vh, 0).color.a, Vert(vh, 4).color.a });
+			// Shown letters keep the text's own alpha.
+			typewriter.Stop();
+			vh = Letters(1);
+			for (int i = 0; i < 4; i++)
+			{
+				UIVertex v = Vert(vh, i);
+				v.color.a = 128;
+				vh.SetUIVertex(v, i);
+			}
+			typewriter.ModifyMesh(vh);
+			Assert.Equal(128, Vert(vh, 2).color.a);
 		}
 	}
 }

@@ -115,7 +115,7 @@ namespace elbeRo.UI.UGUI.Effects
 
         private void SetAlpha(ref UIVertex vertex, float alpha)
         {
-            vertex.color = new Color32(vertex.color.r, vertex.color.g, vertex.color.b, (byte)((alpha * 255.0f)));
+            vertex.color = new Color32(vertex.color.r, vertex.color.g, vertex.color.b, (byte)((alpha * vertex.color.a)));
         }
     }
 }
