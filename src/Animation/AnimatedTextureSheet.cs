@@ -53,6 +53,7 @@ namespace elbeRo.Animation
 			{
 				height = value;
 				size.y = 1.0F / height;
+				numTotalFrames = width * height;
 			}
 		}
 		public int Width
@@ -65,6 +66,7 @@ namespace elbeRo.Animation
 			{
 				width = value;
 				size.x = 1.0F / width;
+				numTotalFrames = width * height;
 			}
 		}
 		#endregion
@@ -137,7 +139,7 @@ namespace elbeRo.Animation
 		private void UpdateUVs(bool force)
 		{
 			var offset = frame;
-			offset.y = 1 - frame.y; //use large V coordinate to trigger the flip vertically
+			offset.y = 1 - size.y - frame.y; //rows run from the top of the texture down
 			cachedRenderer.sharedMaterial.mainTextureScale = size;
 			cachedRenderer.sharedMaterial.mainTextureOffset = offset;
 		}

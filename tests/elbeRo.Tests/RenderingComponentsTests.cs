@@ -283,14 +283,15 @@ namespace elbeRo.Tests
 			Make<AnimatedTextureSheet>(renderer.gameObject, "fps", 10f, "width", 2, "height", 2, "wrapeMode", WrapMode.Once);
 			Material material = renderer.sharedMaterial;
 			Assert.Equal(new Vector2(0.5f, 0.5f), material.mainTextureScale);
-			Assert.Equal(new Vector2(0f, 1f), material.mainTextureOffset);
+			// The first row is the top of the texture.
+			Assert.Equal(new Vector2(0f, 0.5f), material.mainTextureOffset);
 
 			PlayerLoop.Step(7);
-			Assert.Equal(new Vector2(0.5f, 1f), material.mainTextureOffset);
+			Assert.Equal(new Vector2(0.5f, 0.5f), material.mainTextureOffset);
 			PlayerLoop.Step(6);
-			Assert.Equal(new Vector2(0f, 0.5f), material.mainTextureOffset);
+			Assert.Equal(new Vector2(0f, 0f), material.mainTextureOffset);
 			PlayerLoop.Step(30);
-			Assert.Equal(new Vector2(0f, 1f), material.mainTextureOffset);
+			Assert.Equal(new Vector2(0f, 0.5f), material.mainTextureOffset);
 		}
 	}
 }
