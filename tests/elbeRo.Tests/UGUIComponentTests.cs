@@ -98,10 +98,17 @@ namespace elbeRo.Tests
 
 			Image image = Rect("Image", area).gameObject.AddComponent<Image>();
 			Add<SoftMask>(area.gameObject, "cutOff", 0.5f);
+			// A second mask clips its own graphics by its own rect.
+			RectTransform other = Rect("Other");
+			other.sizeDelta = new Vector2(100, 100);
+			Image otherImage = Rect("Image", other).gameObject.AddComponent<Image>();
+			Add<SoftMask>(other.gameObject, "cutOff", 0.2f);
 			PlayerLoop.Step();
 			Assert.Equal("UI/SoftMask", image.material.shader.name);
 			Assert.Same(image.material, area.GetComponent<DrawnInvisibleGraphics>().material);
-			Assert.Equal(new Vector4(0.5f, 0.5f, 0.005f, 0.01f), Shader.GetGlobalVector("_SoftAlphaClipRange"));
+			Assert.Equal(new Vector4(0.5f, 0.5f, 0.005f, 0.01f), image.material.GetVector("_SoftAlphaClipRange"));
+			Assert.Equal(0.5f, image.material.GetFloat("_SoftAlphaCutOff"));
+			Assert.Equal(new Vector4(0.5f, 0.5f, 0.01f, 0.01f), otherImage.material.GetVector("_SoftAlphaClipRange"));
 		}
 
 		[Fact]

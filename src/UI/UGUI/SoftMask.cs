@@ -28,7 +28,8 @@ namespace elbeRo.UI.UGUI
 				this.clipArea = this.cachedRectTransform;
 			}
 			
-			this.softMaskMaterial = new Material(Shader.Find("UI/SoftMask"));
+			if (this.softMaskMaterial == null)
+				this.softMaskMaterial = new Material(Shader.Find("UI/SoftMask"));
 			this.graphics = GetComponentsInChildren<Graphic>(true);
 			
 			for (var i = 0; i < this.graphics.Length; i++)
@@ -40,9 +41,9 @@ namespace elbeRo.UI.UGUI
 			
 			this.clipVector.Set(-this.clipRect.x / this.clipRect.width, -this.clipRect.y / this.clipRect.height, 1 / this.clipRect.width, 1 / this.clipRect.height);
 
-			Shader.SetGlobalFloat("_SoftAlphaCutOff", this.cutOff);
-			Shader.SetGlobalVector("_SoftAlphaClipRange", this.clipVector);
-			Shader.SetGlobalTexture("_SoftAlphaMask", this.alphaMask);
+			this.softMaskMaterial.SetFloat("_SoftAlphaCutOff", this.cutOff);
+			this.softMaskMaterial.SetVector("_SoftAlphaClipRange", this.clipVector);
+			this.softMaskMaterial.SetTexture("_SoftAlphaMask", this.alphaMask);
 		}
 
 		void Update()
