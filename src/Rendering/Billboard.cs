@@ -21,7 +21,7 @@ namespace elbeRo.Rendering {
 		}
 
 		private void LateUpdate() {
-			if (alwaysUseMain || !target) target = Camera.main.transform;
+			if (alwaysUseMain || !target) target = Camera.main ? Camera.main.transform : null;
 			if (target) {
 				var pos = flipForward ? cachedTransform.position + (cachedTransform.position - target.position) : target.position;
 

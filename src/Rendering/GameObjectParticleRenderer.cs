@@ -27,6 +27,8 @@ namespace elbeRo.Rendering
 
         private void LateUpdate()
         {
+            if (particles.Length < cachedParticleSystem.maxParticles)
+                particles = new ParticleSystem.Particle[cachedParticleSystem.maxParticles];
             int particleAlive = cachedParticleSystem.GetParticles(particles);
             int particleInstancesCount = particleInstances.Count;
             if (particleInstancesCount < particleAlive)

@@ -15,7 +15,7 @@ namespace elbeRo.Rendering
         {
 			base.OnEnable();
 			
-            var reflectionFx = Camera.main.GetComponent<ReflectionFx>();
+            var reflectionFx = Camera.main ? Camera.main.GetComponent<ReflectionFx>() : null;
             if (reflectionFx)
             {
                 reflectionFx.AddReflectiveObject(this.cachedTransform);

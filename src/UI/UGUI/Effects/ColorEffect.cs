@@ -92,7 +92,7 @@ namespace elbeRo.UI.UGUI.Effects
         protected override void OnTransformParentChanged()
         {
             this.parentDirty = true;
-            base.OnBeforeTransformParentChanged();
+            base.OnTransformParentChanged();
         }
 
         /// <summary>
