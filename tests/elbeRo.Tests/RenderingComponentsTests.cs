@@ -95,6 +95,11 @@ namespace elbeRo.Tests
 			Assert.Same(velocityCamera.targetTexture, velocities);
 			Assert.Equal(RenderTextureFormat.ARGBFloat, velocities.format);
 			Assert.Equal(new[] { 1920, 1080 }, new[] { velocities.width, velocities.height });
+			// The blur's quarter-size buffers keep the velocities' float format.
+			Material coneTap = (Material)typeof(SSVBMotionBlurEffect).GetField("m_Material", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			RenderTexture blurred = (RenderTexture)coneTap.GetTexture("_MainTex");
+			Assert.Equal(480, blurred.width);
+			Assert.Equal(RenderTextureFormat.ARGBFloat, blurred.format);
 		}
 
 		[Fact]
@@ -148,6 +153,8 @@ namespace elbeRo.Tests
 
 			reflection.enabled = false;
 			Assert.Same(fallback, mirror.material.GetTexture("_Cube"));
+			reflection.enabled = true;
+			Assert.Same(cubemap, mirror.material.GetTexture("_Cube"));
 		}
 
 		[Fact]
@@ -276,14 +283,15 @@ namespace elbeRo.Tests
 			Make<AnimatedTextureSheet>(renderer.gameObject, "fps", 10f, "width", 2, "height", 2, "wrapeMode", WrapMode.Once);
 			Material material = renderer.sharedMaterial;
 			Assert.Equal(new Vector2(0.5f, 0.5f), material.mainTextureScale);
-			Assert.Equal(new Vector2(0f, 1f), material.mainTextureOffset);
+			// The first row is the top of the texture.
+			Assert.Equal(new Vector2(0f, 0.5f), material.mainTextureOffset);
 
 			PlayerLoop.Step(7);
-			Assert.Equal(new Vector2(0.5f, 1f), material.mainTextureOffset);
+			Assert.Equal(new Vector2(0.5f, 0.5f), material.mainTextureOffset);
 			PlayerLoop.Step(6);
-			Assert.Equal(new Vector2(0f, 0.5f), material.mainTextureOffset);
+			Assert.Equal(new Vector2(0f, 0f), material.mainTextureOffset);
 			PlayerLoop.Step(30);
-			Assert.Equal(new Vector2(0f, 1f), material.mainTextureOffset);
+			Assert.Equal(new Vector2(0f, 0.5f), material.mainTextureOffset);
 		}
 	}
 }
