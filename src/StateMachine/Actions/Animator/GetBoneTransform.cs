@@ -32,8 +32,8 @@ namespace elbeRo.StateMachine.Actions.Animator
 
         private UnityEngine.GameObject GetHumanBoneGameObject(HumanBodyBones boneId)
         {
-            UnityEngine.Transform b = animator.GetBoneTransform(boneId);
-            return (b) ? b.gameObject : null;
+            UnityEngine.Transform bone = animator.GetBoneTransform(boneId);
+            return (bone) ? bone.gameObject : null;
         }
     }
 }
