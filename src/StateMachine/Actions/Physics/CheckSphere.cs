@@ -29,7 +29,7 @@ namespace elbeRo.StateMachine.Actions.Physics
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			PerformCheckCapsule();
+			PerformCheckSphere();
 		}
 
 		public override void OnStateUpdated()
@@ -37,11 +37,11 @@ namespace elbeRo.StateMachine.Actions.Physics
 			base.OnStateUpdated();
 			if (everyFrame)
 			{
-				PerformCheckCapsule();
+				PerformCheckSphere();
 			}
 		}
 
-		private void PerformCheckCapsule()
+		private void PerformCheckSphere()
 		{
 			hit.Value = UnityEngine.Physics.CheckSphere(origin, radius, layerMask.value, queryTrigger);
 		}

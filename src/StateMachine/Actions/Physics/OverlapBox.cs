@@ -33,7 +33,7 @@ namespace elbeRo.StateMachine.Actions.Physics
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			PerformCheckBox();
+			PerformOverlapBox();
 		}
 
 		public override void OnStateUpdated()
@@ -41,11 +41,11 @@ namespace elbeRo.StateMachine.Actions.Physics
 			base.OnStateUpdated();
 			if (everyFrame)
 			{
-				PerformCheckBox();
+				PerformOverlapBox();
 			}
 		}
 
-		private void PerformCheckBox()
+		private void PerformOverlapBox()
 		{
 			colliders.Value = UnityEngine.Physics.OverlapBox(center, halfExtend, orientation, layerMask.value, queryTrigger);
 		}

@@ -35,7 +35,7 @@ namespace elbeRo.StateMachine.Actions.Physics
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			PerformCheckCapsule();
+			PerformOverlapCapsule();
 		}
 
 		public override void OnStateUpdated()
@@ -43,11 +43,11 @@ namespace elbeRo.StateMachine.Actions.Physics
 			base.OnStateUpdated();
 			if (everyFrame)
 			{
-				PerformCheckCapsule();
+				PerformOverlapCapsule();
 			}
 		}
 
-		private void PerformCheckCapsule()
+		private void PerformOverlapCapsule()
 		{
 			colliders.Value = UnityEngine.Physics.OverlapCapsule(point1, point2, radius, layerMask.value, queryTrigger);
 		}

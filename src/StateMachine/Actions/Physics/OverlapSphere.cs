@@ -21,7 +21,7 @@ namespace elbeRo.StateMachine.Actions.Physics
         {
             base.OnStateEnter();
             
-            PerformCheckCapsule();
+            PerformOverlapSphere();
         }
 
         public override void OnStateUpdated()
@@ -30,11 +30,11 @@ namespace elbeRo.StateMachine.Actions.Physics
 
             if (everyFrame)
             {
-                PerformCheckCapsule();
+                PerformOverlapSphere();
             }
         }
 
-        private void PerformCheckCapsule()
+        private void PerformOverlapSphere()
         {
             colliders.Value = UnityEngine.Physics.OverlapSphere(origin, radius, layerMask.value, queryTrigger);
         }
