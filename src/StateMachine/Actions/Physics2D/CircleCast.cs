@@ -22,7 +22,7 @@ namespace elbeRo.StateMachine.Actions.Physics2D
         {
             base.OnStateEnter();
             
-            PerformBoxCast();
+            PerformCircleCast();
         }
 
         public override void OnStateUpdated()
@@ -31,11 +31,11 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 
             if (everyFrame)
             {
-                PerformBoxCast();
+                PerformCircleCast();
             }
         }
 
-        private void PerformBoxCast()
+        private void PerformCircleCast()
         {
             hitInfo.Value = UnityEngine.Physics2D.CircleCast(origin, radius, direction, maxDistance, layerMask, minDepth, maxDepth);
         }

@@ -16,7 +16,7 @@ namespace elbeRo.StateMachine.Actions.Physics2D
         {
             base.OnStateEnter();
 
-            PerformCast();
+            CalculateDistance();
         }
 
         public override void OnStateUpdated()
@@ -25,11 +25,11 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 
             if (everyFrame)
             {
-                PerformCast();
+                CalculateDistance();
             }
         }
 
-        private void PerformCast()
+        private void CalculateDistance()
         {
             result.Value = UnityEngine.Physics2D.Distance(colliderA.Value.GetComponent<Collider2D>(), colliderB.Value.GetComponent<Collider2D>());
         }

@@ -139,7 +139,7 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			PerformCheckBox();
+			PerformOverlapArea();
 		}
 
 		public override void OnStateUpdated()
@@ -147,10 +147,10 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 			base.OnStateUpdated();
 			
 			if (everyFrame)
-				PerformCheckBox();
+				PerformOverlapArea();
 		}
 
-		private void PerformCheckBox()
+		private void PerformOverlapArea()
 		{
 			collider.Value = UnityEngine.Physics2D.OverlapArea(pointA, pointB, layerMask.value, minDepth, maxDepth);
 		}
@@ -179,7 +179,7 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			PerformCheckBox();
+			PerformOverlapArea();
 		}
 
 		public override void OnStateUpdated()
@@ -187,10 +187,10 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 			base.OnStateUpdated();
 			
 			if (everyFrame)
-				PerformCheckBox();
+				PerformOverlapArea();
 		}
 
-		private void PerformCheckBox()
+		private void PerformOverlapArea()
 		{
 			colliders.Value = UnityEngine.Physics2D.OverlapAreaAll(pointA, pointB, layerMask.value, minDepth, maxDepth);
 		}
@@ -221,7 +221,7 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			PerformCheckBox();
+			PerformOverlapBox();
 		}
 
 		public override void OnStateUpdated()
@@ -229,10 +229,10 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 			base.OnStateUpdated();
 			
 			if (everyFrame)
-				PerformCheckBox();
+				PerformOverlapBox();
 		}
 
-		private void PerformCheckBox()
+		private void PerformOverlapBox()
 		{
 			Collider2D hitCollider = UnityEngine.Physics2D.OverlapBox(point, size, angle, layerMask, minDepth, maxDepth);
 			collider.Value = hitCollider != null ? hitCollider.gameObject : null;
@@ -267,7 +267,7 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			PerformCheckCapsule();
+			PerformOverlapCapsule();
 		}
 
 		public override void OnStateUpdated()
@@ -275,10 +275,10 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 			base.OnStateUpdated();
 			
 			if (everyFrame)
-				PerformCheckCapsule();
+				PerformOverlapCapsule();
 		}
 
-		private void PerformCheckCapsule()
+		private void PerformOverlapCapsule()
 		{
 			collider.Value = UnityEngine.Physics2D.OverlapCapsule(point, size, capsuleDirection, angle, layerMask.value, minDepth, maxDepth);
 		}
@@ -309,7 +309,7 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			PerformCheckBox();
+			PerformOverlapCircle();
 		}
 
 		public override void OnStateUpdated()
@@ -317,10 +317,10 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 			base.OnStateUpdated();
 			
 			if (everyFrame)
-				PerformCheckBox();
+				PerformOverlapCircle();
 		}
 
-		private void PerformCheckBox()
+		private void PerformOverlapCircle()
 		{
 			collider.Value = UnityEngine.Physics2D.OverlapCircle(point, radius, layerMask.value, minDepth, maxDepth);
 		}
@@ -351,7 +351,7 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			PerformCheckBox();
+			PerformOverlapCircle();
 		}
 
 		public override void OnStateUpdated()
@@ -359,10 +359,10 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 			base.OnStateUpdated();
 			
 			if (everyFrame)
-				PerformCheckBox();
+				PerformOverlapCircle();
 		}
 
-		private void PerformCheckBox()
+		private void PerformOverlapCircle()
 		{
 			hit.Value = UnityEngine.Physics2D.OverlapCircleAll(point, radius, layerMask.value, minDepth, maxDepth);
 		}
@@ -391,7 +391,7 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 		{
 			base.OnStateEnter();
 			cachedCollider = collider.Value.GetComponent<Collider2D>();
-			PerformCheckBox();
+			PerformOverlapCollider();
 		}
 
 		public override void OnStateUpdated()
@@ -399,10 +399,10 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 			base.OnStateUpdated();
 			
 			if (everyFrame)
-				PerformCheckBox();
+				PerformOverlapCollider();
 		}
 
-		private void PerformCheckBox()
+		private void PerformOverlapCollider()
 		{
 			Collider2D[] colliderResults = new Collider2D[maxResults];
 			int count = UnityEngine.Physics2D.OverlapCollider(cachedCollider, contactFilter, colliderResults);
@@ -431,7 +431,7 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			PerformCheckBox();
+			PerformOverlapPoint();
 		}
 
 		public override void OnStateUpdated()
@@ -439,10 +439,10 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 			base.OnStateUpdated();
 			
 			if (everyFrame)
-				PerformCheckBox();
+				PerformOverlapPoint();
 		}
 
-		private void PerformCheckBox()
+		private void PerformOverlapPoint()
 		{
 			Collider2D[] colliderResults = new Collider2D[maxResults];
 			int count = UnityEngine.Physics2D.OverlapPoint(point, contactFilter, colliderResults);
@@ -472,7 +472,7 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 		public override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			PerformCheckBox();
+			PerformOverlapPoint();
 		}
 
 		public override void OnStateUpdated()
@@ -480,10 +480,10 @@ namespace elbeRo.StateMachine.Actions.Physics2D
 			base.OnStateUpdated();
 			
 			if (everyFrame)
-				PerformCheckBox();
+				PerformOverlapPoint();
 		}
 
-		private void PerformCheckBox()
+		private void PerformOverlapPoint()
 		{
 			colliders.Value = UnityEngine.Physics2D.OverlapPointAll(point, layerMask.value, minDepth, maxDepth);
 		}
