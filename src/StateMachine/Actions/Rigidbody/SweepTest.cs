@@ -27,8 +27,8 @@ namespace elbeRo.StateMachine.Actions.Rigidbody
 
 			if (Rigidbody)
 			{
-				hit.Value = Rigidbody.SweepTest(direction, out RaycastHit test, maxDistance, queryTriggerInteraction);
-				result.Value = test;
+				hit.Value = Rigidbody.SweepTest(direction, out RaycastHit hitInfo, maxDistance, queryTriggerInteraction);
+				result.Value = hitInfo;
 			}
 		}
 	}
