@@ -27,11 +27,11 @@ namespace elbeRo.StateMachine.Actions.Rigidbody2D
 
 			if (Rigidbody2D)
 			{
-				RaycastHit2D[] types = new RaycastHit2D[MaxHits];
-				int count = Rigidbody2D.Cast(direction, types, maxDistance);
-				System.Array.Resize(ref types, count);
+				RaycastHit2D[] hits = new RaycastHit2D[MaxHits];
+				int count = Rigidbody2D.Cast(direction, hits, maxDistance);
+				System.Array.Resize(ref hits, count);
 				numHits.Value = count;
-				results.Value = types;
+				results.Value = hits;
 			}
 		}
 	}
