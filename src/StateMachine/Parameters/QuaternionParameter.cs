@@ -38,9 +38,9 @@ namespace elbeRo.StateMachine.Parameters
             return new QuaternionParameter(value);
         }
 
-        public static implicit operator Quaternion(QuaternionParameter boolParameter)
+        public static implicit operator Quaternion(QuaternionParameter parameter)
         {
-            return boolParameter.Value;
+            return parameter.Value;
         }
         
         public override string ToString()
