@@ -13,7 +13,7 @@ namespace elbeRo.StateMachine.Conditions.Audio
 
         public override bool Validate()
         {
-            if ((bool) audio.Value && audio.Value is AudioObjectComponent)
+            if (audio.Value && audio.Value is AudioObjectComponent)
                 return ((AudioObjectComponent) audio.Value).IsPlaying;
             return false;
         }
