@@ -9,9 +9,9 @@ namespace elbeRo.StateMachine.Conditions.Parameter
 
         public override bool Validate()
         {
-            var res = parameter.Value == true;
+            var parameterValue = parameter.Value == true;
             
-            return res == equals.Value;
+            return parameterValue == equals.Value;
         }
 
         #endregion

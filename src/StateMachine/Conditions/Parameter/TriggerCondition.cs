@@ -10,9 +10,7 @@ namespace elbeRo.StateMachine.Conditions.Parameter
         public override bool Validate()
         {
             var active = true;
-            var res = parameter.Value == active;
-            
-            return res;
+            return parameter.Value == active;
         }
 
         public override void OnTransitioned()

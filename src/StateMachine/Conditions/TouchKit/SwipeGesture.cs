@@ -22,10 +22,10 @@ namespace elbeRo.StateMachine.Conditions.TouchKit
 
         protected override TKAbstractGestureRecognizer CreateGestureRecognizer()
         {
-            var res = new TKSwipeRecognizer(swipeDirection, minimumDistance, allowedVariance);
-            res.gestureRecognizedEvent += HandleSwipeRecognizedEvent;
+            var recognizer = new TKSwipeRecognizer(swipeDirection, minimumDistance, allowedVariance);
+            recognizer.gestureRecognizedEvent += HandleSwipeRecognizedEvent;
             
-            return res;
+            return recognizer;
         }
         
         #endregion

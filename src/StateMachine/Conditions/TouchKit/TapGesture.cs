@@ -19,10 +19,10 @@ namespace elbeRo.StateMachine.Conditions.TouchKit
 
         protected override TKAbstractGestureRecognizer CreateGestureRecognizer()
         {
-            var res = new TKTapRecognizer(maxDurationForTapConsideration, maxDeltaMovementForTapConsideration);
-            res.gestureRecognizedEvent += HandleSwipeRecognizedEvent;
+            var recognizer = new TKTapRecognizer(maxDurationForTapConsideration, maxDeltaMovementForTapConsideration);
+            recognizer.gestureRecognizedEvent += HandleTapRecognizedEvent;
             
-            return res;
+            return recognizer;
         }
 		
         #endregion
@@ -30,7 +30,7 @@ namespace elbeRo.StateMachine.Conditions.TouchKit
 
         #region Private methods
 
-        private void HandleSwipeRecognizedEvent(TKTapRecognizer swipeRecognizer)
+        private void HandleTapRecognizedEvent(TKTapRecognizer tapRecognizer)
         {
             SetValid(true);	
         }
