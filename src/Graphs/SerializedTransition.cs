@@ -165,24 +165,24 @@ namespace elbeRo.Graphs
 			// Object.Instantiate copies the serialized fields, so the copy still points at the
 			// original nodes until they are remapped below. The name is restored because Unity
 			// appends a clone suffix, and UniqueName reads this name.
-			SerializedTransition t = Object.Instantiate(this);
-			t.name = name;
-			t.hideFlags = hideFlags;
+			SerializedTransition clone = Object.Instantiate(this);
+			clone.name = name;
+			clone.hideFlags = hideFlags;
 
-			int v1 = sourceRecursiveNodes.IndexOf(t.source);
-			t.source = (v1 >= 0) ? clonedRecursiveNodes[v1] as SerializedNode : null;
+			int sourceIndex = sourceRecursiveNodes.IndexOf(clone.source);
+			clone.source = (sourceIndex >= 0) ? clonedRecursiveNodes[sourceIndex] as SerializedNode : null;
 
-			int v2 = sourceRecursiveNodes.IndexOf(t.destination);
-			t.destination = (v2 >= 0) ? clonedRecursiveNodes[v2] as SerializedNode : null;
+			int destinationIndex = sourceRecursiveNodes.IndexOf(clone.destination);
+			clone.destination = (destinationIndex >= 0) ? clonedRecursiveNodes[destinationIndex] as SerializedNode : null;
 
 
-			int v3 = sourceRecursiveGraphs.IndexOf(t.destinationGraph);
-			t.destinationGraph = (v3 >= 0) ? clonedRecursiveGraphs[v3] as SerializedGraph : null;
+			int destinationGraphIndex = sourceRecursiveGraphs.IndexOf(clone.destinationGraph);
+			clone.destinationGraph = (destinationGraphIndex >= 0) ? clonedRecursiveGraphs[destinationGraphIndex] as SerializedGraph : null;
 
-			int v4 = sourceRecursiveGraphs.IndexOf(t.sourceGraph);
-			t.sourceGraph = (v4 >= 0) ? clonedRecursiveGraphs[v4] as SerializedGraph : null;
+			int sourceGraphIndex = sourceRecursiveGraphs.IndexOf(clone.sourceGraph);
+			clone.sourceGraph = (sourceGraphIndex >= 0) ? clonedRecursiveGraphs[sourceGraphIndex] as SerializedGraph : null;
 
-			return t;
+			return clone;
 		}
 	}
 }
