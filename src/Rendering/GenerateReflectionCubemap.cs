@@ -165,7 +165,7 @@ namespace elbeRo.Rendering
                 cubemapCamera.enabled = false;
 
                 //Insert the settings we got from the inspector
-                cubemapCamera.cullingMask = (int)mask;
+                cubemapCamera.cullingMask = mask;
                 cubemapCamera.clearFlags = clearFlags;
                 cubemapCamera.backgroundColor = clearColor;
                 cubemapCamera.renderingPath = renderingPath;

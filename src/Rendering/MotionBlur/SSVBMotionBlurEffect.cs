@@ -90,7 +90,7 @@ namespace elbeRo.Rendering.MotionBlur
             {
                 if (LayerMaskUtility.ContainsLayer(this.MotionBlurLayers, rend.gameObject.layer))
                 {
-                    if (!(bool)rend.gameObject.GetComponent<SSVBMotionBlurTransform>())
+                    if (!rend.gameObject.GetComponent<SSVBMotionBlurTransform>())
                         rend.gameObject.AddComponent<SSVBMotionBlurTransform>();
                 }
             }
@@ -120,7 +120,7 @@ namespace elbeRo.Rendering.MotionBlur
             motionBlurMaterial.SetFloat("MaxVelocity", maxVelocity);
             motionBlurMaterial.SetInt("NumberOfSamples", numSamples);
 
-            motionBlurMaterial.SetTexture("_VelocityBuffer", (Texture)motionVectorCamera.targetTexture);
+            motionBlurMaterial.SetTexture("_VelocityBuffer", motionVectorCamera.targetTexture);
 
             Graphics.Blit(source, destination, motionBlurMaterial);
 
