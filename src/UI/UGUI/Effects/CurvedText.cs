@@ -93,7 +93,7 @@ namespace elbeRo.UI.UGUI.Effects
                         minX = x;
                 }
 
-                float w = maxY - minY;
+                float height = maxY - minY;
                 float width = maxX - minX;
 
                 for (int i = 0; i < vh.currentVertCount; i += 4)

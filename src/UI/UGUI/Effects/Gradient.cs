@@ -97,7 +97,7 @@ namespace elbeRo.UI.UGUI.Effects
                         minX = x;
                 }
 
-                float w = maxY - minY;
+                float height = maxY - minY;
                 float width = maxX - minX;
 
                 int count = verts.Count;
@@ -110,20 +110,20 @@ namespace elbeRo.UI.UGUI.Effects
                     switch (direction)
                     {
                         case GradientDirection.Vertical:
-                            newColor = (Color32)gradient.Evaluate(flip ? ((vertex.position.y - minY) / w) : 1 - ((vertex.position.y - minY) / w));
+                            newColor = gradient.Evaluate(flip ? ((vertex.position.y - minY) / height) : 1 - ((vertex.position.y - minY) / height));
                             break;
                         case GradientDirection.Horizontal:
-                            newColor = (Color32)gradient.Evaluate(flip ? 1 - ((vertex.position.x - minX) / width) : (vertex.position.x - minX) / width);
+                            newColor = gradient.Evaluate(flip ? 1 - ((vertex.position.x - minX) / width) : (vertex.position.x - minX) / width);
                             break;
                         case GradientDirection.Diagonal1:
-                            var lerpResult1 = flip ? (vertex.position.y - minY) / w : 1 - ((vertex.position.y - minY) / w);
+                            var lerpResult1 = flip ? (vertex.position.y - minY) / height : 1 - ((vertex.position.y - minY) / height);
                             var lerpResult2 = flip ? 1 - ((vertex.position.x - minX) / width) : (vertex.position.x - minX) / width;
-                            newColor = (Color32)gradient.Evaluate(Mathf.Lerp(lerpResult2, lerpResult1, 0.5F));
+                            newColor = gradient.Evaluate(Mathf.Lerp(lerpResult2, lerpResult1, 0.5F));
                             break;
                         case GradientDirection.Diagonal2:
-                            var lerpResult3 = flip ? 1 - ((vertex.position.y - minY) / w) : (vertex.position.y - minY) / w;
+                            var lerpResult3 = flip ? 1 - ((vertex.position.y - minY) / height) : (vertex.position.y - minY) / height;
                             var lerpResult4 = flip ? 1 - ((vertex.position.x - minX) / width) : (vertex.position.x - minX) / width;
-                            newColor = (Color32)gradient.Evaluate(Mathf.Lerp(lerpResult4, lerpResult3, 0.5F));
+                            newColor = gradient.Evaluate(Mathf.Lerp(lerpResult4, lerpResult3, 0.5F));
                             break;
                     }
 
@@ -146,27 +146,27 @@ namespace elbeRo.UI.UGUI.Effects
                 switch (direction)
                 {
                     case GradientDirection.Vertical:
-                        newColor = (Color32)((corner == 0 || corner == 3)
+                        newColor = (corner == 0 || corner == 3)
                             ? gradient.Evaluate(flip ? 0 : 1)
-                            : gradient.Evaluate(flip ? 1 : 0));
+                            : gradient.Evaluate(flip ? 1 : 0);
                         break;
                     case GradientDirection.Horizontal:
-                        newColor = (Color32)((corner == 0 || corner == 1)
+                        newColor = (corner == 0 || corner == 1)
                             ? gradient.Evaluate(flip ? 1 : 0)
-                            : gradient.Evaluate(flip ? 0 : 1));
+                            : gradient.Evaluate(flip ? 0 : 1);
                         break;
                     case GradientDirection.Diagonal1:
                         switch (corner)
                         {
                             case 1:
-                                newColor = (Color32)gradient.Evaluate(flip ? 1 : 0);
+                                newColor = gradient.Evaluate(flip ? 1 : 0);
                                 break;
                             case 0:
                             case 2:
-                                newColor = (Color32)gradient.Evaluate(0.5F);
+                                newColor = gradient.Evaluate(0.5F);
                                 break;
                             case 3:
-                                newColor = (Color32)gradient.Evaluate(flip ? 0 : 1);
+                                newColor = gradient.Evaluate(flip ? 0 : 1);
                                 break;
                         }
                         break;
@@ -174,14 +174,14 @@ namespace elbeRo.UI.UGUI.Effects
                         switch (corner)
                         {
                             case 0:
-                                newColor = (Color32)gradient.Evaluate(flip ? 1 : 0);
+                                newColor = gradient.Evaluate(flip ? 1 : 0);
                                 break;
                             case 1:
                             case 3:
-                                newColor = (Color32)gradient.Evaluate(0.5F);
+                                newColor = gradient.Evaluate(0.5F);
                                 break;
                             case 2:
-                                newColor = (Color32)gradient.Evaluate(flip ? 0 : 1);
+                                newColor = gradient.Evaluate(flip ? 0 : 1);
                                 break;
                         }
                         break;
@@ -209,7 +209,7 @@ namespace elbeRo.UI.UGUI.Effects
                     v.color = v.color.Multiply(color);
                     break;
                 case GradientMode.Overwrite:
-                    v.color = (Color32)color;
+                    v.color = color;
                     break;
             }
         }
