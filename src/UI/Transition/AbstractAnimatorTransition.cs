@@ -48,8 +48,7 @@ namespace elbeRo.UI.Transition {
 		#endregion
 
 		protected override GoTween CreateTween () {
-			GoTween tween = new GoTween(this.transform, time, CreateConfig());
-			return tween;
+			return new GoTween(this.transform, time, CreateConfig());
 		}
 
 		protected override void TweenInInternal (float delay = -1, Action<AbstractTransition> onStart = null, Action<AbstractTransition> onComplete = null) {

@@ -21,16 +21,16 @@ namespace elbeRo.UI.UGUI.Transitions
         
 		protected override GoTween CreateTween()
 		{
-			var tcolor = color;
+			var targetColor = color;
 
 			if (this.onlyAlpha)
 			{
-				tcolor = this.Graphic.color;
-				tcolor.a = this.alpha;
+				targetColor = this.Graphic.color;
+				targetColor.a = this.alpha;
 			}
 			
 			var tween = new GoTween(this.Graphic, this.time, this.CreateConfig());
-			tween.addTweenProperty(new ColorTweenProperty("color", tcolor, false));
+			tween.addTweenProperty(new ColorTweenProperty("color", targetColor, false));
 			return tween;
 		}
 
