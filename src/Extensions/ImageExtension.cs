@@ -83,10 +83,10 @@ namespace elbeRo.Extensions
                     var ratio = w / (float) h;
                     // Example: a 101 x 50 rect rounds to 102 x 50, a ratio of 2.04; a current
                     // height of 40 gives floor(81.6) = 81.
-                    var height = Mathf.FloorToInt(image.rectTransform.sizeDelta.y * ratio);
+                    var newWidth = Mathf.FloorToInt(image.rectTransform.sizeDelta.y * ratio);
 
                     // The computed value becomes the width, and the current height is kept.
-                    image.rectTransform.sizeDelta = new Vector2(height, image.rectTransform.sizeDelta.y);
+                    image.rectTransform.sizeDelta = new Vector2(newWidth, image.rectTransform.sizeDelta.y);
                 }
             }
         }

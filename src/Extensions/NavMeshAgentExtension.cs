@@ -29,24 +29,22 @@ namespace elbeRo.Extensions
 			
 			// Example: a velocity 90 degrees to the right with responseTime 0.5 gives (π/2) / 0.5
 			// ≈ 3.14 rad/s.
-			var angularVelocity = angle / responseTime;
-
-			return angularVelocity;
+			return angle / responseTime;
 		}
 
 		public static float GetAnglularVelocity(this NavMeshAgent agent)
 		{
 			var fwd = agent.transform.forward;
 			var up = agent.transform.up;
-			Vector3 ab = agent.desiredVelocity;
+			Vector3 velocity = agent.desiredVelocity;
 
 			if (agent.desiredVelocity == Vector3.zero)
 			{
 				return 0f;
 			}
 
-			var angle = Vector3.Angle(fwd, ab);
-			Vector3 cross = Vector3.Cross(fwd, ab);
+			var angle = Vector3.Angle(fwd, velocity);
+			Vector3 cross = Vector3.Cross(fwd, velocity);
 
 			angle *= Mathf.Sign(Vector3.Dot(cross, up));
 			angle *= Mathf.Deg2Rad;

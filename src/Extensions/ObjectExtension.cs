@@ -24,9 +24,7 @@ namespace elbeRo.Extensions
             }
 
             string serializedObject = CustomSerializer.SerializeToString(source);
-            T deserializeObject = CustomSerializer.DeserializeFromString<T>(serializedObject);
-
-            return deserializeObject;
+            return CustomSerializer.DeserializeFromString<T>(serializedObject);
         }
 
         public static void Destroy(this UnityEngine.Object obj, bool allowDestroyingAssets)
