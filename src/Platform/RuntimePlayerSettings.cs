@@ -76,10 +76,10 @@ namespace elbeRo.Platform
         /// </summary>
         private string GetData(string key, string defaultData)
         {
-            Pair value = GetData(key);
+            Pair pair = GetData(key);
 
-            if (value != null && !string.IsNullOrEmpty(value.value))
-                return value.value;
+            if (pair != null && !string.IsNullOrEmpty(pair.value))
+                return pair.value;
             else
                 return defaultData;
         }

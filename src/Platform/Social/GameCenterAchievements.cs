@@ -57,8 +57,7 @@ namespace elbeRo.Platform.Social
 		{
 			get
 			{
-				bool hasBanner = ELBEROTools.iOSVersion >= 5f;
-				return hasBanner;
+				return ELBEROTools.iOSVersion >= 5f;
 			}
 		}
 
