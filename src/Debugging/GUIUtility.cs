@@ -63,51 +63,51 @@ namespace elbeRo.Debugging
         }
 
         public static int IntField(string label, int value){
-            int val = value;
+            int result = value;
             GUILayout.Label(label);
             var text = GUILayout.TextField(value.ToString());
-            if (!int.TryParse(text, out val)) {
-                val = value;
+            if (!int.TryParse(text, out result)) {
+                result = value;
             }
 
-            return val;
+            return result;
         }
 
         public static int IntField(string label, int value, GUIStyle labelStyle, GUIStyle textFieldStyle, params GUILayoutOption[] options){
-            int val = value;
+            int result = value;
             GUILayout.Label(label, labelStyle, options);
             var text = GUILayout.TextField(value.ToString(), textFieldStyle, options);
-            if (!int.TryParse(text, out val)) {
-                val = value;
+            if (!int.TryParse(text, out result)) {
+                result = value;
             }
 
-            return val;
+            return result;
         }
 
         public static float FloatField(string label, float value)
         {
-            float val = value;
+            float result = value;
             GUILayout.Label(label);
             var text = GUILayout.TextField(value.ToString());
-            if (!float.TryParse(text, out val))
+            if (!float.TryParse(text, out result))
             {
-                val = value;
+                result = value;
             }
 
-            return val;
+            return result;
         }
 
         public static float FloatField(string label, float value, GUIStyle labelStyle, GUIStyle textFieldStyle, params GUILayoutOption[] options)
         {
-            float val = value;
+            float result = value;
             GUILayout.Label(label, labelStyle, options);
             var text = GUILayout.TextField(value.ToString(), textFieldStyle, options);
-            if (!float.TryParse(text, out val))
+            if (!float.TryParse(text, out result))
             {
-                val = value;
+                result = value;
             }
 
-            return val;
+            return result;
         }
 
         public static void DrawProperties(object obj, BindingFlags bindingAttr = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public){
