@@ -46,7 +46,7 @@ namespace elbeRo.Utilities
 			while(counter < totalTime)
 			{
 				counter += Time.unscaledDeltaTime;
-				value = Mathf.RoundToInt(Mathf.Lerp(orgValue, (float)target, Mathf.Clamp01(counter / totalTime)));
+				value = Mathf.RoundToInt(Mathf.Lerp(orgValue, target, Mathf.Clamp01(counter / totalTime)));
 
 				if(onUpdate != null)
 				{

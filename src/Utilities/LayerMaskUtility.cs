@@ -26,32 +26,32 @@ namespace elbeRo.Utilities
 
 		private static int CreateMask(params int[] layers)
 		{
-			int num = 0;
+			int mask = 0;
 			int i = 0;
 			int count = layers.Length;
 
 			while(i < count)
 			{
-				num |= 1 << layers[i];
+				mask |= 1 << layers[i];
 				i++;
 			}
 			
-			return num;
+			return mask;
 		}
 
 		private static int CreateMask(params string[] layers)
 		{
-			int num = 0;
+			int mask = 0;
 			int i = 0;
 			int count = layers.Length;
 
 			while(i < count)
 			{
-				num |= 1 << LayerMask.NameToLayer(layers[i]);
+				mask |= 1 << LayerMask.NameToLayer(layers[i]);
 				i++;
 			}
 			
-			return num;
+			return mask;
 		}
 	}
 }
