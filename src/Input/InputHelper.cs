@@ -236,8 +236,8 @@ namespace elbeRo.Input
 						// For example, the mouse at (110, 50) with the end-of-frame sample at
 						// (100, 50) gives a squared distance of 100, so the phase is Moved; any
 						// nonzero motion counts.
-						float sqps = (currentPosition - lastPosition).sqrMagnitude;
-						if (sqps > float.Epsilon)
+						float sqrDistance = (currentPosition - lastPosition).sqrMagnitude;
+						if (sqrDistance > float.Epsilon)
 						{
 							phase = TouchPhase.Moved;
 						}
@@ -246,18 +246,18 @@ namespace elbeRo.Input
 					Touch mouseTouchEmu = new Touch();
 
 					// sets private fields
-					System.Type mouseTouchEmuVariable = typeof(Touch);
+					System.Type touchType = typeof(Touch);
 					// Touch is a struct, so it is boxed once and every SetValue writes into that
 					// same box; setting fields on the struct itself would only change temporary
 					// copies. Unboxing afterwards yields the filled value.
-					System.Object mouseTouchEmuObject = (System.Object)mouseTouchEmu;
+					System.Object mouseTouchEmuObject = mouseTouchEmu;
 
-					mouseTouchEmuVariable.GetField("m_PositionDelta", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, (currentPosition - lastPosition));
-					mouseTouchEmuVariable.GetField("m_TimeDelta", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, Time.deltaTime);
-					mouseTouchEmuVariable.GetField("m_FingerId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, index);
-					mouseTouchEmuVariable.GetField("m_Phase", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, phase);
-					mouseTouchEmuVariable.GetField("m_Position", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, (Vector2)UnityEngine.Input.mousePosition);
-					mouseTouchEmuVariable.GetField("m_TapCount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, 1);
+					touchType.GetField("m_PositionDelta", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, (currentPosition - lastPosition));
+					touchType.GetField("m_TimeDelta", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, Time.deltaTime);
+					touchType.GetField("m_FingerId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, index);
+					touchType.GetField("m_Phase", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, phase);
+					touchType.GetField("m_Position", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, (Vector2)UnityEngine.Input.mousePosition);
+					touchType.GetField("m_TapCount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, 1);
 
 					mouseTouchEmu = (Touch)mouseTouchEmuObject;
 
@@ -299,8 +299,8 @@ namespace elbeRo.Input
 							else if (UnityEngine.Input.GetMouseButtonUp(i)) { phase = TouchPhase.Ended; }
 							else if (UnityEngine.Input.GetMouseButton(i))
 							{
-								float sqps = (currentPosition - lastPosition).sqrMagnitude;
-								if (sqps > float.Epsilon)
+								float sqrDistance = (currentPosition - lastPosition).sqrMagnitude;
+								if (sqrDistance > float.Epsilon)
 								{
 									phase = TouchPhase.Moved;
 								}
@@ -309,15 +309,15 @@ namespace elbeRo.Input
 							Touch mouseTouchEmu = new Touch();
 
 							// sets private fields
-							System.Type mouseTouchEmuVariable = typeof(Touch);
-							System.Object mouseTouchEmuObject = (System.Object)mouseTouchEmu;
+							System.Type touchType = typeof(Touch);
+							System.Object mouseTouchEmuObject = mouseTouchEmu;
 
-							mouseTouchEmuVariable.GetField("m_PositionDelta", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, (currentPosition - lastPosition));
-							mouseTouchEmuVariable.GetField("m_TimeDelta", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, Time.deltaTime);
-							mouseTouchEmuVariable.GetField("m_FingerId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, i);
-							mouseTouchEmuVariable.GetField("m_Phase", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, phase);
-							mouseTouchEmuVariable.GetField("m_Position", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, (Vector2)UnityEngine.Input.mousePosition);
-							mouseTouchEmuVariable.GetField("m_TapCount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, 1);
+							touchType.GetField("m_PositionDelta", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, (currentPosition - lastPosition));
+							touchType.GetField("m_TimeDelta", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, Time.deltaTime);
+							touchType.GetField("m_FingerId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, i);
+							touchType.GetField("m_Phase", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, phase);
+							touchType.GetField("m_Position", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, (Vector2)UnityEngine.Input.mousePosition);
+							touchType.GetField("m_TapCount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mouseTouchEmuObject, 1);
 
 							mouseTouchEmu = (Touch)mouseTouchEmuObject;
 
