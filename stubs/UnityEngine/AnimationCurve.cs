@@ -93,9 +93,8 @@ namespace UnityEngine
         void Sort()
         {
             // Stable by time, so keys given at equal times keep their order.
-            var list = new List<Keyframe>(m_Keys);
             var indexed = new List<KeyValuePair<int, Keyframe>>();
-            for (int i = 0; i < list.Count; i++) indexed.Add(new KeyValuePair<int, Keyframe>(i, list[i]));
+            for (int i = 0; i < m_Keys.Length; i++) indexed.Add(new KeyValuePair<int, Keyframe>(i, m_Keys[i]));
             indexed.Sort((a, b) =>
             {
                 int c = a.Value.time.CompareTo(b.Value.time);

@@ -142,7 +142,7 @@ namespace UnityEngine
 
         public static float Determinant(Matrix4x4 m)
         {
-            double[] c = Cofactors(m, out double det);
+            Cofactors(m, out double det);
             return (float)det;
         }
 

@@ -176,7 +176,7 @@ namespace UnityEngine
 
         public Vector2 GetRelativePointVelocity(Vector2 relativePoint) => GetPointVelocity(position + Rotate(relativePoint, rotation));
 
-        static Vector2 Rotate(Vector2 vector, float degrees) => Quaternion.Euler(0f, 0f, degrees) * (Vector3)vector;
+        static Vector2 Rotate(Vector2 vector, float degrees) => Quaternion.Euler(0f, 0f, degrees) * vector;
 
         // The enabled colliders on this body's GameObject and its children that have no body of their own.
         List<Collider2D> Attached()
