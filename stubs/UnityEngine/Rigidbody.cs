@@ -198,9 +198,9 @@ namespace UnityEngine
         }
 
         // Zeroes the components whose constraint is set: x's flag given, y's and z's are the next two bits.
-        Vector3 Freeze(Vector3 v, RigidbodyConstraints x)
+        Vector3 Freeze(Vector3 v, RigidbodyConstraints xFlag)
         {
-            int flags = (int)constraints, bit = (int)x;
+            int flags = (int)constraints, bit = (int)xFlag;
             return new Vector3((flags & bit) != 0 ? 0f : v.x, (flags & bit << 1) != 0 ? 0f : v.y, (flags & bit << 2) != 0 ? 0f : v.z);
         }
 
