@@ -6,7 +6,7 @@ using elbeRo.StateMachine.Parameters;
 namespace elbeRo.StateMachine.Actions.Transform
 {
     [AddComponentMenu("Transform/Transform: Set Rotation")]
-    public sealed class SetGetRotation : AbstractTransformAction
+    public sealed class SetRotation : AbstractTransformAction
     {
         [SerializeField]
         private QuaternionParameter rotation;
